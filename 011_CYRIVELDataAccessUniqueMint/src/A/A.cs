@@ -1,0 +1,6 @@
+namespace A
+{
+    class A
+    {
+    }
+}

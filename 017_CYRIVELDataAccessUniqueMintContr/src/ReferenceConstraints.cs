@@ -1,0 +1,40 @@
+using System;
+
+namespace CYRIVEL.DataAccess.UniqueMint.Contracts
+{
+    /// <summary>
+    /// Bit flags. Combine members with | and test them with a bitwise AND.
+    /// </summary>
+    [Flags, Serializable]
+    public enum ReferenceConstraints
+    {
+        Default = 0,
+        /// <summary>
+        /// IndependentExistence shares 0 with Default, so HasFlag(IndependentExistence) is true for
+        /// every value. Test for it with an equality check against zero.
+        /// </summary>
+        IndependentExistence = 0,
+        ExistentialExistence = 1,
+        ReverseExistentialExistence = 2,
+        /// <summary>
+        /// Both existence bits together: 1 + 2 = 3.
+        /// </summary>
+        EntangledExistence = ExistentialExistence + ReverseExistentialExistence,
+        Update = 4,
+        ReverseUpdate = 8,
+        /// <summary>
+        /// Both update bits together: 4 + 8 = 12.
+        /// </summary>
+        EntangledUpdate = Update + ReverseUpdate,
+        SingleReference = 16,
+        IntegralFeature = 32,
+        ReverseIntegralFeature = 64,
+        /// <summary>
+        /// Both integral feature bits together: 32 + 64 = 96.
+        /// </summary>
+        EntangledIntegralFeature = IntegralFeature + ReverseIntegralFeature,
+        Impact = 128,
+        ReverseImpact = 256,
+        RequiredForUpdate = 512,
+    }
+}

@@ -1,0 +1,28 @@
+using CYRIVEL.DataAccess.UniqueMint.Contracts;
+using CYRIVEL.DataModels.MyUml;
+using CYRIVEL.DataModels.MyUml.Uml2.Activity;
+using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
+
+namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Activity
+{
+    #region Imported
+    using CYRIVEL.DataModels.MyUml.Uml2.Classes;
+    using CYRIVEL.DataAccess.UniqueMint.Facades;
+    #endregion
+
+    #region Partial
+    /// <summary>
+    /// Adapter for an output pin; every member, including bounds and default value, comes from the
+    /// pin base.
+    /// </summary>
+    internal class MyOutputPin : MyPin, IMyOutputPin
+    {
+        #region Constructors
+        public MyOutputPin(IIntermediateObject intermediateObject, IUniqueMintFactory factory)
+            : base(intermediateObject, factory)
+        {
+        }
+        #endregion
+    }
+    #endregion
+}
