@@ -54,7 +54,8 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
             Options commandLineOptions = ProcessArguments(args);
             if (string.IsNullOrWhiteSpace(commandLineOptions.Host))
             {
-                throw new InvalidOperationException("LemonTree.Connect.codebeamer.Backend process failed to start due to incorrect number of input parameters.");
+                Console.Error.WriteLine("LemonTree.Connect.codebeamer.Backend process failed to start due to incorrect number of input parameters.");
+                return (int)BackendExitCode.WrongArguments;
             }
 
             InitLogging(commandLineOptions.ExtendedLogging);
@@ -68,7 +69,15 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
                 Services = { RelayService.BindService(messageService) },
                 Ports = { listenAddress },
             };
-            server.Start();
+            try
+            {
+                server.Start();
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("LemonTree.Connect.codebeamer.Backend server failed to start: " + ex.Message);
+                return (int)BackendExitCode.ServerFailedToStart;
+            }
 
             int port = server.Ports.ElementAt(0).BoundPort;
             // The chosen port is printed alone on the first stdout line so the starting process
@@ -85,13 +94,21 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
             server.ShutdownAsync().Wait(1000);
 
             _logger.Debug("Backend stopped manually");
-            return 0;
+            return (int)BackendExitCode.Ok;
         }
 
         [SuppressMessage("Usage", "CA2208:Instantiate argument exceptions correctly", Justification = "This method is called, when args are incorrect.")]
         private static Options ProcessArguments(string[] args)
         {
-            // Any other argument count yields a null host, which makes Main throw.
+            // The add-in's form: --host <host> [--extendedLogging <bool>].
+            if (args.Length > 0 && args[0] == "--host")
+            {
+                int flag = Array.IndexOf(args, "--extendedLogging");
+                bool.TryParse(flag > 0 && flag + 1 < args.Length ? args[flag + 1] : null, out var extended);
+                return new Options(args.Length > 1 ? args[1] : null, extended);
+            }
+
+            // Any other argument count yields a null host, which makes Main return WrongArguments.
             if (args.Length < 1 || args.Length > 2)
             {
                 return new Options(null, false);
