@@ -1,9 +1,4 @@
 using ProtoBuf;
-using CYRIVEL.BuildingBlocks.Meta;
-using CYRIVEL.BuildingBlocks.Monads;
-using CYRIVEL.BuildingBlocks.Mutability;
-using NSchema.Infrastructure;
-using Tickmint;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 {

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.IO;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders.Implementations;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Modification;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.ObjectStore.Util;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 {

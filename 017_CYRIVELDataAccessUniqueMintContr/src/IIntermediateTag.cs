@@ -1,9 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using CYRIVEL.BuildingBlocks.Meta;
-using CYRIVEL.BuildingBlocks.Mutability;
 using ProtoBuf;
-using Tickmint;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.IO;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ObjectStore;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts

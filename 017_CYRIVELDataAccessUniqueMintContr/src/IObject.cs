@@ -1,6 +1,4 @@
-using CYRIVEL.DataAccess.UniqueMint.Contracts.IO;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ObjectStore;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.ObjectStore.Util;
 using ProtoBuf;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts

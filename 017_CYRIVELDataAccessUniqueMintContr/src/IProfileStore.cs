@@ -1,14 +1,5 @@
-using CYRIVEL.BuildingBlocks.IO.VFS;
-using CYRIVEL.BuildingBlocks.Meta;
-using CYRIVEL.BuildingBlocks.Monads;
-using CYRIVEL.BuildingBlocks.ProjectCache;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Internal;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.IO;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders.Implementations;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Modification;
-using NSchema.Infrastructure;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Comparers;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 {
@@ -68,7 +67,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 
         #region PropertyBag
 
-        private static readonly WeakPropertyComparer _weakPropertyComparer = new WeakPropertyComparer();
+        private static readonly IntermediatePropertyWeakNameComparer _weakPropertyComparer = new IntermediatePropertyWeakNameComparer();
 
         public IEnumerable<IntermediateProperty> PropertyBag => _propertyBag;
 
@@ -131,7 +130,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 
         #region Tags
 
-        private static readonly IntermediateTagComparer TagComparer = new IntermediateTagComparer();
+        private static readonly TagSortComparer TagComparer = new TagSortComparer();
 
         /// <summary>
         /// Sorted afresh on each enumeration. _tags itself keeps insertion order, which GetTag and

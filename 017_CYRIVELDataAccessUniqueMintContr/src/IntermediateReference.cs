@@ -15,6 +15,17 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
     [ProtoContract(UseProtoMembersOnly = true)]
     public class IntermediateReference : IEquatable<IntermediateReference>, IComparable<IntermediateReference>, IIntermediateElement
     {
+        /// <summary>
+        /// Group name of the reference from an element to its owner.
+        /// </summary>
+        public const string ContainmentReference = ReferenceConstant.OWNER;
+
+        /// <summary>
+        /// Prefix of the groups (StateEntry, StateDo, StateExit ...) whose sources also hold the
+        /// target's identifier in a tag.
+        /// </summary>
+        public const string StateMachineStateProperty = "State";
+
         [DataMember(Name = "src")]
         [ProtoMember(1)]
         public Identifier Source { get; private set; }
@@ -165,6 +176,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
                 // Keys use the default string comparer, so group names must match exactly,
                 // including case.
                 _defaultConstraintMap = new Dictionary<string, ReferenceConstraints>();
+
+                // An element has one owner and cannot exist without it.
+                _defaultConstraintMap.Add(ContainmentReference, ReferenceConstraints.SingleReference | ReferenceConstraints.ExistentialExistence);
 
                 // Add throws on a duplicate key. A repeated name anywhere in this list fails the
                 // type initializer and every later use of DefaultReferenceConstraints.

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using CYRIVEL.DataAccess.UniqueMint.Serialization;
-using CYRIVEL.DataAccess.UniqueMint.Support.Common;
 using ProtoBuf;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
@@ -90,6 +88,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 		public static IntermediateTagExt Create(string name, string value)
 		{
 			return new IntermediateTagExt(name, value);
+		}
+
+		public static IntermediateTagExt Create(string name, string value, string guid)
+		{
+			return new IntermediateTagExt(name, value, guid);
 		}
 
 		public static IntermediateTagExt Create(string name, string value, string guid, string baseClass, string notes)

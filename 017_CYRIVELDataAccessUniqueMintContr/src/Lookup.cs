@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
-using CYRIVEL.DataAccess.UniqueMint.Support.Common;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 {

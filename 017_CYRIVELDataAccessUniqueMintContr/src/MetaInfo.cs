@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.Serialization;
-using CYRIVEL.DataAccess.UniqueMint.Serialization;
-using CYRIVEL.DataAccess.UniqueMint.Support.Common;
 using ProtoBuf;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts

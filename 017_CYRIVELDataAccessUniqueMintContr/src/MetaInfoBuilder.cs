@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using CYRIVEL.DataAccess.UniqueMint.Support.Common;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 {

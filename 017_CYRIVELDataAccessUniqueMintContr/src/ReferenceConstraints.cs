@@ -36,5 +36,25 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
         Impact = 128,
         ReverseImpact = 256,
         RequiredForUpdate = 512,
+        /// <summary>
+        /// Every flag: filters that let all flagged references pass.
+        /// </summary>
+        All = EntangledExistence | EntangledUpdate | SingleReference | EntangledIntegralFeature | Impact | ReverseImpact | RequiredForUpdate,
+        FromIntermediate = All,
+        /// <summary>
+        /// The source cannot exist without the target: deleting the target deletes the source.
+        /// </summary>
+        MarkDelete = ExistentialExistence,
+        Composite = ExistentialExistence,
+        Required = RequiredForUpdate,
+        /// <summary>
+        /// Pairs of out/in filters for widening a diff along the references that carry changes.
+        /// </summary>
+        PrimaryOut = IntegralFeature,
+        SecondaryIn = ReverseIntegralFeature,
+        Unidirectional = Update,
+        Bidirectional = EntangledUpdate,
+        IsAddedTransaction = Update | IntegralFeature,
+        IsDeletedTransaction = ReverseUpdate | ReverseIntegralFeature,
     }
 }

@@ -176,9 +176,9 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.AddinMenu {
         private void HostGetMenuItems(object sender, MenuItemEventArgs e) {
             if (IsParent(e.MenuName) && LocationAllowed(e.Location)) {
                 PluginMenuOpeningEventArgs p = new PluginMenuOpeningEventArgs(e.Location);
-                // Handlers may set Show to false to hide the entry for this request.
+                // Handlers may set Show to false, or the state Hidden, to hide the entry for this request.
                 Opening(this, p);
-                if (p.Show) {
+                if (p.Show && (OnPluginMenuState(e.Location) & MenuStates.Hidden) != MenuStates.Hidden) {
                     // Entries are "ItemIndex|DisplayName". RemoveIndexing strips the text up to
                     // the first "|".
                     e.ReturnValue.Add(string.Format("{0}|{1}", ItemIndex, DisplayName));

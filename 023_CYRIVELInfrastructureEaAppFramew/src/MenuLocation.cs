@@ -14,5 +14,9 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.AddinMenu {
         /// Equals 0x7, which is all three locations combined.
         /// </summary>
         Everywhere = Treeview | MainMenu | Diagram,
+        /// <summary>
+        /// Project browser commands: the tree's context menu and the main menu, under a MainMenu root.
+        /// </summary>
+        ProjectBrowser = Treeview | MainMenu,
     }
 }

@@ -11,6 +11,8 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.AddinMenu {
         /// </summary>
         Disabled = 0x1,
         Enabled = 0x2,
-        Checked = 0x4
+        Checked = 0x4,
+        Unchecked = 0x8,
+        Hidden = 0x10
     }
 }

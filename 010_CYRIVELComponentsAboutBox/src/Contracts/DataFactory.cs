@@ -1,5 +1,6 @@
 using CYRIVEL.Components.AboutBox.Model;
 using CYRIVEL.Components.AboutBox.Plugin;
+using SELDAZO.Plugin.PluginInterface;
 using System;
 using System.Reflection;
 using System.Drawing;

@@ -8,6 +8,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts.Adapters
         Create = 0,
         Update = 1,
         Delete = 2,
-        ForceUpdate = 3
+        ForceUpdate = 3,
+        // The same commands under the names the coordinators and writers use.
+        OrphanedElementCreated = Create,
+        Add = ForceUpdate,
+        CreateOrUpdate = ForceUpdate,
+        UpdateObject = Update,
+        OrphanedElementDeleted = Delete,
+        Remove = Delete
     }
 }

@@ -10,6 +10,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling
         Info,
         Warning,
         Error,
-        Fatal
+        Fatal,
+        // Kinds of model error; each counts at the severity of an Error.
+        Structure = Error,
+        Metamodel = Error,
+        Model = Error,
+        InvalidInput = Error,
+        DataStructureError = Error,
+        Reading = Error
     }
 }

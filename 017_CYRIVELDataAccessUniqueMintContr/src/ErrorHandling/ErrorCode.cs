@@ -50,6 +50,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling {
         public static ErrorCode EaDb                       { get; } = new ErrorCode(0x10000000);
         public static ErrorCode Profile                    { get; } = new ErrorCode(0x20000000);
 
+        private const string Prefix = "0x";
+
         private ulong _code;
 
         public ErrorCode(ulong code) {

@@ -7,6 +7,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions {
     /// Converts between date text and DateTime, favouring UTC for storage.
     /// </summary>
     public static class DateExtensions {
+        private const string SerializationDateFormat = "yyyy-MM-ddTHH:mm:ss.fffK";
+        private static readonly string[] SerializationDateFormats = { SerializationDateFormat, "yyyy-MM-ddTHH:mm:ssK" };
+
         /// <summary>
         /// A parsed date is normalised to UTC, then shown in local time with current culture
         /// formatting. Text that does not parse returns the default, or the input itself when no
