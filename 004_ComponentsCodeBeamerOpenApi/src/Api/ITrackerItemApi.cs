@@ -65,7 +65,7 @@ namespace Components.CodeBeamer.OpenApi.Api
         /// queryString is the only required argument. baselineId, page and pageSize are nullable
         /// and default to null, so a bare call leaves them unset.
         /// </summary>
-        TrackerItemSearchResult FindTrackerItems(string queryString, int? baselineId = null, int? page = null, int? pageSize = null);
+        TrackerItemSearchResult FindTrackerItems(string queryString, int? baselineId = null, bool? orderByDescending = null, int? page = null, int? pageSize = null);
 
         ApiResponse<TrackerItemSearchResult> FindTrackerItemsWithHttpInfo(string queryString, int? baselineId = null, int? page = null, int? pageSize = null);
         /// <summary>
