@@ -18,7 +18,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Threading.Tasks.Dataflow;
 using CYRIVEL.DataAccess.UniqueMint.Extensions;
-using CYRIVEL.DataAccess.UniqueMint.UmlProfile;
+using CYRIVEL.DataAccess.UniqueMint.ModelReaders;
 
 namespace CYRIVEL.DataAccess.UniqueMint
 {
@@ -371,18 +371,29 @@ namespace CYRIVEL.DataAccess.UniqueMint
             }
         }
 
-        public ISet<Identifier> Save(ObjectId from, ObjectId to, IWriteAdapter writeAdapter, SaveOptions options)
+        public ISet<Identifier> Save(ObjectId from, ObjectId to, IWriteAdapter writeAdapter, SaveOptions options = null)
         {
             if (writeAdapter == null)
             {
                 throw new ArgumentNullException(nameof(writeAdapter));
             }
 
-            return writeAdapter.Save(this, from, to, options);
+            return writeAdapter.Save(this, from, to, options ?? SaveOptions.Default);
         }
 
+        /// <summary>
+        /// Drops every stored revision, profile and error set; afterwards the repository is as
+        /// after construction, with only the empty model.
+        /// </summary>
         public void Clear()
         {
+            _objectStore.Clear();
+            _profileOids.Clear();
+            _modelErrors.Clear();
+            _profileStore = new GlobalProfileStore();
+
+            AddObject(_emptyModelEntry);
+            AddObject(_emptyEntry);
         }
 
         public void InitializeTechnologyViews()
@@ -787,6 +798,13 @@ namespace CYRIVEL.DataAccess.UniqueMint
         {
             if (!_disposedValue)
             {
+                if (disposing)
+                {
+                    _profileOids.Clear();
+                    _modelErrors.Clear();
+                    _objectStore.Dispose();
+                }
+
                 _disposedValue = true;
             }
         }

@@ -278,7 +278,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
 			foreach (var umlType in umlTypes)
 			{
 				// ReSharper disable once AccessToModifiedClosure
-				_surrogateForType[umlType] = validSurrogates.Single(c => c.MetaInfo.GetInfoTag("umltype") == umlType.ToInvariantString() && c.GetPropertyValue("exportVersion", "String", null) == "7.1");
+				_surrogateForType[umlType] = validSurrogates.Single(c => c.MetaInfo.GetInfoTag("UmlType") == umlType.ToInvariantString() && c.GetPropertyValue("exportVersion", "String", null) == "7.1");
 			}
 		}
 

@@ -34,6 +34,20 @@ namespace CYRIVEL.DataAccess.UniqueMint
         /// <inheritdoc />
         public Identifier Root => _referenceDataRoot.Identifier;
 
+        /// <summary>
+        /// Reference groups with which the converters link elements, stereotypes and the root.
+        /// </summary>
+        public string NameAsElementOwnership => ReferenceConstant.OWNER;
+        public string Stereotypes => ReferenceConstant.STEREOTYPE_APPLICATION;
+        public string StereotypeApplicationSource => ReferenceConstant.PRIMARY_STEREOTYPE;
+        public string AssignedTo => nameof(AssignedTo);
+        public string ReflectsUml => nameof(ReflectsUml);
+        public string AssociationEnd => nameof(AssociationEnd);
+        public string UmlSourceInformationFlow => nameof(UmlSourceInformationFlow);
+        public string UmlTargetInformationFlow => nameof(UmlTargetInformationFlow);
+        public string UmlConnectorSource => nameof(UmlConnectorSource);
+        public string UmlConnectorTarget => nameof(UmlConnectorTarget);
+
         /// <inheritdoc />
         public IIntermediateObject GetRoot(AllUmlTypes umlType)
         {

@@ -16,6 +16,11 @@ namespace CYRIVEL.DataAccess.UniqueMint
         /// Both maps ignore case. Keys that differ only by case overwrite each other.
         /// </summary>
         private static readonly Logger _logger = LogManager.GetCurrentClassLogger();
+
+        /// <summary>
+        /// Seed of the guids of tags that have no guid prefix in the map.
+        /// </summary>
+        public const string ExternalGuidBasePublic = "ExternalTaggedValue";
         private static readonly Dictionary<string, string> _fqNameToGuidPrefix =
         new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 

@@ -13,7 +13,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
 	/// <summary>
 	/// Is required to coordinate the transactions and determines referenced elements specific to UML or custom task behavior
 	/// </summary>
-	public abstract class TransactionCoordinatorBase
+	public abstract partial class TransactionCoordinatorBase
 	{
 #pragma warning disable S1104, IDE1006 // Fields should not have public accessibility
 		protected IModelReader SourceRepositoryCurrent;

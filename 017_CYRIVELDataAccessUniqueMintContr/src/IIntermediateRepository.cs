@@ -78,8 +78,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
         /// <param name="from">Reference to the first model revision object. May be <see cref="ObjectId.Empty"/>.</param>
         /// <param name="to">Reference to the last model revision object. Should point to the model revision with all changes. May not the same as <paramref name="from"/>.</param>
         /// <param name="writeAdapter">The <see cref="IWriteAdapter"/> that will take care of saving unresolve references.</param>
-        /// <param name="options">Options that should be taken into account while save the repository.</param>
-        ISet<Identifier> Save(ObjectId from, ObjectId to, IWriteAdapter writeAdapter, SaveOptions options);
+        /// <param name="options">Options that should be taken into account while save the repository; null means <see cref="SaveOptions.Default"/>.</param>
+        ISet<Identifier> Save(ObjectId from, ObjectId to, IWriteAdapter writeAdapter, SaveOptions options = null);
 
         /// <summary>
         /// Allows to tell the repository that a certain object has changed. Normally, this method is called automatically.

@@ -63,6 +63,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
             return String.CompareOrdinal(this.Id, other.Id);
         }
 
+        /// <summary>
+        /// Stands for a reference text that could not be parsed; no element carries it.
+        /// </summary>
+        public static readonly Identifier _invalid = new Identifier("<invalid>");
+
         public static Identifier Empty
         {
             get { return Create(string.Empty); }

@@ -40,6 +40,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
         /// </summary>
         public static IntermediateProperty Empty { get; } = IntermediateProperty.Create(null, null, null);
 
+        /// <summary>
+        /// Property namespaces of the reference data root (ReferenceData).
+        /// </summary>
+        public const string Role = "Role";
+        public const string LongNamePropertyName = "LongName";
+
         public static IntermediateProperty Create(string name, string @namespace, string value)
         {
             return new IntermediateProperty(name, @namespace, value);

@@ -109,7 +109,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converters
         public override IEnumerable<Identifier> GetRootIdentifiers()
         {
             // the source objects without a valid ownership reference and the objects without any out reference
-            return _outReferences.Where(x => !x.Value.Any(y => y.GroupName == IntermediateReference.OwnershipGroup && !string.IsNullOrEmpty(y.Target?.Id)))
+            return _outReferences.Where(x => !x.Value.Any(y => y.GroupName == IntermediateReference.ContainmentReference && !string.IsNullOrEmpty(y.Target?.Id)))
                 .Select(x => x.Key)
                 .Concat(_objects.Keys.Except(_outReferences.Keys))
                 .ToList();
@@ -120,7 +120,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converters
         /// </summary>
         public override IEnumerable<Identifier> GetOwned(Identifier ownerId)
         {
-            return GetInReferences(ownerId ?? Contracts.Identifier.Empty, IntermediateReference.OwnershipGroup).Select(x=>x.Source);
+            return GetInReferences(ownerId ?? Contracts.Identifier.Empty, IntermediateReference.ContainmentReference).Select(x=>x.Source);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converters
         /// </summary>
         public override Identifier GetOwner(Identifier childId)
         {
-            var reference = GetOutReferences(childId ?? Contracts.Identifier.Empty, IntermediateReference.OwnershipGroup).SingleOrDefault();
+            var reference = GetOutReferences(childId ?? Contracts.Identifier.Empty, IntermediateReference.ContainmentReference).SingleOrDefault();
             return reference?.Target;
         }
 
@@ -144,9 +144,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converters
             var defaultOwnerGuid = SourceRepository.GetRootIdentifiers().FirstOrDefault();
             // Non-ownership references and ownership references without a target are passed
             // through unchanged.
-            var result = new List<IntermediateReference>(references.Where(x => x.GroupName != IntermediateReference.OwnershipGroup || x.Target == null));
+            var result = new List<IntermediateReference>(references.Where(x => x.GroupName != IntermediateReference.ContainmentReference || x.Target == null));
 
-            foreach (var reference in references.Where(x => x.GroupName == IntermediateReference.OwnershipGroup && x.Target != null))
+            foreach (var reference in references.Where(x => x.GroupName == IntermediateReference.ContainmentReference && x.Target != null))
             {
                 var ownerGuid = reference.Target;
                 if (_objects.ContainsKey(ownerGuid))
@@ -168,12 +168,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converters
                 {
                     // A new reference replaces the original, so only the source and the ownership
                     // group are kept from it.
-                    result.Add(new IntermediateReference(reference.Source, ownerGuid, IntermediateReference.OwnershipGroup));
+                    result.Add(new IntermediateReference(reference.Source, ownerGuid, IntermediateReference.ContainmentReference));
                 }
                 else
                 {
                     // use the default root as owner
-                    result.Add(new IntermediateReference(reference.Source, defaultOwnerGuid, IntermediateReference.OwnershipGroup));
+                    result.Add(new IntermediateReference(reference.Source, defaultOwnerGuid, IntermediateReference.ContainmentReference));
                 }
             }
 

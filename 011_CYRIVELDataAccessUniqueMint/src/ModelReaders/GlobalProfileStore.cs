@@ -119,7 +119,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelReaders
         {
             // all elements that are not contained in another element are root
             return _outReferences
-                .Where(c => !c.Value.Any(d => d.GroupName == ElementMetaData.Containment.Name))
+                .Where(c => !c.Value.Any(d => d.GroupName == IntermediateReference.ContainmentReference))
                 .Select(c => c.Key)
                 .Concat(_elements.Keys.Except(_outReferences.Keys))
                 .ToList();
@@ -138,7 +138,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelReaders
         public override IEnumerable<Identifier> GetOwned(Identifier ownerId)
         {
             // owned elements are the sources of containment references that target the owner.
-            return GetInReferences(ownerId, ElementMetaData.Containment.Name).Select(c => c.Source);
+            return GetInReferences(ownerId, IntermediateReference.ContainmentReference).Select(c => c.Source);
         }
 
         /// <summary>

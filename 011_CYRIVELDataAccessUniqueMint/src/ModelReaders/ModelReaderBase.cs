@@ -5,14 +5,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelReaders
     using CYRIVEL.DataAccess.UniqueMint.Contracts;
     using CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling;
     using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders;
-    using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelWriters;
     using CYRIVEL.DataAccess.UniqueMint.Contracts.ObjectStore;
     using CYRIVEL.DataAccess.UniqueMint.ObjectStore;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     
-    public abstract class ModelReaderBase : IModelReader
+    public abstract class ModelReaderBase : IModelReader, IDisposable
     {
         /// <summary>
         /// Collects errors keyed by identifier for the whole lifetime of the reader; it is never

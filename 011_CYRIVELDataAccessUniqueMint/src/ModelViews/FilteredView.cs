@@ -336,7 +336,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
 			throw new NotImplementedException();
 		}
 
-		public ObjectId? GetOid(Identifier identifier)
+		public ObjectId GetOid(Identifier identifier)
 		{
 			return _modelView.GetOid(identifier);
 		}

@@ -239,7 +239,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
         /// </summary>
         public virtual IEnumerable<IntermediateReference> GetInReferences(Identifier identifier)
         {
-            return _lookup.Find(identifier??(Identifier)"");
+            return _lookup.Get(identifier??(Identifier)"");
         }
 
         public virtual IEnumerable<IntermediateReference> GetInReferences(Identifier identifier, string groupName)
@@ -312,7 +312,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
         /// </summary>
         public virtual IEnumerable<Identifier> GetOwned(Identifier ownerId)
         {
-            return GetInReferences(ownerId, Allowed.Owner).Select((IntermediateReference reference) => reference.Source);
+            return GetInReferences(ownerId, IntermediateReference.ContainmentReference).Select((IntermediateReference reference) => reference.Source);
         }
 
         /// <summary>

@@ -254,7 +254,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
 
             // Elements added without an owner live under this separate dangling root, which is
             // never part of the committed tree.
-            var danglingRoot = new IntermediateObject(new MetaInfo(), _danglingTreeGuid);
+            IIntermediateObject danglingRoot = new IntermediateObject(new MetaInfo(), _danglingTreeGuid);
             danglingRoot = danglingRoot.AddOrUpdateProperty(Resources.RepoDefaults.MetaPropertyName, Resources.RepoDefaults.Company, Resources.RepoDefaults.RuntimeModel);
             _danglingRootNode = new TreeNode(this) { NewObject = danglingRoot };
 
@@ -269,7 +269,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
         private IIntermediateObject CreateInitialRoot()
         {
             var id = GuidGenerator.GetGuid(Resources.RepoDefaults.MetaPropertyName, Resources.RepoDefaults.ModelName);
-            var root = new IntermediateObject(new MetaInfo(), id);
+            IIntermediateObject root = new IntermediateObject(new MetaInfo(), id);
             root = root.AddOrUpdateProperty(Resources.RepoDefaults.MetaPropertyName, Resources.RepoDefaults.Company, Resources.RepoDefaults.RuntimeModel);
             return root;
         }

@@ -1,7 +1,6 @@
 namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
 {
     using CYRIVEL.DataAccess.UniqueMint.Contracts;
-    using CYRIVEL.DataAccess.UniqueMint.Contracts.M2mCodeGeneration;
     using CYRIVEL.DataAccess.UniqueMint.Contracts.ObjectStore;
     using System;
     using System.Collections;
@@ -87,7 +86,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
         /// entry.
         /// </summary>
         public IEnumerable<IntermediateReference> CurrentReferences =>
-                    _newReferences ??
+                    (IEnumerable<IntermediateReference>)_newReferences ??
                     ((CorrespondingObject as ModelEntry)?.References ?? new IntermediateReference[0]);
 
         public void RemoveReference(IntermediateReference reference)

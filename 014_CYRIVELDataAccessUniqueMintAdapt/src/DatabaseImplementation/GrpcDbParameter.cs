@@ -26,7 +26,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
             GrpcDataType.DateTime => DbType.DateTime,
             GrpcDataType.Double => DbType.Double,
             GrpcDataType.Guid => DbType.Guid,
-            GrpcDataType.Int32 => DbType.Int32,
+            GrpcDataType.Integer => DbType.Int32,
             _ => DbType.String
         };
             set
@@ -50,7 +50,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
                     // outside the Int32 range depend on the helper's conversion.
                     case DbType.Int32:
                     case DbType.Int64:
-                        RemoteDbParameter.DataType = GrpcDataType.Int32;
+                        RemoteDbParameter.DataType = GrpcDataType.Integer;
                         break;
                     default:
                         RemoteDbParameter.DataType = GrpcDataType.String;

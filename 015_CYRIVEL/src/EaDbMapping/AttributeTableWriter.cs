@@ -16,7 +16,7 @@ namespace EaDbMapping
   internal class AttributeTableWriter : TableWriterBase, IEaDbCache
   {
     public AttributeTableWriter(ISqlFactory sqlFactory)
-      : base(sqlFactory, EaTable.Attribute.ToInvariantString())
+      : base(sqlFactory, EaTable.t_attribute.ToInvariantString())
     {
       this.SetupPropertyMappings();
     }
@@ -40,7 +40,7 @@ namespace EaDbMapping
         this.AddGuidMapping(
           context,
           mappings,
-          EaTable.Attribute.ToInvariantString(),
+          EaTable.t_attribute.ToInvariantString(),
           StringDecoder.GetString2());
       }
 
@@ -49,7 +49,7 @@ namespace EaDbMapping
       {
         mappings.Add(new ColumnMapItem
         {
-          TableName = EaTable.Attribute.ToInvariantString(),
+          TableName = EaTable.t_attribute.ToInvariantString(),
           ColumnName = StringDecoder.GetString758(),
           ColumnType = EaDbDataType.Integer,
           Value = this.GetOwnerGuid(context),
@@ -70,7 +70,7 @@ namespace EaDbMapping
           {
             // A prefixed owner value names a package and is turned into its database id, falling
             // back to the GetString80 default when no id is found.
-            var valueOrig = SqlFactory.ResolveDbIdsForOwnerGuid(cm.Value, EaTable.Package);
+            var valueOrig = SqlFactory.ResolveDbIdsForOwnerGuid(cm.Value, EaTable.t_package);
             cm.Value = valueOrig.GetId(StringDecoder.GetString80());
           }
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using App.DataUtilities;
-using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.Helpers;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableWriter.Mapping;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
@@ -15,7 +14,7 @@ namespace EaDbMapping
     internal class ConfigTableWriter : TableWriterBase, IEaDbCache
     {
         public ConfigTableWriter(ISqlFactory sqlFactory)
-            : base(sqlFactory, EaTable.Guids.ToInvariantString())
+            : base(sqlFactory, EaTable.t_xref.ToInvariantString())
         {
             InitMappingColumns();
             InitInitialValues();
@@ -32,7 +31,7 @@ namespace EaDbMapping
 
         private void InitInitialValues()
         {
-            MappingTableInitialValues.Add(EaTable.Guids.ToInvariantString(), TableReferenceConstants.GuidType, EaDbDataType.Integer, TableReferenceConstants.GuidTypeItemNr, false);
+            MappingTableInitialValues.Add(EaTable.t_xref.ToInvariantString(), TableReferenceConstants.GuidType, EaDbDataType.Integer, TableReferenceConstants.GuidTypeItemNr, false);
         }
 
         /// <summary>
@@ -48,7 +47,7 @@ namespace EaDbMapping
                 {
                     Column = TableReferenceConstants.Guid1,
                     Columntype = EaDbDataType.String,
-                    TableName = EaTable.Guids.ToInvariantString(),
+                    TableName = EaTable.t_xref.ToInvariantString(),
                     Value = properties.Guids.Guid
                 }
             };
@@ -61,7 +60,7 @@ namespace EaDbMapping
             // found by.
             if (!existsElement)
             {
-                AddGuidMapping(properties, map, EaTable.Guids.ToInvariantString(), TableReferenceConstants.Guid1);
+                AddGuidMapping(properties, map, EaTable.t_xref.ToInvariantString(), TableReferenceConstants.Guid1);
             }
         }
     }

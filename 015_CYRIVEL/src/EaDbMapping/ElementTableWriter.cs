@@ -234,7 +234,7 @@ namespace EaDbMapping
                 ResolveValue resPackageValue;
                 try
                 {
-                  resPackageValue = SqlFactory.ResolveDbIdsForOwnerGuid(typeGuid, EaTable.t_objecttype);
+                  resPackageValue = SqlFactory.ResolveDbIdsForOwnerGuid(typeGuid, EaTable.t_object);
                 }
                 catch (DatabaseIdNotResolvedException ex)
                 {
@@ -265,7 +265,7 @@ namespace EaDbMapping
               ResolveValue resPackageValue;
               try
               {
-                resPackageValue = SqlFactory.ResolveDbIdsForOwnerGuid(columnMapItem.Value, EaTable.t_objecttype);
+                resPackageValue = SqlFactory.ResolveDbIdsForOwnerGuid(columnMapItem.Value, EaTable.t_object);
               }
               catch (DatabaseIdNotResolvedException ex)
               {

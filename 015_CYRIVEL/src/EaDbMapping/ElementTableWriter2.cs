@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using App.DataUtilities;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.Exceptions;
-using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.Helpers;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableWriter.Mapping;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
@@ -17,7 +16,7 @@ namespace EaDbMapping
     internal class ElementTableWriter2 : TableWriterBase, IEaDbCache
     {
         public ElementTableWriter2(ISqlFactory sqlFactory)
-            : base(sqlFactory, EaTable.UmlConnectorRole.ToInvariantString())
+            : base(sqlFactory, EaTable.t_connector.ToInvariantString())
         {
             InitMappingColumns();
             InitInitialValues();
@@ -58,7 +57,7 @@ namespace EaDbMapping
                 {
                     Column = TableReferenceConstants.Object_GUID_True,
                     Columntype = EaDbDataType.String,
-                    TableName = EaTable.UmlConnectorRole.ToInvariantString(),
+                    TableName = EaTable.t_connector.ToInvariantString(),
                     Value = properties.Guids.Guid
                 }
             };
@@ -70,7 +69,7 @@ namespace EaDbMapping
         {
             if (!existsElement)
             {
-                AddGuidMapping(properties, map, EaTable.UmlConnectorRole.ToInvariantString(), TableReferenceConstants.Object_GUID_True);
+                AddGuidMapping(properties, map, EaTable.t_connector.ToInvariantString(), TableReferenceConstants.Object_GUID_True);
             }
             // Order matters: the id must be resolved before RoleType is rewritten, because
             // RoleType embeds that id.
@@ -79,13 +78,13 @@ namespace EaDbMapping
                 var mapItem = map.GetColumn(NameOfDataTable, TableReferenceConstants.RoleTypeGuid);
                 if (mapItem != null && !string.IsNullOrEmpty(mapItem.Value))
                 {
-                    var resolve = SqlFactory.ResolveDbIdsForOwnerGuid(mapItem.Value, EaTable.Connectors);
+                    var resolve = SqlFactory.ResolveDbIdsForOwnerGuid(mapItem.Value, EaTable.t_connector);
                     // GetId(null) takes the resolved id without a further key.
                     var id = resolve.GetId(null);
 
                     // An unresolved guid stops the write instead of storing a dangling reference.
                     if (string.IsNullOrEmpty(id))
-                        throw new DatabaseIdNotResolvedException(EaTable.Connectors, Identifier.Create(mapItem.Value));
+                        throw new DatabaseIdNotResolvedException(EaTable.t_connector, Identifier.Create(mapItem.Value));
 
                     mapItem.Value = id;
 

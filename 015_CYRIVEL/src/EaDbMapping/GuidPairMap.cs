@@ -15,7 +15,7 @@ namespace EaDbMapping
     /// </summary>
     internal class GuidPairMap : TableWriterBase, IEaDbCache
     {
-        public GuidPairMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.ConnectorTag.ToInvariantString())
+        public GuidPairMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_connectortag.ToInvariantString())
         {
             Setup();
         }
@@ -62,14 +62,14 @@ namespace EaDbMapping
                                 {
                                     Column = StringDecoder.GetString343(),
                                     Columntype = EaDbDataType.String,
-                                    TableName = EaTable.ConnectorTag.ToInvariantString(),
+                                    TableName = EaTable.t_connectortag.ToInvariantString(),
                                     Value = entity.Guids.Guid1Id
                                 },
                                 new EaDbCondition()
                                 {
                                     Column = StringDecoder.GetString344(),
                                     Columntype = EaDbDataType.String,
-                                    TableName = EaTable.ConnectorTag.ToInvariantString(),
+                                    TableName = EaTable.t_connectortag.ToInvariantString(),
                                     Value = entity.Guids.Guid2Id,
                                     RequiresConvert = true,
                                     NullHandling = EaDbCondition.NullCondition.DbNullOrEmpty // Empty Value is replaced by DBNull.Value

@@ -15,7 +15,7 @@ namespace EaDbMapping
     /// </summary>
     internal class GuidRootMap : TableWriterBase, IEaDbCache
     {
-        public GuidRootMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.Connector.ToInvariantString())
+        public GuidRootMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_connector.ToInvariantString())
         {
             Setup();
         }
@@ -48,7 +48,7 @@ namespace EaDbMapping
             {
                 // When initial values are skipped, the guid column is not written from the entity,
                 // and the row keeps whatever value the map list already holds.
-                AddGuidMapping(entity, columnMapList, EaTable.Connector.ToInvariantString(), StringDecoder.IR());
+                AddGuidMapping(entity, columnMapList, EaTable.t_connector.ToInvariantString(), StringDecoder.IR());
             }
         }
 
@@ -62,7 +62,7 @@ namespace EaDbMapping
                     {
                         Column = StringDecoder.IR(),
                         Columntype = EaDbDataType.String,
-                        TableName = EaTable.Connector.ToInvariantString(),
+                        TableName = EaTable.t_connector.ToInvariantString(),
                         Value = entity.Guids.Guid
                     }
                };

@@ -14,7 +14,7 @@ namespace EaDbMapping
     /// </summary>
     internal class IdSequenceMap : TableWriterBase, IEaDbCache
     {
-        public IdSequenceMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.ConnectorType.ToInvariantString())
+        public IdSequenceMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_connectortypes.ToInvariantString())
         {
             Setup();
         }
@@ -41,7 +41,7 @@ namespace EaDbMapping
                         // intermediate object guid, or no row is found.
                         Column = StringDecoder.IV(),
                         Columntype = EaDbDataType.String,
-                        TableName = EaTable.ConnectorType.ToInvariantString(),
+                        TableName = EaTable.t_connectortypes.ToInvariantString(),
                         Value = entity.WriteTask.IntermediateObjectGuid.Id
                     }
                };

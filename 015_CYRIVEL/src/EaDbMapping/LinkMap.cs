@@ -13,7 +13,7 @@ namespace EaDbMapping
     /// </summary>
     internal class LinkMap : TableWriterBase, IEaDbCache
     {
-        public LinkMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.Xref.ToInvariantString())
+        public LinkMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_xref.ToInvariantString())
         {
             Setup();
         }
@@ -46,7 +46,7 @@ namespace EaDbMapping
                                 {
                                     Column = StringDecoder.Iw(),
                                     Columntype = EaDbDataType.String,
-                                    TableName = EaTable.Xref.ToInvariantString(),
+                                    TableName = EaTable.t_xref.ToInvariantString(),
                                     Value = entity.Guids.Guid
                                 }
                             };

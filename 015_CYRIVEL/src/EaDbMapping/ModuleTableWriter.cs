@@ -13,7 +13,7 @@ namespace EaDbMapping
     internal class ModuleTableWriter : TableWriterBase, IEaDbCache
     {
         public ModuleTableWriter(ISqlFactory sqlFactory)
-            : base(sqlFactory, EaTable.ProjectVariables.ToInvariantString())
+            : base(sqlFactory, EaTable.usys_system.ToInvariantString())
         {
             InitMappingColumns();
         }
@@ -47,7 +47,7 @@ namespace EaDbMapping
                 {
                     Column = TableReferenceConstants.Guid1Id,
                     Columntype = EaDbDataType.String,
-                    TableName = EaTable.ProjectVariables.ToInvariantString(),
+                    TableName = EaTable.usys_system.ToInvariantString(),
                     Value = properties.Guids.Guid
                 }
             };

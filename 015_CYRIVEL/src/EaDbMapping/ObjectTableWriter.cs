@@ -19,7 +19,7 @@ namespace EaDbMapping
     /// Column mappings are registered once, when the writer is built.
     /// </summary>
     public ObjectTableWriter(ISqlFactory sqlFactory)
-      : base(sqlFactory, EaTable.Element.ToInvariantString())
+      : base(sqlFactory, EaTable.t_object.ToInvariantString())
     {
       this.SetupPropertyMappings();
     }
@@ -58,7 +58,7 @@ namespace EaDbMapping
         {
           Column = StringDecoder.GetString348(),
           Columntype = EaDbDataType.Integer,
-          TableName = EaTable.Element.ToInvariantString(),
+          TableName = EaTable.t_object.ToInvariantString(),
           Value = context.Guids.Guid1Id,
         },
       };
@@ -79,7 +79,7 @@ namespace EaDbMapping
       {
         mappings.Add(new ColumnMapItem
         {
-          TableName = EaTable.Element.ToInvariantString(),
+          TableName = EaTable.t_object.ToInvariantString(),
           ColumnName = StringDecoder.GetString758(),
           ColumnType = EaDbDataType.Integer,
           Value = this.GetOwnerGuid(context),
@@ -101,7 +101,7 @@ namespace EaDbMapping
             // A value with the GetString134 prefix is a package reference, not a database id, so
             // it is resolved against the package table before it is written into the integer
             // column.
-            var valueOrig = SqlFactory.ResolveDbIdsForOwnerGuid(cm.Value, EaTable.Package);
+            var valueOrig = SqlFactory.ResolveDbIdsForOwnerGuid(cm.Value, EaTable.t_package);
             cm.Value = valueOrig.GetId(StringDecoder.GetString80());
           }
         }

@@ -29,7 +29,7 @@ namespace EaDbMapping
         private static readonly Regex ConnectorIdRegex = new Regex(StringDecoder.GetString865(), RegexOptions.Compiled);
 
         public ObjectTableWriter3(ISqlFactory sqlFactory) : base(sqlFactory,
-            EaTable.T_DIAGRAM.ToInvariantString())
+            EaTable.t_diagram.ToInvariantString())
         {
             Initialize();
         }
@@ -74,7 +74,7 @@ namespace EaDbMapping
                     // Diagrams are matched by their Guid string, since the numeric id is not known
                     // before the first insert.
                     Column = StringDecoder.GetString2(), Columntype = EaDbDataType.String,
-                    TableName = EaTable.T_DIAGRAM.ToInvariantString(), Value = props.Guids.Guid
+                    TableName = EaTable.t_diagram.ToInvariantString(), Value = props.Guids.Guid
                 }
             };
         }
@@ -92,7 +92,7 @@ namespace EaDbMapping
             {
                 // Only inserts write the Guid column; an update keeps the Guid of the row that was
                 // found.
-                AddGuidMapping(props, columnMappings, EaTable.T_DIAGRAM.ToInvariantString(), StringDecoder.GetString2());
+                AddGuidMapping(props, columnMappings, EaTable.t_diagram.ToInvariantString(), StringDecoder.GetString2());
             }
 
             foreach (var columnMapping in columnMappings)
@@ -102,7 +102,7 @@ namespace EaDbMapping
                 {
                     // Only values starting with the GetString134 prefix are Guids that still need
                     // resolving; numeric ids pass through unchanged.
-                    var dbIds = SqlFactory.ResolveDbIdsForOwnerGuid(columnMapping.Value, EaTable.T_DIAGRAM);
+                    var dbIds = SqlFactory.ResolveDbIdsForOwnerGuid(columnMapping.Value, EaTable.t_diagram);
                     columnMapping.Value = dbIds.GetId();
                 }
                 else if (columnMapping.ColumnName.Equals(StringDecoder.GetString846()))
@@ -113,13 +113,13 @@ namespace EaDbMapping
                         // The owner is looked up as a package first; any failure, not only an
                         // unresolved id, falls back to an object owner.
                         dbIds = SqlFactory.ResolveDbIdsForOwnerGuid(columnMapping.Value,
-                            EaTable.T_PACKAGE);
+                            EaTable.t_package);
                         columnMapping.Value = dbIds.GetPackageId();
                     }
                     catch
                     {
                         dbIds = SqlFactory.ResolveDbIdsForOwnerGuid(columnMapping.Value,
-                            EaTable.T_OBJECT);
+                            EaTable.t_object);
 
                         columnMapping.Value = dbIds.GetPackageId();
                     }
@@ -131,7 +131,7 @@ namespace EaDbMapping
                     if (!string.IsNullOrEmpty(columnMapping.Value))
                     {
                         var dbIds = SqlFactory.ResolveDbIdsForOwnerGuid(columnMapping.Value,
-                            EaTable.T_OBJECT);
+                            EaTable.t_object);
                         columnMapping.Value = dbIds.GetId();
                     }
                     else
@@ -151,10 +151,10 @@ namespace EaDbMapping
                              !string.IsNullOrEmpty(columnMapping.Value) && columnMapping.Value.Contains(StringDecoder.GetString862()))
                     {
                         var objectIdsChanged = ObjectIdRegex.Replace(columnMapping.Value,
-                            (Match m) => ResolveIdOrNull(m.Value, EaTable.T_OBJECT, props));
+                            (Match m) => ResolveIdOrNull(m.Value, EaTable.t_object, props));
 
                         var connectorIdsChanged = ConnectorIdRegex.Replace(objectIdsChanged,
-                            (Match m) => ResolveIdOrNull(m.Value, EaTable.T_CONNECTOR, props));
+                            (Match m) => ResolveIdOrNull(m.Value, EaTable.t_connector, props));
 
                         columnMapping.Value = connectorIdsChanged;
                     }

@@ -15,7 +15,7 @@ namespace EaDbMapping
     /// </summary>
     internal class OwnedItemMap : TableWriterBase, IEaDbCache
     {
-        public OwnedItemMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.Attribute.ToInvariantString())
+        public OwnedItemMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_attribute.ToInvariantString())
         {
             Setup();
         }
@@ -38,7 +38,7 @@ namespace EaDbMapping
             // The owner guid is resolved to the database id of the owning object; when it cannot
             // be resolved the default from GetString80 is used.
             string ownerGuid = GetOwnerGuid(entity);
-            ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(ownerGuid, EaTable.Object);
+            ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(ownerGuid, EaTable.t_object);
             string objectId = ownerId.GetId(StringDecoder.GetString80());
             return new List<EaDbCondition>
                 {
@@ -46,21 +46,21 @@ namespace EaDbMapping
                         {
                             Column = StringDecoder.HP(),
                             Columntype = EaDbDataType.Integer,
-                            TableName = EaTable.Attribute.ToInvariantString(),
+                            TableName = EaTable.t_attribute.ToInvariantString(),
                             Value = objectId
                         },
                         new EaDbCondition
                         {
                             Column = StringDecoder.GetString298(),
                             Columntype = EaDbDataType.String,
-                            TableName = EaTable.Attribute.ToInvariantString(),
+                            TableName = EaTable.t_attribute.ToInvariantString(),
                             Value = name
                         },
                         new EaDbCondition
                         {
                             Column = StringDecoder.ha(),
                             Columntype = EaDbDataType.String,
-                            TableName = EaTable.Attribute.ToInvariantString(),
+                            TableName = EaTable.t_attribute.ToInvariantString(),
                             Value = type
                         }
                 };
@@ -75,7 +75,7 @@ namespace EaDbMapping
                 columnMapList.Add(
                     new ColumnMapItem
                     {
-                        TableName = EaTable.Attribute.ToInvariantString(),
+                        TableName = EaTable.t_attribute.ToInvariantString(),
                         ColumnName = StringDecoder.HP(),
                         ColumnType = EaDbDataType.Integer,
                         Value = GetOwnerGuid(entity)
@@ -97,7 +97,7 @@ namespace EaDbMapping
                     {
                         try
                         {
-                            ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(item.Value, EaTable.Object);
+                            ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(item.Value, EaTable.t_object);
                             item.Value = ownerId.GetId(StringDecoder.GetString80());
                         }
                         catch (Exception)

@@ -15,7 +15,7 @@ namespace EaDbMapping
     /// </summary>
     internal class OwnedItemVariantMap : TableWriterBase, IEaDbCache
     {
-        public OwnedItemVariantMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.Operation.ToInvariantString())
+        public OwnedItemVariantMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_operation.ToInvariantString())
         {
             Setup();
         }
@@ -41,7 +41,7 @@ namespace EaDbMapping
                 name = entity.WriteTask.MetaInfo.GetInfoTag(StringDecoder.Iy());
             }
             string ownerGuid = GetOwnerGuid(entity);
-            ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(ownerGuid, EaTable.Object);
+            ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(ownerGuid, EaTable.t_object);
             string objectId = ownerId.GetId(StringDecoder.GetString80());
 
             return new List<EaDbCondition>
@@ -50,14 +50,14 @@ namespace EaDbMapping
                                 {
                                     Column = StringDecoder.HP(),
                                     Columntype = EaDbDataType.Integer,
-                                    TableName = EaTable.Operation.ToInvariantString(),
+                                    TableName = EaTable.t_operation.ToInvariantString(),
                                     Value = objectId
                                 },
                                 new EaDbCondition
                                 {
                                     Column = StringDecoder.Iy(),
                                     Columntype = EaDbDataType.String,
-                                    TableName = EaTable.Operation.ToInvariantString(),
+                                    TableName = EaTable.t_operation.ToInvariantString(),
                                     Value = name
                                 }
                             };
@@ -70,7 +70,7 @@ namespace EaDbMapping
                 columnMapList.Add(
                     new ColumnMapItem
                         {
-                            TableName = EaTable.Operation.ToInvariantString(),
+                            TableName = EaTable.t_operation.ToInvariantString(),
                             ColumnName = StringDecoder.HP(),
                             ColumnType = EaDbDataType.Integer,
                             Value = GetOwnerGuid(entity)
@@ -88,7 +88,7 @@ namespace EaDbMapping
                     }
                     else if (item.Value.StartsWith(StringDecoder.GetString134(), StringComparison.Ordinal))
                     {
-                        ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(item.Value, EaTable.Object);
+                        ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(item.Value, EaTable.t_object);
                         item.Value = ownerId.GetId(StringDecoder.GetString80());
                     }
                 }
@@ -102,7 +102,7 @@ namespace EaDbMapping
         protected override void InitializeGuids(TableWriterContext entity)
         {
             entity.Guids = new GuidIdContainer(entity.WriteTask.IntermediateObjectGuid.Id);
-            ResolveValue ownerId = ResolveDbIds(entity.WriteTask.IntermediateObjectOwnerGuid.Id, EaTable.Object);
+            ResolveValue ownerId = ResolveDbIds(entity.WriteTask.IntermediateObjectOwnerGuid.Id, EaTable.t_object);
             entity.Guids.Guid = ownerId.GetId(null);
         }
     }

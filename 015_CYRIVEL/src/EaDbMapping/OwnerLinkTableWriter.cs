@@ -16,7 +16,7 @@ namespace EaDbMapping
     internal class OwnerLinkTableWriter : TableWriterBase, IEaDbCache
     {
         public OwnerLinkTableWriter(ISqlFactory sqlFactory)
-            : base(sqlFactory, EaTable.Stereotype.ToInvariantString())
+            : base(sqlFactory, EaTable.t_stereotypes.ToInvariantString())
         {
             InitMappingColumns();
         }
@@ -45,7 +45,7 @@ namespace EaDbMapping
                 {
                     Column = TableReferenceConstants.TypeRef,
                     Columntype = EaDbDataType.String,
-                    TableName = EaTable.Stereotype.ToInvariantString(),
+                    TableName = EaTable.t_stereotypes.ToInvariantString(),
                     Value = typeReference
                 }
             };

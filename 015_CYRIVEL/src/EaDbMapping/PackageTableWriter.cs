@@ -14,7 +14,7 @@ namespace EaDbMapping
     internal class PackageTableWriter : TableWriterBase, IEaDbCache
     {
         public PackageTableWriter(ISqlFactory sqlFactory)
-            : base(sqlFactory, EaTable.UmlConnectors.ToInvariantString())
+            : base(sqlFactory, EaTable.t_connector.ToInvariantString())
         {
             InitMappingColumns();
             InitInitialValues();
@@ -53,7 +53,7 @@ namespace EaDbMapping
                 {
                     Column = TableReferenceConstants.Object_GUID_True,
                     Columntype = EaDbDataType.String,
-                    TableName = EaTable.UmlConnectors.ToInvariantString(),
+                    TableName = EaTable.t_connector.ToInvariantString(),
                     Value = properties.Guids.Guid
                 }
             };
@@ -67,7 +67,7 @@ namespace EaDbMapping
         {
             if (!existsElement)
             {
-                AddGuidMapping(properties, map, EaTable.UmlConnectors.ToInvariantString(), TableReferenceConstants.Object_GUID_True);
+                AddGuidMapping(properties, map, EaTable.t_connector.ToInvariantString(), TableReferenceConstants.Object_GUID_True);
             }
         }
     }

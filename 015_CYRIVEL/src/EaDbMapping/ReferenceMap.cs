@@ -13,7 +13,7 @@ namespace EaDbMapping
     /// </summary>
     internal class ReferenceMap : TableWriterBase, IEaDbCache
     {
-        public ReferenceMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.Image.ToInvariantString())
+        public ReferenceMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_image.ToInvariantString())
         {
             Setup();
         }
@@ -52,7 +52,7 @@ namespace EaDbMapping
                     {
                         Column = StringDecoder.GetString347(),
                         Columntype = EaDbDataType.Integer,
-                        TableName = EaTable.Image.ToInvariantString(),
+                        TableName = EaTable.t_image.ToInvariantString(),
                         Value = entity.Guids.Guid1Id
                     }
                };

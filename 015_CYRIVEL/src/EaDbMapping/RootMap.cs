@@ -15,7 +15,7 @@ namespace EaDbMapping
     /// </summary>
     internal class RootMap : TableWriterBase, IEaDbCache
     {
-        public RootMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.Package.ToInvariantString())
+        public RootMap(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_package.ToInvariantString())
         {
             Setup();
             SetupInitialValues();
@@ -46,7 +46,7 @@ namespace EaDbMapping
                             // used by AddGuidMapping in other writers.
                             Column = StringDecoder.GetString2(),
                             Columntype = EaDbDataType.String,
-                            TableName = EaTable.Package.ToInvariantString(),
+                            TableName = EaTable.t_package.ToInvariantString(),
                             Value = entity.Guids.Guid
                         }
                 };
@@ -56,7 +56,7 @@ namespace EaDbMapping
         {
             if (!skipInitialPackageValues)
             {
-                AddGuidMapping(entity, columnMapList, EaTable.Package.ToInvariantString(), StringDecoder.GetString2());
+                AddGuidMapping(entity, columnMapList, EaTable.t_package.ToInvariantString(), StringDecoder.GetString2());
             }
 
             // We finally need to know the id
@@ -67,11 +67,11 @@ namespace EaDbMapping
                 // written without a parent id.
                 if (item.ColumnName.Equals(StringDecoder.HP()))
                 {
-                    ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(item.Value, EaTable.Object);
+                    ResolveValue ownerId = SqlFactory.ResolveDbIdsForOwnerGuid(item.Value, EaTable.t_object);
                     string parentId = ownerId.GetId(null);
                     if (string.IsNullOrEmpty(parentId))
                     {
-                        throw new DatabaseIdNotResolvedException(EaTable.Object, Identifier.Create(item.Value));
+                        throw new DatabaseIdNotResolvedException(EaTable.t_object, Identifier.Create(item.Value));
                     }
                     item.Value = parentId;
                 }

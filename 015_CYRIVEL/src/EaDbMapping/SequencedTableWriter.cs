@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using App.DataUtilities;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory;
-using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.Tasks;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableWriter.Mapping;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
@@ -16,7 +15,7 @@ namespace EaDbMapping
     internal class SequencedTableWriter : TableWriterBase, IEaDbCache
     {
         public SequencedTableWriter(ISqlFactory sqlFactory)
-            : base(sqlFactory, EaTable.Values.ToInvariantString())
+            : base(sqlFactory, EaTable.t_objectproperties.ToInvariantString())
         {
             InitMappingColumns();
         }
@@ -54,7 +53,7 @@ namespace EaDbMapping
                     // Declared as Integer here although the column is mapped as Double.
                     Column = TableReferenceConstants.GpId,
                     Columntype = EaDbDataType.Integer,
-                    TableName = EaTable.Values.ToInvariantString(),
+                    TableName = EaTable.t_objectproperties.ToInvariantString(),
                     Value = properties.Guids.Guid1Id
                 }
             };

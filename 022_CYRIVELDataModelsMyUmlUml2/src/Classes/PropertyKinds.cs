@@ -16,6 +16,7 @@ namespace CYRIVEL.DataModels.MyUml.Uml2.Classes
         StructuredProperty,
         Port,
         ProvidedInterface,
-        RequiredInterface
+        RequiredInterface,
+        Part
     }
 }

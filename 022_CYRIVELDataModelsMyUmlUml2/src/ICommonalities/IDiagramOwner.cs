@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using CYRIVEL.DataModels.MyUml.DiagramInterchange;
-using CYRIVEL.DataModels.MyUml.Factory.Bags;
 
 namespace CYRIVEL.DataModels.MyUml.Uml2.ICommonalities
 {

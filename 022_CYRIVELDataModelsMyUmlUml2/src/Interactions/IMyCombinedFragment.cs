@@ -1,4 +1,3 @@
-using CYRIVEL.DataModels.MyUml.Factory.Bags;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
 
 
@@ -22,7 +21,8 @@ namespace CYRIVEL.DataModels.MyUml.Uml2.Interactions
         Strict,
         Seq,
         Ignore,
-        Consider
+        Consider,
+        Undefined
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using CYRIVEL.DataModels.MyUml.Factory.Bags;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 

@@ -1,4 +1,3 @@
-using CYRIVEL.DataModels.MyUml.Factory.Bags;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 using CYRIVEL.DataModels.MyUml.Uml2.Components;
 using CYRIVEL.DataModels.MyUml.Uml2.CompositeStructure;
@@ -18,7 +17,8 @@ namespace CYRIVEL.DataModels.MyUml.Uml2.Interactions
         AsynchSignal,
         CreateMessage,
         DeleteMessage,
-        Reply
+        Reply,
+        UnspecifiedMessage
     }
 
     public interface IMyMessage :

@@ -8,6 +8,7 @@ namespace CYRIVEL.DataModels.MyUml.Uml2.StateMachines
     /// A state with entry, exit and do behaviors and an optional submachine.
     /// </summary>
     public interface IMyState :
+        IMyVertex,
         IMyStateExt
     {
         /// <summary>

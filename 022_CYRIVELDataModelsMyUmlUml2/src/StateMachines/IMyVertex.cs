@@ -36,7 +36,8 @@ namespace CYRIVEL.DataModels.MyUml.Uml2.StateMachines
         /// pseudostate.
         /// </summary>
         None,
-        Initial, DeepHistory, ShallowHistory, Fork, Join, Junction, Choice, EntryPoint, ExitPoint, Terminate
+        Initial, DeepHistory, ShallowHistory, Fork, Join, Junction, Choice, EntryPoint, ExitPoint, Terminate,
+        Undefined
     } // PseudoStateKinds
 
     /// <summary>

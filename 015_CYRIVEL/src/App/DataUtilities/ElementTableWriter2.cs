@@ -18,7 +18,7 @@ namespace App.DataUtilities
     internal class ElementTableWriter2 : TableWriterBase, IEaDbCache
     {
         public ElementTableWriter2(ISqlFactory sqlFactory) : base(sqlFactory,
-            EaTable.T_DIAGRAMOBJECTS.ToInvariantString())
+            EaTable.t_diagramobjects.ToInvariantString())
         {
             Initialize();
         }
@@ -66,13 +66,13 @@ namespace App.DataUtilities
                 new EaDbCondition
                 {
                     Column = StringDecoder.GetString839(), Columntype = EaDbDataType.Integer,
-                    TableName = EaTable.T_DIAGRAMOBJECTS.ToInvariantString(), Value = props.Guids.Guid1Id
+                    TableName = EaTable.t_diagramobjects.ToInvariantString(), Value = props.Guids.Guid1Id
                 });
             result.Add(
                 new EaDbCondition
                 {
                     Column = StringDecoder.GetString758(), Columntype = EaDbDataType.Integer,
-                    TableName = EaTable.T_DIAGRAMOBJECTS.ToInvariantString(), Value = props.Guids.Guid2Id
+                    TableName = EaTable.t_diagramobjects.ToInvariantString(), Value = props.Guids.Guid2Id
                 });
 
             return result;
@@ -93,12 +93,12 @@ namespace App.DataUtilities
                     }
                     else
                     {
-                        var dbIds = ResolveDbIds(columnMap.Value, EaTable.T_DIAGRAM);
+                        var dbIds = ResolveDbIds(columnMap.Value, EaTable.t_diagram);
                         var diagramId = dbIds.GetId();
                         // An empty id or the reserved GetString80 value counts as unresolved, so
                         // no placement is written without a diagram.
                         if (string.IsNullOrEmpty(diagramId) || diagramId == StringDecoder.GetString80())
-                            throw new DatabaseIdNotResolvedException(EaTable.T_DIAGRAM, (Identifier) columnMap.Value);
+                            throw new DatabaseIdNotResolvedException(EaTable.t_diagram, (Identifier) columnMap.Value);
                         columnMap.Value = diagramId;
                         props.Guids.Guid1Id = diagramId;
                     }
@@ -112,10 +112,10 @@ namespace App.DataUtilities
                     else
                     {
                         // Same rule for the placed element, resolved against T_OBJECT.
-                        var dbIds = ResolveDbIds(columnMap.Value, EaTable.T_OBJECT);
+                        var dbIds = ResolveDbIds(columnMap.Value, EaTable.t_object);
                         var objectId = dbIds.GetId();
                         if (string.IsNullOrEmpty(objectId) || objectId == StringDecoder.GetString80())
-                            throw new DatabaseIdNotResolvedException(EaTable.T_OBJECT, (Identifier) columnMap.Value);
+                            throw new DatabaseIdNotResolvedException(EaTable.t_object, (Identifier) columnMap.Value);
                         columnMap.Value = objectId;
                         props.Guids.Guid2Id = objectId;
                     }
@@ -186,17 +186,17 @@ namespace App.DataUtilities
 
             // Here a diagram that cannot be resolved is an error at once, unlike in the link
             // writer.
-            var diagramIds = ResolveDbIds(props.Guids.Guid1, EaTable.T_DIAGRAM);
+            var diagramIds = ResolveDbIds(props.Guids.Guid1, EaTable.t_diagram);
             var diagramId = diagramIds.GetId();
             if (!string.IsNullOrEmpty(diagramId))
                 props.Guids.Guid1Id = diagramId;
             else
-                throw new DatabaseIdNotResolvedException(EaTable.T_DIAGRAM, (Identifier) props.Guids.Guid1);
+                throw new DatabaseIdNotResolvedException(EaTable.t_diagram, (Identifier) props.Guids.Guid1);
 
             ResolveValue objectIds;
             try
             {
-                objectIds = ResolveDbIds(props.Guids.Guid2, EaTable.T_OBJECT);
+                objectIds = ResolveDbIds(props.Guids.Guid2, EaTable.t_object);
             }
             catch (DatabaseIdNotResolvedException)
             {
@@ -206,13 +206,13 @@ namespace App.DataUtilities
                 if (!string.IsNullOrEmpty(packageObjectId))
                     objectIds = new ResolveValue(packageObjectId);
                 else
-                    throw new DatabaseIdNotResolvedException(EaTable.T_OBJECT, (Identifier) props.Guids.Guid2);
+                    throw new DatabaseIdNotResolvedException(EaTable.t_object, (Identifier) props.Guids.Guid2);
             }
 
             var targetObjectId = objectIds.GetId();
             // An empty result is also rejected, so Guid2Id is always set once this method returns.
             if (string.IsNullOrEmpty(targetObjectId))
-                throw new DatabaseIdNotResolvedException(EaTable.T_OBJECT, (Identifier) props.Guids.Guid2);
+                throw new DatabaseIdNotResolvedException(EaTable.t_object, (Identifier) props.Guids.Guid2);
 
             props.Guids.Guid2Id = targetObjectId;
         }

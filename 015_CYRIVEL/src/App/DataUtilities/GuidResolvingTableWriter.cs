@@ -8,8 +8,6 @@ using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableWriter.Mapping;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Exceptions;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Helper;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Interface;
 using CYRIVEL.DataModels.EaDb;
 
 namespace App.DataUtilities

@@ -1290,7 +1290,7 @@ namespace App.DataUtilities
         /// <summary>
         /// add a value to the mapping bag used in inherited classes
         /// </summary>
-        protected void AddColumn(string column, EaDbDataType type, bool bUseDbNullIfEmpty)
+        protected void AddColumn(string column, EaDbDataType type, bool mandatory)
         {
             // Columns always go to this writer's own table. Entries are appended without a
             // duplicate check.
@@ -1299,7 +1299,7 @@ namespace App.DataUtilities
                 TableName = NameOfDataTable,
                 ColumnName = column,
                 ColumnType = type,
-                UseDbNullIfEmpty = bUseDbNullIfEmpty,
+                UseDbNullIfEmpty = mandatory,
                 ReferenceName = StringDecoder.GetString27()
             });
         }
@@ -1322,7 +1322,7 @@ namespace App.DataUtilities
         /// <summary>
         /// add a value to the mapping bag used in inherited classes
         /// </summary>
-        protected void AddColumnWithDefault(string column, EaDbDataType type, bool bUseDbNullIfEmpty, string defaultValue)
+        protected void AddColumnWithDefault(string column, EaDbDataType type, bool mandatory, string defaultValue)
         {
             MappingTable.Add(new ColumnMapItem
             {
@@ -1330,7 +1330,7 @@ namespace App.DataUtilities
                 ColumnName = column,
                 ColumnType = type,
                 DefaultValue = defaultValue,
-                UseDbNullIfEmpty = bUseDbNullIfEmpty,
+                UseDbNullIfEmpty = mandatory,
                 ReferenceName = StringDecoder.GetString27()
             });
         }

@@ -20,7 +20,7 @@ namespace App.DataUtilities
         /// <summary>
         /// Konstruktor, initialisiert die Tabelle mit ihren Spalten
         /// </summary>
-        public GuidPairTableWriter(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.T_DIAGRAMLINKS.ToInvariantString())
+        public GuidPairTableWriter(ISqlFactory sqlFactory) : base(sqlFactory, EaTable.t_diagramlinks.ToInvariantString())
         {
             // Columns must be registered before any mapping runs, so this happens in the
             // constructor.
@@ -59,12 +59,12 @@ namespace App.DataUtilities
                 new EaDbCondition
                 {
                     Column = StringDecoder.GetString783(), Columntype = EaDbDataType.Integer,
-                    TableName = EaTable.T_DIAGRAMLINKS.ToInvariantString(), Value = props.Guids.Guid1Id
+                    TableName = EaTable.t_diagramlinks.ToInvariantString(), Value = props.Guids.Guid1Id
                 }
                 , new EaDbCondition
                 {
                     Column = StringDecoder.GetString782(), Columntype = EaDbDataType.Integer,
-                    TableName = EaTable.T_DIAGRAMLINKS.ToInvariantString(), Value = props.Guids.Guid2Id
+                    TableName = EaTable.t_diagramlinks.ToInvariantString(), Value = props.Guids.Guid2Id
                 }
             };
         }
@@ -93,13 +93,13 @@ namespace App.DataUtilities
 
                     // The column value here is still the model Guid of the diagram, which is
                     // turned into its numeric id.
-                    var dbIds = ResolveDbIds(columnMapping.Value, EaTable.T_DIAGRAM);
+                    var dbIds = ResolveDbIds(columnMapping.Value, EaTable.t_diagram);
                     var sourceObjectId = dbIds.GetId();
                     // A missing id and the reserved value from GetString80 are both treated as
                     // unresolved, so no link row points at nothing.
                     if (string.IsNullOrEmpty(sourceObjectId) ||
                         sourceObjectId == StringDecoder.GetString80())
-                        throw new DatabaseIdNotResolvedException(EaTable.T_DIAGRAM,
+                        throw new DatabaseIdNotResolvedException(EaTable.t_diagram,
                             Identifier.Create(columnMapping.Value));
 
                     columnMapping.Value = sourceObjectId;
@@ -118,12 +118,12 @@ namespace App.DataUtilities
                     {               
                         // The second key of a link is the connector, so it is resolved against
                         // T_CONNECTOR, not T_OBJECT.
-                        var dbIds = ResolveDbIds(columnMapping.Value, EaTable.T_CONNECTOR);
+                        var dbIds = ResolveDbIds(columnMapping.Value, EaTable.t_connector);
 
                         var targetObjectId = dbIds.GetId();
 
                         if (string.IsNullOrEmpty(targetObjectId) || targetObjectId == StringDecoder.GetString80())
-                            throw new DatabaseIdNotResolvedException(EaTable.T_CONNECTOR,
+                            throw new DatabaseIdNotResolvedException(EaTable.t_connector,
                                 Identifier.Create(columnMapping.Value));
 
                         columnMapping.Value = targetObjectId;
@@ -180,7 +180,7 @@ namespace App.DataUtilities
                 props.Guids.Guid2 = targetRef.Target.Id;
             }
 
-            var sourceIds = ResolveDbIds(props.Guids.Guid1, EaTable.T_DIAGRAM);
+            var sourceIds = ResolveDbIds(props.Guids.Guid1, EaTable.t_diagram);
             // Unlike the element writer, a failed lookup is not an error here; ApplyMappings
             // retries from the column values and throws there.
             if (sourceIds.GetId() != null)
@@ -188,7 +188,7 @@ namespace App.DataUtilities
                 props.Guids.Guid1Id = sourceIds.GetId();
             }
 
-            var targetIds = ResolveDbIds(props.Guids.Guid2, EaTable.T_CONNECTOR);
+            var targetIds = ResolveDbIds(props.Guids.Guid2, EaTable.t_connector);
             if (targetIds.GetId() != null)
             {
                 props.Guids.Guid2Id = targetIds.GetId();

@@ -12,6 +12,7 @@ namespace CYRIVEL.DataModels.CodeBeamer
         TrackerItem,
         TrackerItemComment,
         Attachment,
-        WIKI
+        WIKI,
+        ArtifactAttribute
     }
 }

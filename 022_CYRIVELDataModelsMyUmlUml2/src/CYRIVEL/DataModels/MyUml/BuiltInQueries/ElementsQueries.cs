@@ -6,14 +6,10 @@ using CYRIVEL.DataModels.MyUml.ProfilesApplication;
 using CYRIVEL.DataModels.MyUml.Uml2.Activity;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 using CYRIVEL.DataModels.MyUml.Uml2.CommonBehaviors;
-using CYRIVEL.DataModels.MyUml.Uml2.Common;
 using CYRIVEL.DataModels.MyUml.Uml2.Profiles;
 using CYRIVEL.DataModels.MyUml.Uml2.StateMachines;
 using CYRIVEL.DataModels.MyUml.Uml2.UseCase;
-using CYRIVEL.DataModels.MyUml.Uml2.CompositeStructures;
-using CYRIVEL.DataModels.MyUml.Utilities;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
-using CYRIVEL.DataModels.MyUml.Uml2.SimpleTime;
 
 namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
 {
@@ -56,7 +52,7 @@ namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
                 ;
         }
 
-        public static IEnumerable<IMyOperation> GetOwnedOperations(IMyNamedElement owner)
+        public static IEnumerable<IMyOperation> GetOwnedOperations(this IMyNamedElement owner)
         {
             return owner.OwnedElements.OfType<IMyOperation>();
         }
@@ -64,7 +60,7 @@ namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
         {
             return owner.OwnedElements.OfType<IMyBehavior>();
         }
-        public static IEnumerable<IMyTrigger> GetOwnedTriggers(IMyNamedElement owner)
+        public static IEnumerable<IMyTrigger> GetOwnedTriggers(this IMyNamedElement owner)
         {
             return owner.OwnedElements.OfType<IMyTrigger>();
         }
@@ -105,7 +101,7 @@ namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
         {
             return owner.OwnedElements.OfType<IMyExtensionPoint>();
         }
-        public static IEnumerable<IMyParameter> GetOwnedParameters(IMyNamedElement owner)
+        public static IEnumerable<IMyParameter> GetOwnedParameters(this IMyNamedElement owner)
         {
             // For an activity, parameters can be held directly or only through an activity
             // parameter node. Both sources are merged, and OfType drops nodes whose Parameter is
@@ -129,7 +125,7 @@ namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
         {
             return activityGroup.OwnedElements.OfType<IMyActivityNode>();
         }
-        public static IEnumerable<IMyActivityNode> GetActivityNodes(IMyStructuredActivityNode activity)
+        public static IEnumerable<IMyActivityNode> GetActivityNodes(this IMyStructuredActivityNode activity)
         {
             return activity.OwnedElements.OfType<IMyActivityNode>();
         }
@@ -155,7 +151,7 @@ namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
             return activity.OwnedElements.OfType<IMyActivityEdge>().Where(k => k.Source.Guid == activity.Guid)
                    .Union(activity.Nodes.SelectMany(k => k.Outgoings, (k, l) => l));
         }
-        public static IEnumerable<IMyActivityEdge> GetActivityEdges(IMyStructuredActivityNode activityNode)
+        public static IEnumerable<IMyActivityEdge> GetActivityEdges(this IMyStructuredActivityNode activityNode)
         {
             // Same rule as for activities: edges sourced by the structured node itself, plus the
             // outgoing edges of its nodes, without duplicates.
@@ -233,7 +229,7 @@ namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
             return taggedValue;
         }
 
-        public static IEnumerable<IMyProperty> GetTagsByName(IMyStereotype stereotype, string name, StringComparison comparisonFlag)
+        public static IEnumerable<IMyProperty> GetTagsByName(this IMyStereotype stereotype, string name, StringComparison comparisonFlag)
         {
             // The profile and stereotype prefix is removed from the requested name before it is
             // compared with the bare tag names of the stereotype.

@@ -14,7 +14,7 @@ namespace CYRIVEL.DataModels.MyUml.BuiltInQueries
         /// <summary>
         /// Returns the nearest ancestor of the given element that is of type T.
         /// </summary>
-        public static T GetFirstAncestorOfType<T>(IMyNamedElement elements) where T : class
+        public static T GetFirstAncestorOfType<T>(this IMyNamedElement elements) where T : class
         {
             // The element itself is never returned, even when it is of type T.
             return GetAncestors(elements).OfType<T>().FirstOrDefault();

@@ -55,7 +55,12 @@ namespace CYRIVEL.DataModels.MyUml.DiagramInterchange
         Sequence,
         Statechart,
         Timing,
-        UseCase
+        UseCase,
+        // Display types that the converter (019) sets or lists.
+        ActivityDiagram,
+        UseCaseDiagram,
+        FeatureDiagram,
+        local_UseCase
 
     }
 }

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
-using CYRIVEL.DataModels.MyUml.IO;
 using CYRIVEL.DataModels.MyUml.StringConstants;
 using CYRIVEL.DataModels.MyUml.Uml2.Actions;
-using CYRIVEL.DataModels.MyUml.Uml2.ActivityGroups;
 using CYRIVEL.DataModels.MyUml.Uml2.Activity;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 using CYRIVEL.DataModels.MyUml.Uml2.CommonBehaviors;
@@ -11,14 +9,9 @@ using CYRIVEL.DataModels.MyUml.Uml2.Components;
 using CYRIVEL.DataModels.MyUml.Uml2.Deployments;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
 using CYRIVEL.DataModels.MyUml.Uml2.InformationFlows;
-using CYRIVEL.DataModels.MyUml.Uml2.InformationItems;
-using CYRIVEL.DataModels.MyUml.Uml2.InteractionFragments;
 using CYRIVEL.DataModels.MyUml.Uml2.Interactions;
-using CYRIVEL.DataModels.MyUml.Uml2.Packages;
 using CYRIVEL.DataModels.MyUml.Uml2.Profiles;
 using CYRIVEL.DataModels.MyUml.Uml2.StateMachines;
-using CYRIVEL.DataModels.MyUml.Uml2.StructuredClasses;
-using CYRIVEL.DataModels.MyUml.Uml2.UseCases;
 
 namespace CYRIVEL.DataModels.MyUml.Factory
 {

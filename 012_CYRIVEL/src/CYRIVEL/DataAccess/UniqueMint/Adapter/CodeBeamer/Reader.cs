@@ -41,7 +41,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.CodeBeamer
         private readonly TrackerItemApi _trackerItemApi;
 
 
-        public Reader(CodebeamerSettings codebeamerSettings, string trackerEaGuid, out Dictionary<string, string> eaGuidToCbIdDictionary, out CodebeamerAttachments eaDiagramAttachments,out List<string>eaGuidOfObsoleteItems)
+        public Reader(CodebeamerSettings codebeamerSettings, string trackerEaGuid, ref Dictionary<string, string> eaGuidToCbIdDictionary, ref CodebeamerAttachments eaDiagramAttachments,ref List<string>eaGuidOfObsoleteItems)
         {
             _converter = new(_references);
             ModelStore = ModelStoreFactory.GetModelStore();

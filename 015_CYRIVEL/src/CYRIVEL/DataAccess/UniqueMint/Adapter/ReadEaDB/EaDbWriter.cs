@@ -190,12 +190,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB {
 
             Logger.Debug(StringDecoder.GetString183());
 
-            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.T_OBJECT.ToString());
-            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.T_ATTRIBUTE.ToString());
-            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.T_OPERATION.ToString());
-            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.T_OPERATIONPARAMS.ToString());
-            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.T_CONNECTOR.ToString());
-            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.USERSECURITY.ToString());
+            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.t_object.ToString());
+            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.t_attribute.ToString());
+            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.t_operation.ToString());
+            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.t_operationparams.ToString());
+            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.t_connector.ToString());
+            SchemaMigrations.AddColumnIfMissing(_sqlFactory, EaTable.t_secuser.ToString());
 
             var transactionAborted = false;
             var lastProgress = -1;

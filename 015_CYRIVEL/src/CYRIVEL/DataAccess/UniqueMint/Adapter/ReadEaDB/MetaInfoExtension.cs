@@ -38,7 +38,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB
                 // A tag combination the provider rejects is logged and mapped to notset instead of
                 // aborting the read.
                 _logger.Error(e, StringDecoder.GetString261());
-                eaType = AllEaTypes.notset;
+                eaType = AllEaTypes.None;
             }
 
             // The computed type is written back as a tag, including notset, so later readers see

@@ -231,11 +231,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 				}
 			}
 
-			// The applied list is joined with semicolons, for example "Version;Description", and
+			// The applied list is joined with commas, for example "T:Version,T:Description", and
 			// saved as an info tag so later steps know which values came from the tracker.
 			intermediateObjectBuilder.MetaInfo.AddOrUpdateInfoTag(
 				Constants.Converter.AppliedExternalProperties,
-				string.Join(Constants.Strings.Semicolon, appliedExternalValues));
+				string.Join(Constants.Strings.Comma, appliedExternalValues));
 
 			// Create placeholder target objects (actual placeholder objects)
 			var referencesToBeConverted = SourceRepository.GetOutReferences(intermediateObject.Identifier)
@@ -332,7 +332,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 				sourceEndBuilder.AddOrUpdateProperty(
 					Constants.ToUmlConverter.PropertyAggregation,
 					Constants.ToUmlConverter.QualifiedPropertyValue,
-					PropertyKinds.Composite.ToInvariantString());
+					AggregationKinds.Composite.ToInvariantString());
 			}
 
 			elements.Add(sourceEndBuilder.ToIntermediateObject());
@@ -353,7 +353,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 				targetEndBuilder.AddOrUpdateProperty(
 					Constants.ToUmlConverter.PropertyAggregation,
 					Constants.ToUmlConverter.QualifiedPropertyValue,
-					PropertyKinds.Composite.ToInvariantString());
+					AggregationKinds.Composite.ToInvariantString());
 			}
 
 			// Only the target end is made navigable, which makes the association one-way from

@@ -167,7 +167,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.CodeBeamer.IntermediateObjectFac
         {
             // Known field names map to their numeric id; unknown names are used unchanged as the
             // key.
-            return ManualConstants.TrackerFieldsParser.FieldNameToId.TryGetValue(name, out var id) ? id.ToInvariantString() : name;
+            return Components.CodeBeamer.OpenApi.ManualConstants.TrackerFieldsParser.FieldNameToId.TryGetValue(name, out var id) ? id.ToInvariantString() : name;
         }
 
         /// <summary>

@@ -125,7 +125,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory {
         /// Returns the largest value of columnName in tableName, as used to choose the next free
         /// id.
         /// </summary>
-        int GetMaxValue(string columnName, string tableName);
+        int GetMaxValue(string tableName, string columnName);
         string ProviderName { get; }
         string ConnectionString { get; }
         /// <summary>

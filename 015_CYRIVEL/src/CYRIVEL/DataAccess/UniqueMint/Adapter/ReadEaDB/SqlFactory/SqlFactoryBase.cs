@@ -796,7 +796,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
 			dbCommand.CommandType = System.Data.CommandType.Text;
 			// Commands join the transaction only when it is not of the Default type. Otherwise
 			// they run outside any explicit transaction.
-			if (Transaction != null && Transaction.Type != EaDbTransaction.TransactionType.Default)
+			if (Transaction != null && Transaction.Type != EaDbTransaction.TransactionType.Dummy)
 			{
 				dbCommand.Transaction = Transaction.DbTransaction;
 			}
@@ -812,7 +812,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
 			DbCommand dbCommand = _dbConnection.CreateCommand();
 			dbCommand.CommandText = sql;
 			dbCommand.CommandType = System.Data.CommandType.Text;
-			if (Transaction != null && Transaction.Type != EaDbTransaction.TransactionType.Default)
+			if (Transaction != null && Transaction.Type != EaDbTransaction.TransactionType.Dummy)
 			{
 				dbCommand.Transaction = Transaction.DbTransaction;
 			}

@@ -143,7 +143,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
             // A proxied connection is classified by the connection it wraps, so SQLite behind the
             // proxy still gets the SQLite dialect.
             if ((dbConnection is SQLite.SQLiteConnection) ||
-                ((dbConnection as CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DbConnectionProxy)?.DbConnection is SQLite.SQLiteConnection))
+                ((dbConnection as CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.DbConnectionProxy)?.DbConnection is SQLite.SQLiteConnection))
             {
                 return new SqliteFactory(providerName, dbConnection.ConnectionString);
             }

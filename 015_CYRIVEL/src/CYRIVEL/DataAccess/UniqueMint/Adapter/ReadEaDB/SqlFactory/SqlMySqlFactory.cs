@@ -93,7 +93,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
         {
             // The check is a substring match on lowercased SQL, so any statement whose text
             // contains the table name qualifies, not only statements on that table.
-            if (eaDbCommand.Sql.ToLower().Contains(EaTable.t_table.ToString().ToLower()))
+            if (eaDbCommand.Sql.ToLower().Contains(EaTable.t_object.ToString().ToLower()))
             {
                 EaDbParameter modifiedDate =
                     eaDbCommand.Parameters.FirstOrDefault(param => param.Name.Equals(StringDecoder.GetString888(), System.StringComparison.InvariantCultureIgnoreCase));

@@ -421,7 +421,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
 
         private EaDbCommand CreateExtendedEaDbCommand(EaDbCommand eaDbCommand)
         {
-            if (eaDbCommand.Sql.ToLower().Contains(EaTable.t_table.ToString().ToLower()))
+            if (eaDbCommand.Sql.ToLower().Contains(EaTable.t_object.ToString().ToLower()))
             {
                 EaDbParameter modifiedDate =
                     eaDbCommand.Parameters.FirstOrDefault(param => param.Name.Equals(StringDecoder.GetString888(), System.StringComparison.InvariantCultureIgnoreCase));

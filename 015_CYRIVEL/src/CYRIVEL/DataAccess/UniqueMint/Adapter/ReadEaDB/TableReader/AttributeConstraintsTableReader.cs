@@ -144,13 +144,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(Contracts.ErrorHandling.Category.Error, "Owner", ownTableEntry.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, EaTable.t_attributeconstraints.ToInvariantString());
                     // An owner that is missing is reported but still replaced by the attribute
                     // surrogate, so the object is never left without an owner.
-                    return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Attribute).Identifier;
+                    return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Property).Identifier;
                 }
             }
             else
             {
                 reader.AddError(ownTableEntry.Identifier, new ReferenceNotSetErrorInfo(Contracts.ErrorHandling.Category.Error, "Owner", "ParentId", Contracts.ErrorHandling.ErrorCode.EaDb | Contracts.ErrorHandling.ErrorCode.Reader), SqlFactory.DbConnection.DataSource, EaTable.t_attributeconstraints.ToInvariantString());
-                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Attribute).Identifier;
+                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Property).Identifier;
             }
         }
     }

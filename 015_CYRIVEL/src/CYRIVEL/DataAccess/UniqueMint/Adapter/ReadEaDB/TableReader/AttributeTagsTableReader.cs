@@ -76,13 +76,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 					{
 						// The tag still gets an owner, a placeholder model element, so later
 						// stages see no dangling tag; the missing id is reported as an error.
-						IIntermediateObject surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.ModelElement);
+						IIntermediateObject surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Class);
 						reader.HandleIntermediateReference(new IntermediateReference(
 							attributeTagTableEntry.Identifier,
 							surrogate.Identifier,
 							"Owner"));
 						IErrorInfo missingReferenceErrorInfo =
-							new MissingReferenceErrorInfo(Category.ErrorCatGeneric, "Owner",
+							new MissingReferenceErrorInfo(Category.Error, "Owner",
 							                              attributeTagTableEntry.ParentId.ToInvariantString());
 						reader.HandleError(attributeTagTableEntry.Identifier,
 						                   missingReferenceErrorInfo,
@@ -92,13 +92,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				}
 				else
 				{
-					IIntermediateObject surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.ModelElement);
+					IIntermediateObject surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Class);
 					reader.HandleIntermediateReference(new IntermediateReference(
 						attributeTagTableEntry.Identifier,
 						surrogate.Identifier,
 						"Owner"));
 					IErrorInfo referenceNotSetErrorInfo =
-						new ReferenceNotSetErrorInfo(Category.ErrorCatGeneric, "Owner", "ParentId",
+						new ReferenceNotSetErrorInfo(Category.Error, "Owner", "ParentId",
 						                             ErrorCode.EaDb | ErrorCode.Reader);
 					reader.HandleError(attributeTagTableEntry.Identifier,
 					                   referenceNotSetErrorInfo,
@@ -142,7 +142,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				{
 					dbReader.AddError(intermediateObjectBuilder.Identifier,
 					                  new UnexpectedTypeReadErrorInfo("PropertyID", propertyId, typeof (int),
-					                                                  Category.ErrorCatGeneric));
+					                                                  Category.Error));
 					return;
 				}
 
@@ -151,7 +151,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				{
 					dbReader.AddError(intermediateObjectBuilder.Identifier,
 					                  new UnexpectedTypeReadErrorInfo("ElementID", elementId, typeof (int),
-					                                                  Category.ErrorCatGeneric));
+					                                                  Category.Error));
 					return;
 				}
 

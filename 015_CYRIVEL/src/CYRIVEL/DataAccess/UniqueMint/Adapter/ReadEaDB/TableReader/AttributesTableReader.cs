@@ -66,14 +66,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     }
                     else
                     {
-                        var surrogateObjectType = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element);
+                        var surrogateObjectType = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Class);
                         reader.AddReference(new IntermediateReference(attributeTableEntry.Identifier, surrogateObjectType.Identifier, "Owner"));
                         reader.AddError(attributeTableEntry.Identifier, new MissingReferenceErrorInfo(Contracts.ErrorHandling.Category.Error, "Owner", attributeTableEntry.ParentObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
-                    var surrogateObjectType = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element);
+                    var surrogateObjectType = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Class);
                     reader.AddReference(new IntermediateReference(attributeTableEntry.Identifier, surrogateObjectType.Identifier, "Owner"));
                     reader.AddError(attributeTableEntry.Identifier, new ReferenceNotSetErrorInfo(Contracts.ErrorHandling.Category.Error, "Owner", "ParentObjectId", Contracts.ErrorHandling.ErrorCode.EaDb | Contracts.ErrorHandling.ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
                 }

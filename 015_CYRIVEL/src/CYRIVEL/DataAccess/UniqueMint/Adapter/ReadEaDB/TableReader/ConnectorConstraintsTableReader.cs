@@ -81,7 +81,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				// drops the row before it reaches the cache or the reader.
 				if (!Int32.TryParse(connectorIdTxt, out connectorId))
 				{
-					dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", connectorIdTxt, typeof(int), Category.ErrorCatGeneric));
+					dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", connectorIdTxt, typeof(int), Category.Error));
 					return;
 				}
 				metaInfoBuilder.CalculateEaType();
@@ -148,7 +148,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				{
 					// The error is reported first, then a placeholder connector stands in as
 					// owner, so the constraint is not left unlinked.
-					IErrorInfo missingReferenceErrorInfo = new MissingReferenceErrorInfo(Category.ErrorCatGeneric, "Owner", ownTableEntry.ParentId.ToInvariantString());
+					IErrorInfo missingReferenceErrorInfo = new MissingReferenceErrorInfo(Category.Error, "Owner", ownTableEntry.ParentId.ToInvariantString());
 					reader.HandleError(ownTableEntry.Identifier,
 										missingReferenceErrorInfo,
 										this.SqlFactory.DbConnection.DataSource,
@@ -160,7 +160,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 			}
 			else
 			{
-				IErrorInfo referenceNotSetErrorInfo = new ReferenceNotSetErrorInfo(Category.ErrorCatGeneric, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader);
+				IErrorInfo referenceNotSetErrorInfo = new ReferenceNotSetErrorInfo(Category.Error, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader);
 				reader.HandleError(ownTableEntry.Identifier, 
 									referenceNotSetErrorInfo, 
 									this.SqlFactory.DbConnection.DataSource, 

@@ -66,7 +66,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     {
                         var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Property);
                         reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Owner"));
-                        var errorInfo = new MissingReferenceErrorInfo(Category.ReadAndInterpretationError, "Owner", tableEntry.ParentId.ToInvariantString());
+                        var errorInfo = new MissingReferenceErrorInfo(Category.Reading, "Owner", tableEntry.ParentId.ToInvariantString());
                         reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
@@ -74,7 +74,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 {
                     var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Property);
                     reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Owner"));
-                    var errorInfo = new ReferenceNotSetErrorInfo(Category.ReadAndInterpretationError, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader);
+                    var errorInfo = new ReferenceNotSetErrorInfo(Category.Reading, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader);
                     reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                 }
             }
@@ -82,7 +82,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 
         private void ReadData(IDictionary<int, ConnectorTagEntry> allTableEntries, IDictionary<Identifier, int> guid2IdDictionary, EaDbReaderBase dbReader, string whereClause = null)
         {
-            var stmt = SqlFactory.ProvideSqlStatement(SqlStatements.t_connectortag, noWhereClause: string.IsNullOrEmpty(whereClause));
+            var stmt = SqlFactory.ProvideSqlStatement(SqlStatements.t_connectortag, customizeableFilters: string.IsNullOrEmpty(whereClause));
             if (!string.IsNullOrEmpty(whereClause))
             {
                 stmt += " " + whereClause;
@@ -105,13 +105,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 // does not parse, an error is recorded and the row is skipped entirely.
                 if (!int.TryParse(value2, out var result))
                 {
-                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("PropertyID", value2, typeof(int), Category.ReadAndInterpretationError));
+                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("PropertyID", value2, typeof(int), Category.Reading));
                     return;
                 }
 
                 if (!int.TryParse(value, out var result2))
                 {
-                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ElementID", value, typeof(int), Category.ReadAndInterpretationError));
+                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ElementID", value, typeof(int), Category.Reading));
                     return;
                 }
 

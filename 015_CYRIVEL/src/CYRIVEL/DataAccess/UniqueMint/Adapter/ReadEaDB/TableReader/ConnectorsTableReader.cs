@@ -81,7 +81,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                         reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Owner"));
                         // An id that is set but unknown is reported as a missing reference with
                         // the id value, unlike the not-set case handled below.
-                        var errorInfo = new MissingReferenceErrorInfo(Category.ReadAndInterpretationError, "Owner", tableEntry.OwnerObjectId.ToInvariantString());
+                        var errorInfo = new MissingReferenceErrorInfo(Category.Reading, "Owner", tableEntry.OwnerObjectId.ToInvariantString());
                         reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
@@ -89,7 +89,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 {
                     var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                     reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Owner"));
-                    var errorInfo = new ReferenceNotSetErrorInfo(Category.ReadAndInterpretationError, "Owner", "OwnerObjectId", ErrorCode.EaDb | ErrorCode.Reader);
+                    var errorInfo = new ReferenceNotSetErrorInfo(Category.Reading, "Owner", "OwnerObjectId", ErrorCode.EaDb | ErrorCode.Reader);
                     reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                 }
 
@@ -112,7 +112,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     {
                         var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                         reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Source"));
-                        var errorInfo = new MissingReferenceErrorInfo(Category.ReadAndInterpretationError, "Source", tableEntry.SourceObjectId.ToInvariantString());
+                        var errorInfo = new MissingReferenceErrorInfo(Category.Reading, "Source", tableEntry.SourceObjectId.ToInvariantString());
                         reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
@@ -120,7 +120,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 {
                     var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                     reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Source"));
-                    var errorInfo = new ReferenceNotSetErrorInfo(Category.ReadAndInterpretationError, "Source", "SourceObjectId", ErrorCode.EaDb | ErrorCode.Reader);
+                    var errorInfo = new ReferenceNotSetErrorInfo(Category.Reading, "Source", "SourceObjectId", ErrorCode.EaDb | ErrorCode.Reader);
                     reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                 }
 
@@ -134,7 +134,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     {
                         var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                         reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Target"));
-                        var errorInfo = new MissingReferenceErrorInfo(Category.ReadAndInterpretationError, "Target", tableEntry.TargetObjectId.ToInvariantString());
+                        var errorInfo = new MissingReferenceErrorInfo(Category.Reading, "Target", tableEntry.TargetObjectId.ToInvariantString());
                         reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
@@ -142,7 +142,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 {
                     var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                     reader.AddReference(new IntermediateReference(tableEntry.Identifier, surrogate.Identifier, "Target"));
-                    var errorInfo = new ReferenceNotSetErrorInfo(Category.ReadAndInterpretationError, "Target", "TargetObjectId", ErrorCode.EaDb | ErrorCode.Reader);
+                    var errorInfo = new ReferenceNotSetErrorInfo(Category.Reading, "Target", "TargetObjectId", ErrorCode.EaDb | ErrorCode.Reader);
                     reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                 }
 
@@ -156,7 +156,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     }
                     else
                     {
-                        var errorInfo = new MissingReferenceErrorInfo(Category.ReadInfo, "ConnectorDiagram", "DiagramId");
+                        var errorInfo = new MissingReferenceErrorInfo(Category.Info, "ConnectorDiagram", "DiagramId");
                         reader.AddError(tableEntry.Identifier, errorInfo, SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
@@ -176,7 +176,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
         /// </summary>
         private void ReadData(IDictionary<int, ConnectorEntry> allTableEntries, IDictionary<Identifier, int> guid2IdDictionary, EaDbReaderBase dbReader, string whereClause = null)
         {
-            var stmt = SqlFactory.ProvideSqlStatement(SqlStatements.t_connector, noWhereClause: string.IsNullOrEmpty(whereClause));
+            var stmt = SqlFactory.ProvideSqlStatement(SqlStatements.t_connector, customizeableFilters: string.IsNullOrEmpty(whereClause));
             if (!string.IsNullOrEmpty(whereClause))
             {
                 stmt += " " + whereClause;
@@ -226,7 +226,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 intermediateObjectBuilder.AddInvariantStringFromRecord("EventFlags", reader);
                 // Each key=value pair of StyleEx becomes a separate string property alongside the
                 // raw columns.
-                var collection = StyleColumnParser.StyleColumn2NameValueTuples(value3, "StyleEx", verbose: false);
+                var collection = StyleColumnParser.StyleColumn2NameValueTuples(value3, "StyleEx", returnNonConforming: false);
                 foreach (var item in collection)
                 {
                     intermediateObjectBuilder.AddStringProperty(item.Item1, item.Item2);
@@ -234,7 +234,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 
                 var value6 = ((System.Data.IDataRecord)reader)["PDATA2"].ToInvariantString();
                 // PDATA2 is stored both raw above and as parsed name-value pairs.
-                var collection2 = StyleColumnParser.StyleColumn2NameValueTuples(value6, "PDATA2", verbose: false);
+                var collection2 = StyleColumnParser.StyleColumn2NameValueTuples(value6, "PDATA2", returnNonConforming: false);
                 foreach (var item2 in collection2)
                 {
                     intermediateObjectBuilder.AddStringProperty(item2.Item1, item2.Item2);
@@ -245,28 +245,28 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 var value7 = ((System.Data.IDataRecord)reader)["Connector_ID"].ToInvariantString();
                 if (!int.TryParse(value7, out var result))
                 {
-                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Connector_ID", value7, typeof(int), Category.ReadAndInterpretationError));
+                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Connector_ID", value7, typeof(int), Category.Reading));
                     return;
                 }
 
                 var value8 = ((System.Data.IDataRecord)reader)["Start_Object_ID"].ToInvariantString();
                 if (!int.TryParse(value8, out var result2))
                 {
-                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Start_Object_ID", value8, typeof(int), Category.ReadAndInterpretationError));
+                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Start_Object_ID", value8, typeof(int), Category.Reading));
                     return;
                 }
 
                 var value9 = ((System.Data.IDataRecord)reader)["End_Object_ID"].ToInvariantString();
                 if (!int.TryParse(value9, out var result3))
                 {
-                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("End_Object_ID", value9, typeof(int), Category.ReadAndInterpretationError));
+                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("End_Object_ID", value9, typeof(int), Category.Reading));
                     return;
                 }
 
                 var value10 = ((System.Data.IDataRecord)reader)["DiagramID"].ToInvariantString();
                 if (!int.TryParse(value10, out var result4))
                 {
-                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("DiagramID", value10, typeof(int), Category.ReadAndInterpretationError));
+                    dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("DiagramID", value10, typeof(int), Category.Reading));
                     return;
                 }
 

@@ -73,14 +73,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     else
                     {
                         reader.AddError(diagramLinkTableEntry.Identifier,
-                            new MissingReferenceErrorInfo(Category.Domain, "Owner", diagramLinkTableEntry.DiagramId.ToInvariantString()),
+                            new MissingReferenceErrorInfo(Category.Model, "Owner", diagramLinkTableEntry.DiagramId.ToInvariantString()),
                             SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
                     reader.AddError(diagramLinkTableEntry.Identifier,
-                        new ReferenceNotSetErrorInfo(Category.Domain, "Owner", "DiagramId", ErrorCode.EaDb | ErrorCode.Reader),
+                        new ReferenceNotSetErrorInfo(Category.Model, "Owner", "DiagramId", ErrorCode.EaDb | ErrorCode.Reader),
                         SqlFactory.DbConnection.DataSource, TableName);
                 }
 
@@ -95,14 +95,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     else
                     {
                         reader.AddError(diagramLinkTableEntry.Identifier,
-                            new MissingReferenceErrorInfo(Category.Domain, "Represents", diagramLinkTableEntry.RepresentedConnectorId.ToInvariantString()),
+                            new MissingReferenceErrorInfo(Category.Model, "Represents", diagramLinkTableEntry.RepresentedConnectorId.ToInvariantString()),
                             SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
                     reader.AddError(diagramLinkTableEntry.Identifier,
-                        new ReferenceNotSetErrorInfo(Category.Domain, "Represents", "RepresentedConnectorId", ErrorCode.EaDb | ErrorCode.Reader),
+                        new ReferenceNotSetErrorInfo(Category.Model, "Represents", "RepresentedConnectorId", ErrorCode.EaDb | ErrorCode.Reader),
                         SqlFactory.DbConnection.DataSource, TableName);
                 }
 
@@ -155,7 +155,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 int instanceId;
                 if (!Int32.TryParse(instanceIdStr, out instanceId))
                 {
-                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Instance_ID", instanceIdStr, typeof (Int32), Category.Domain));
+                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Instance_ID", instanceIdStr, typeof (Int32), Category.Model));
                     // A row with any non-numeric id is reported and skipped, so it never reaches
                     // the cache or the duplicate tracking.
                     return;
@@ -163,13 +163,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 int diagramId;
                 if (!Int32.TryParse(diagramIdStr, out diagramId))
                 {
-                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("DiagramID", diagramIdStr, typeof (Int32), Category.Domain));
+                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("DiagramID", diagramIdStr, typeof (Int32), Category.Model));
                     return;
                 }
                 int connectorId;
                 if (!Int32.TryParse(connectorIdStr, out connectorId))
                 {
-                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", connectorIdStr, typeof (Int32), Category.Domain));
+                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", connectorIdStr, typeof (Int32), Category.Model));
                     return;
                 }
 

@@ -75,14 +75,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     else
                     {
                         reader.AddError(diagramObjectTableEntry.Identifier,
-                            new MissingReferenceErrorInfo(Category.Domain, "Owner", diagramObjectTableEntry.DiagramId.ToInvariantString()),
+                            new MissingReferenceErrorInfo(Category.Model, "Owner", diagramObjectTableEntry.DiagramId.ToInvariantString()),
                             SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
                     reader.AddError(diagramObjectTableEntry.Identifier,
-                        new ReferenceNotSetErrorInfo(Category.Domain, "Owner", "DiagramId", ErrorCode.EaDb | ErrorCode.Reader),
+                        new ReferenceNotSetErrorInfo(Category.Model, "Owner", "DiagramId", ErrorCode.EaDb | ErrorCode.Reader),
                         SqlFactory.DbConnection.DataSource, TableName);
                 }
 
@@ -97,7 +97,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     else
                     {
                         reader.AddError(diagramObjectTableEntry.Identifier,
-                            new ReferenceNotSetErrorInfo(Category.Domain, "Image", "ImageID", ErrorCode.EaDb | ErrorCode.Reader),
+                            new ReferenceNotSetErrorInfo(Category.Model, "Image", "ImageID", ErrorCode.EaDb | ErrorCode.Reader),
                             SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
@@ -113,14 +113,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     else
                     {
                         reader.AddError(diagramObjectTableEntry.Identifier,
-                            new MissingReferenceErrorInfo(Category.Domain, "Represents", diagramObjectTableEntry.RepresentedObjectId.ToInvariantString()),
+                            new MissingReferenceErrorInfo(Category.Model, "Represents", diagramObjectTableEntry.RepresentedObjectId.ToInvariantString()),
                             SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
                     reader.AddError(diagramObjectTableEntry.Identifier,
-                        new ReferenceNotSetErrorInfo(Category.Domain, "Represents", "RepresentedObjectId", ErrorCode.EaDb | ErrorCode.Reader),
+                        new ReferenceNotSetErrorInfo(Category.Model, "Represents", "RepresentedObjectId", ErrorCode.EaDb | ErrorCode.Reader),
                         SqlFactory.DbConnection.DataSource, TableName);
                 }
 
@@ -209,7 +209,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                         {
                             // On a bad ImageID value TryParse leaves imageId at 0, which the
                             // resolve step also treats as no image.
-                            dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(nameValuesObjectStyle.Item1, nameValuesObjectStyle.Item2, typeof(Int32), Category.Format));
+                            dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(nameValuesObjectStyle.Item1, nameValuesObjectStyle.Item2, typeof(Int32), Category.InvalidInput));
                         }
                     }
                     else if ((nameValuesObjectStyle.Item2 == "") && (nameValueTuplesObjectStyle.Count == 1))
@@ -234,19 +234,19 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 // reported before a row is dropped for a bad id.
                 if (!Int32.TryParse(instanceIdStr, out instanceId))
                 {
-                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Instance_ID", instanceIdStr, typeof(Int32), Category.Domain));
+                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Instance_ID", instanceIdStr, typeof(Int32), Category.Model));
                     return;
                 }
                 int diagramId;
                 if (!Int32.TryParse(diagramIdStr, out diagramId))
                 {
-                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Diagram_ID", diagramIdStr, typeof(Int32), Category.Domain));
+                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Diagram_ID", diagramIdStr, typeof(Int32), Category.Model));
                     return;
                 }
                 int objectId;
                 if (!Int32.TryParse(connectorIdStr, out objectId))
                 {
-                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", connectorIdStr, typeof(Int32), Category.Domain));
+                    dbReader.AddError(objectObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", connectorIdStr, typeof(Int32), Category.Model));
                     return;
                 }
 

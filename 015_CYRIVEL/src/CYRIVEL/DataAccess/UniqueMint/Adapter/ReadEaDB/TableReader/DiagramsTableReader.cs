@@ -110,7 +110,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 {
                     // Every diagram ends with exactly one Owner reference; unresolved owners point
                     // to a shared surrogate, so it never drops out of the model.
-                    var missingGuid = LostAndFound.Instance.GetSurrogate(CYRIVEL.DataModels.MyUml.Uml2.AllUmlTypes.Diagram /*Not really true, but let's take that, because it's closest*/);
+                    var missingGuid = LostAndFound.Instance.GetSurrogate(CYRIVEL.DataModels.MyUml.Uml2.AllUmlTypes.ea_Diagram /*Not really true, but let's take that, because it's closest*/);
                     reader.AddEntry(new IntermediateReference(dia.Identifier, missingGuid.Identifier, "Owner"));
                 }
 
@@ -239,7 +239,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                                                           // adding the object.
                                                           if (!int.TryParse(diagId, out var diagIdInt))
                                                           {
-                                                              dbReader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("Diagram_ID", diagId, typeof(int), Category.CriticalError));
+                                                              dbReader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("Diagram_ID", diagId, typeof(int), Category.Fatal));
                                                               return;
                                                           }
 
@@ -251,13 +251,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                                                           {
                                                               if (!int.TryParse(parentId, out parentIdInt))
                                                               {
-                                                                  dbReader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("ParentID", parentId, typeof(int)));
+                                                                  dbReader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("ParentID", parentId, typeof(int), Category.Reading));
                                                               }
                                                           }
 
                                                           if (!int.TryParse(packageId, out var packageIdInt))
                                                           {
-                                                              dbReader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("Package_ID", packageId, typeof(int), Category.CriticalError));
+                                                              dbReader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("Package_ID", packageId, typeof(int), Category.Fatal));
                                                               return;
                                                           }
 

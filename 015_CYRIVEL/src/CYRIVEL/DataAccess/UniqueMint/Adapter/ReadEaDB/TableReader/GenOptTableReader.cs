@@ -6,7 +6,6 @@ using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableEntry;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.MetaInfo;
 using CYRIVEL.DataAccess.UniqueMint.ErrorHandling;
 using CYRIVEL.DataModels.EaDb;
 

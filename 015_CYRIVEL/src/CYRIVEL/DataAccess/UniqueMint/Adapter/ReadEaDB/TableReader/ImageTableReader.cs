@@ -77,7 +77,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                                                               // unknown.
                                                               if (!int.TryParse(extId, out imageId))
                                                               {
-                                                                  dbReader.AddError(guidMetaInfoWrapper, new UnexpectedTypeReadErrorInfo("ImageID", extId, typeof(int), Category.CriticalError));
+                                                                  dbReader.AddError(guidMetaInfoWrapper, new UnexpectedTypeReadErrorInfo("ImageID", extId, typeof(int), Category.Fatal));
                                                                   return;
                                                               }
 

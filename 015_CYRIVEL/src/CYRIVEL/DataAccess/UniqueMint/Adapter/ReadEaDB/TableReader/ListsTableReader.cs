@@ -45,7 +45,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 string id = listId;
                 var idBuilder = new IntermediateObjectBuilder(id);
                 var metaInfoBuilder = idBuilder.MetaInfo;
-                metaInfoBuilder.AddEaTableInfoTag(EaTable.t_list);
+                metaInfoBuilder.AddEaTableInfoTag(EaTable.t_lists);
 
                 idBuilder.AddStringProperty("Category", category);
                 idBuilder.AddStringProperty("Name", name);

@@ -69,7 +69,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 if (!int.TryParse(objectId, out objectIdAsInt))
                 {
                     dbReader.AddError(idBuilder.Identifier,
-                        new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.Data));
+                        new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.DataStructureError));
                     return;
                 }
                 

@@ -71,7 +71,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 if (!int.TryParse(objectId, out objectIdAsInt))
                 {
                     dbReader.AddError(idBuilder.Identifier,
-                        new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.Data));
+                        new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.DataStructureError));
                     return;
                 }
                 
@@ -136,14 +136,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 
                 reader.AddError(
                     ownTableEntry.Identifier,
-                    new MissingReferenceErrorInfo(Category.Data, "Owner", ownTableEntry.ParentId.ToInvariantString()),
+                    new MissingReferenceErrorInfo(Category.DataStructureError, "Owner", ownTableEntry.ParentId.ToInvariantString()),
                     SqlFactory.DbConnection.DataSource, EaTable.t_objectfiles.ToInvariantString());
                 return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Component).Identifier;
             }
             
             reader.AddError(
                 ownTableEntry.Identifier,
-                new ReferenceNotSetErrorInfo(Category.Data, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader),
+                new ReferenceNotSetErrorInfo(Category.DataStructureError, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader),
                 SqlFactory.DbConnection.DataSource, EaTable.t_objectfiles.ToInvariantString());
             return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Component).Identifier;
         }

@@ -19,7 +19,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
     /// </summary>
     public sealed class ObjectTagsTableReader : TableReaderBase, ITableReader {
         internal ObjectTagsTableReader(ISqlFactory sqlFactory)
-            : base(EaTable.t_objecttags.ToInvariantString(), sqlFactory) {
+            : base(EaTable.t_objectproperties.ToInvariantString(), sqlFactory) {
         }
 
         public void ReadAllTableEntries(TableCache tableCache, EaDbReaderBase reader)
@@ -59,21 +59,21 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                     }
                     else {
                         // Must be a LostAndFound
-                        reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(category: Category.Informational, referenceName: "Owner", referencedId: ownTableEntry.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(Category.Info, "Owner", ownTableEntry.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
 
                         // Every tag gets an owner even when the parent id is dangling, so the
                         // logged error is informational and the tag is attached to the
                         // lost-and-found package instead.
-                        var foundParent = LostAndFound.Instance.GetSurrogate(AllUmlTypes.UmlPackage);
+                        var foundParent = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                         reader.AddTracedReference(new IntermediateReference(ownTableEntry.Identifier, foundParent.Identifier, "Owner"));
                     }
                 }
                 else {
-                    reader.AddError(ownTableEntry.Identifier, new ReferenceNotSetErrorInfo(category: Category.Informational, referenceName: "Owner", idColumnName: "ParentId", errorCode: ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                    reader.AddError(ownTableEntry.Identifier, new ReferenceNotSetErrorInfo(Category.Info, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
 
                     // An unset parent is handled like a missing one: informational error, then
                     // ownership by the surrogate package.
-                    var foundParent = LostAndFound.Instance.GetSurrogate(AllUmlTypes.UmlPackage);
+                    var foundParent = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                     reader.AddTracedReference(new IntermediateReference(ownTableEntry.Identifier, foundParent.Identifier, "Owner"));
                 }
             }
@@ -94,7 +94,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                 var element = new IntermediateObjectBuilder(identifier);
                 var metaInfo = element.MetaInfo;
 
-                metaInfo.AddEaTableInfoTag(EaTable.t_objecttags);
+                metaInfo.AddEaTableInfoTag(EaTable.t_objectproperties);
 
                 // Load the collection of CustomProperties
                 element.AddInvariantStringFromRecord("Property", reader);
@@ -108,12 +108,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                 var objectId = reader["Object_ID"].ToInvariantString();
                 int typedPropertyId;
                 if (!Int32.TryParse(propertyId, out typedPropertyId)) {
-                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("PropertyID", propertyId, typeof(int), Category.Informational));
+                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("PropertyID", propertyId, typeof(int), Category.Info));
                     return;
                 }
                 int typedObjectId;
                 if (!Int32.TryParse(objectId, out typedObjectId)) {
-                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.Informational));
+                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.Info));
                     return;
                 }
 

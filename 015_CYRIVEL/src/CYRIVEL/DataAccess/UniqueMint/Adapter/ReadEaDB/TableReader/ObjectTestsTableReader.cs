@@ -75,12 +75,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                 var objectId = reader["Object_ID"].ToInvariantString();
                 int typedObjectId;
                 if (!int.TryParse(objectId, out typedObjectId)) {
-                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.Informational));
+                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.Info));
                     return;
                 }
 
                 // Set remaining meta info
-                metaInfo.AddOrUpdateInfoTag("EaType", AllEaTypes.ObjectTest.ToInvariantString());
+                metaInfo.AddOrUpdateInfoTag("EaType", AllEaTypes.Test.ToInvariantString());
 
                 dbReader.AddTracedObject(element.ToIntermediateObject());
 

@@ -343,7 +343,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				// dropped before anything enters the model store.
 				if (!Int32.TryParse(objectIdString, out objectId))
 				{
-					dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("Object_ID", objectIdString, typeof(Int32), Category.RecordNotCreated));
+					dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("Object_ID", objectIdString, typeof(Int32), Category.Error));
 					return;
 				}
 				int parentIdInt = -1;
@@ -351,7 +351,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				// reported and also stays at -1.
 				if (!String.IsNullOrEmpty(parentId) && !Int32.TryParse(parentId, out parentIdInt))
 				{
-					dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("ParentID", parentId, typeof(Int32), Category.DataIncorrect));
+					dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("ParentID", parentId, typeof(Int32), Category.InvalidInput));
 				}
 				int noteLinkId = -1;
 				// For notes PDATA2 holds the linked object id. It is blanked only when parsing
@@ -360,7 +360,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				{
 					if (!Int32.TryParse(pdata2, out noteLinkId))
 					{
-						dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA2", pdata2, typeof(Int32), Category.DataIncorrect));
+						dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA2", pdata2, typeof(Int32), Category.InvalidInput));
 					}
 					else
 					{
@@ -429,7 +429,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 					{ /* instance of column may still contain an entry, that instanceOf relationship is used in preference */
 						if (!Int32.TryParse(classifierString, out classifierIdInt))
 						{
-							dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("Classifier", classifierString, typeof(Int32), Category.DataIncorrect));
+							dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("Classifier", classifierString, typeof(Int32), Category.InvalidInput));
 						}
 					}
 				}
@@ -440,7 +440,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 						if (!Int32.TryParse(pdata3, out compositeDiagramId))
 						{
 							dbReader.AddError(builder.Identifier,
-								new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA3", pdata3, typeof(Int32), Category.DataIncorrect));
+								new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA3", pdata3, typeof(Int32), Category.InvalidInput));
 						}
 						pdata3 = "";
 					}
@@ -450,7 +450,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 					if (!Int32.TryParse(pdata1, out compositeDiagramId))
 					{
 						dbReader.AddError(builder.Identifier,
-							new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA1", pdata1, typeof(Int32), Category.DataIncorrect));
+							new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA1", pdata1, typeof(Int32), Category.InvalidInput));
 					}
 					pdata1 = ""; /* we store the value only as id, not as property, as per old algorithm */
 				}
@@ -460,7 +460,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				if (!Int32.TryParse(packageId, out var packageIdInt))
 				{
 					dbReader.AddError(builder.Identifier,
-						new ErrorHandling.UnexpectedTypeReadErrorInfo("Package_ID", packageId, typeof(Int32), Category.DataIncorrect));
+						new ErrorHandling.UnexpectedTypeReadErrorInfo("Package_ID", packageId, typeof(Int32), Category.InvalidInput));
 				}
 
 				/* special case: artifact with default information; ignore objects */
@@ -476,7 +476,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 					if (!Int32.TryParse(pdata1, out packageIdInt2))
 					{
 						dbReader.AddError(builder.Identifier,
-							new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA1", pdata1, typeof(Int32), Category.DataIncorrect));
+							new ErrorHandling.UnexpectedTypeReadErrorInfo("PDATA1", pdata1, typeof(Int32), Category.InvalidInput));
 					}
 					pdata1 = ""; /* signalize to the architecture, that this no property i.e. in the property bag, but is represented in the Type column */
 
@@ -488,7 +488,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 						// both must yield the same text for the test to hold.
 						if (oldPkgObj.MetaInfo.GetInfoTag("EaTable") != EaTable.t_package.ToString())
 						{ /* duplicate key already exists and is not of table t_package */
-							dbReader.AddError(builder.Identifier, new ErrorHandling.DuplicateGuidErrorInfo("t_object", ErrorCode.DuplicateGuid, Category.RecordDiscarded));
+							dbReader.AddError(builder.Identifier, new ErrorHandling.DuplicateGuidErrorInfo("t_object", ErrorCode.DuplicateGuid, Category.Error));
 							return;
 						}
 						/* merge property bag */
@@ -500,7 +500,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 					}
 					else
 					{ /* incomplete package */
-						dbReader.AddError(builder.Identifier, new ErrorHandling.IncompletePackageErrorInfo(Category.DataIncorrect));
+						dbReader.AddError(builder.Identifier, new ErrorHandling.IncompletePackageErrorInfo(Category.InvalidInput));
 						mib.AddOrUpdateInfoTag("IncompletePackage", "true");
 					}
 				}
@@ -516,7 +516,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				if (mib.GetInfoTag("EaType") == AllEaTypes.None.ToString())
 				{
 					mib.AddOrUpdateInfoTag("EaType", AllEaTypes.Undefined.ToString());
-					dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("Object_Type", objType, typeof(AllEaTypes), Category.RecordNotCreated));
+					dbReader.AddError(builder.Identifier, new ErrorHandling.UnexpectedTypeReadErrorInfo("Object_Type", objType, typeof(AllEaTypes), Category.Error));
 					// Marking both parent ids as INVALID_OBJECT_CODE makes the resolve pass treat
 					// the entry as illegal and route it to the surrogate root with an error
 					// instead of resolving an owner.
@@ -532,7 +532,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 				// successful add, so they hold one entry per stored object.
 				if (!dbReader.TryAddToModelStore(intermediateObject))
 				{
-					dbReader.AddError(builder.Identifier, new ErrorHandling.DuplicateGuidErrorInfo("t_object", ErrorCode.DuplicateGuid, Category.RecordDiscarded));
+					dbReader.AddError(builder.Identifier, new ErrorHandling.DuplicateGuidErrorInfo("t_object", ErrorCode.DuplicateGuid, Category.Error));
 					return;
 				}
 

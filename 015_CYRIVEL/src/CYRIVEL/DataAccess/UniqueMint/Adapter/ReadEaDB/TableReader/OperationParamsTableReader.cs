@@ -61,11 +61,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                         reader.AddTracedReference(new IntermediateReference(ownTableEntry.Identifier, parentTableEntry.Identifier, "Owner"));
                     }
                     else {
-                        reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(category: Category.Informational, referenceName: "Owner", referencedId: ownTableEntry.ParentObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(Category.Info, "Owner", ownTableEntry.ParentObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else {
-                    reader.AddError(ownTableEntry.Identifier, new ReferenceNotSetErrorInfo(category: Category.Informational, referenceName: "Owner", idColumnName: "ParentObjectId", errorCode: ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                    reader.AddError(ownTableEntry.Identifier, new ReferenceNotSetErrorInfo(Category.Info, "Owner", "ParentObjectId", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
                 }
 
                 // ClassifierObjectId references to object entries; a param of basic type may have no classifier
@@ -77,7 +77,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                     else {
                         // A dangling classifier is logged as a configuration issue rather than
                         // informational, and no Type reference is made.
-                        reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(category: Category.Configuration, referenceName: "Type", referencedId: ownTableEntry.ClassifierObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(Category.InvalidInput, "Type", ownTableEntry.ClassifierObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
             }
@@ -134,7 +134,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
 
                 int typedOperationId;
                 if (!Int32.TryParse(operationId, out typedOperationId)) {
-                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("OperationID", operationId, typeof(int), Category.Informational));
+                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("OperationID", operationId, typeof(int), Category.Info));
                     return;
                 }
 
@@ -143,7 +143,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                 // treats as unset.
                 int typedClassifierOrZero = -1;
                 if (!string.IsNullOrEmpty(classifier) && !Int32.TryParse(classifier, out typedClassifierOrZero)) {
-                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("Classifier", classifier, typeof(int), Category.Configuration));
+                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("Classifier", classifier, typeof(int), Category.InvalidInput));
                 }
                 // Set remaining meta info
                 metaInfo.CalculateEaType();

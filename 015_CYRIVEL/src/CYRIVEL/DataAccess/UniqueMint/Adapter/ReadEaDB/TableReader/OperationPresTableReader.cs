@@ -63,7 +63,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
 
                 int typedOperationId;
                 if (!Int32.TryParse(ownerId, out typedOperationId)) {
-                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("OperationID", ownerId, typeof(int), Category.Informational));
+                    dbReader.AddError(element.Identifier, new UnexpectedTypeReadErrorInfo("OperationID", ownerId, typeof(int), Category.Info));
                     // A non-numeric OperationID drops the row before it is grouped or traced.
                     return;
                 }
@@ -118,12 +118,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {
                     return parentEntry.Identifier;
                 }
                 else {
-                    reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(category: Category.Informational, referenceName: "Owner", referencedId: ownTableEntry.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, EaTable.t_operationpres.ToInvariantString());
+                    reader.AddError(ownTableEntry.Identifier, new MissingReferenceErrorInfo(Category.Info, "Owner", ownTableEntry.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, EaTable.t_operationpres.ToInvariantString());
                     return null;
                 }
             }
             else {
-                reader.AddError(ownTableEntry.Identifier, new ReferenceNotSetErrorInfo(category: Category.Informational, referenceName: "Owner", idColumnName: "ParentId", errorCode: ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, EaTable.t_operationpres.ToInvariantString());
+                reader.AddError(ownTableEntry.Identifier, new ReferenceNotSetErrorInfo(Category.Info, "Owner", "ParentId", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, EaTable.t_operationpres.ToInvariantString());
                 return null;
             }
         }

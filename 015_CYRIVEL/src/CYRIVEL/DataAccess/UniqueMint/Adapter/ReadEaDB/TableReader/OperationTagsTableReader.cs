@@ -12,6 +12,7 @@ using CYRIVEL.DataAccess.UniqueMint.ErrorHandling;
 using CYRIVEL.DataAccess.UniqueMint.ModelReaders;
 using CYRIVEL.DataModels.EaDb;
 using CYRIVEL.DataModels.MyUml.Uml2;
+using IIntermediatePropertyTagValue = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 {
@@ -90,18 +91,18 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     {
                         // A missing owner is replaced by the shared PropertyTagValue surrogate so
                         // the tag keeps an Owner reference, and the gap is reported.
-                        var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.PropertyTagValue);
+                        var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Property);
                         reader.AddIntermediateReference(new IntermediateReference(connectorTableEntry.Identifier, surrogate.Identifier, nameof(IIntermediatePropertyTagValue.Owner)));
-                        reader.AddError(connectorTableEntry.Identifier, new MissingReferenceErrorInfo(Category.DBAdapter, nameof(IIntermediatePropertyTagValue.Owner), connectorTableEntry.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddError(connectorTableEntry.Identifier, new MissingReferenceErrorInfo(Category.Reading, nameof(IIntermediatePropertyTagValue.Owner), connectorTableEntry.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
                     // A tag with no owner id is also linked to the surrogate but reported as
                     // "reference not set".
-                    var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.PropertyTagValue);
+                    var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Property);
                     reader.AddIntermediateReference(new IntermediateReference(connectorTableEntry.Identifier, surrogate.Identifier, nameof(IIntermediatePropertyTagValue.Owner)));
-                    reader.AddError(connectorTableEntry.Identifier, new ReferenceNotSetErrorInfo(Category.DBAdapter, nameof(IIntermediatePropertyTagValue.Owner), nameof(OperationTagEntry.ParentId), ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                    reader.AddError(connectorTableEntry.Identifier, new ReferenceNotSetErrorInfo(Category.Reading, nameof(IIntermediatePropertyTagValue.Owner), nameof(OperationTagEntry.ParentId), ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
                 }
             }
         }
@@ -143,13 +144,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     // producing no entry and no object.
                     if (!int.TryParse(parametersProperty, out var opTagTableIndex))
                     {
-                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("PropertyID", parametersProperty, typeof(int), Category.DBAdapter));
+                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("PropertyID", parametersProperty, typeof(int), Category.Reading));
                         return;
                     }
 
                     if (!int.TryParse(sourceIdProperty, out var sourceId))
                     {
-                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ElementID", sourceIdProperty, typeof(int), Category.DBAdapter));
+                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ElementID", sourceIdProperty, typeof(int), Category.Reading));
                         return;
                     }
 

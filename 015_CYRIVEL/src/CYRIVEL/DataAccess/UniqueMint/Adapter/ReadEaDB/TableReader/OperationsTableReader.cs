@@ -12,6 +12,8 @@ using CYRIVEL.DataAccess.UniqueMint.ErrorHandling;
 using CYRIVEL.DataAccess.UniqueMint.ModelReaders;
 using CYRIVEL.DataModels.EaDb;
 using CYRIVEL.DataModels.MyUml.Uml2;
+using IIntermediateOperation = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
+using MyUmlConstant = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 {
@@ -89,18 +91,18 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                         // A missing owner still gets a reference, to the shared surrogate object,
                         // so the operation stays linked and the gap is reported as an error rather
                         // than dropped.
-                        var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Object);
+                        var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Class);
                         reader.AddIntermediateReference(new IntermediateReference(operationsTableEntry.Identifier, surrogate.Identifier, nameof(IIntermediateOperation.Owner)));
-                        reader.AddError(operationsTableEntry.Identifier, new MissingReferenceErrorInfo(Category.DBAdapter, nameof(IIntermediateOperation.Owner), operationsTableEntry.ParentObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddError(operationsTableEntry.Identifier, new MissingReferenceErrorInfo(Category.Reading, nameof(IIntermediateOperation.Owner), operationsTableEntry.ParentObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
                     // An operation without any owner id is also attached to the surrogate, but
                     // reported as "reference not set" instead of as a missing target.
-                    var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Object);
+                    var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Class);
                     reader.AddIntermediateReference(new IntermediateReference(operationsTableEntry.Identifier, surrogate.Identifier, nameof(IIntermediateOperation.Owner)));
-                    reader.AddError(operationsTableEntry.Identifier, new ReferenceNotSetErrorInfo(Category.DBAdapter, nameof(IIntermediateOperation.Owner), nameof(OperationEntry.ParentObjectId), ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                    reader.AddError(operationsTableEntry.Identifier, new ReferenceNotSetErrorInfo(Category.Reading, nameof(IIntermediateOperation.Owner), nameof(OperationEntry.ParentObjectId), ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
                 }
 
                 // Unlike the owner, an unset classifier (0 or -1) is silently skipped: no
@@ -113,11 +115,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     }
                     else
                     {
-                        var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Object);
+                        var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Class);
                         reader.AddIntermediateReference(new IntermediateReference(operationsTableEntry.Identifier, surrogate.Identifier, nameof(IIntermediateOperation.Type)));
                         // This error is filed under DBModelError while the missing owner uses
                         // DBAdapter, so the two show up in different categories.
-                        reader.AddError(operationsTableEntry.Identifier, new MissingReferenceErrorInfo(Category.DBModelError, nameof(IIntermediateOperation.Type), operationsTableEntry.ClassifierObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddError(operationsTableEntry.Identifier, new MissingReferenceErrorInfo(Category.Model, nameof(IIntermediateOperation.Type), operationsTableEntry.ClassifierObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
             }
@@ -190,13 +192,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     // skipped entirely: no entry, no guid mapping and no intermediate object.
                     if (!int.TryParse(operationId, out var opId))
                     {
-                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("OperationID", operationId, typeof(int), Category.DBAdapter));
+                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("OperationID", operationId, typeof(int), Category.Reading));
                         return;
                     }
 
                     if (!int.TryParse(objectId, out var parentObjectId))
                     {
-                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.DBAdapter));
+                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Object_ID", objectId, typeof(int), Category.Reading));
                         return;
                     }
 
@@ -206,7 +208,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     int classifierObjId = -1;
                     if (!string.IsNullOrEmpty(classifierId) && !int.TryParse(classifierId, out classifierObjId))
                     {
-                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Classifier", classifierId, typeof(int), Category.DBModelError));
+                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Classifier", classifierId, typeof(int), Category.Model));
                     }
 
                     pMetaInfoBuilder.CalculateEaType();

@@ -6,7 +6,6 @@ using EntryTypes;
 using LookupEntryTypes;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableEntry;
-using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.UniqueInformationCollection;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ErrorHandling;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
@@ -15,6 +14,8 @@ using CYRIVEL.DataAccess.UniqueMint.ModelReaders;
 using CYRIVEL.DataModels.EaDb;
 using CYRIVEL.DataModels.MyUml.Uml2;
 using NLog;
+using IIntermediatePackage = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
+using IIntermediateType = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 {
@@ -132,13 +133,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                     // skipped entirely.
                     if (!int.TryParse(strPackageId, out var packageId))
                     {
-                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Package_ID", strPackageId, typeof(int), Category.DBAdapter));
+                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Package_ID", strPackageId, typeof(int), Category.Reading));
                         return;
                     }
 
                     if (!int.TryParse(strParentId, out var parentId))
                     {
-                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Parent_ID", strParentId, typeof(int), Category.DBAdapter));
+                        dbReader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Parent_ID", strParentId, typeof(int), Category.Reading));
                         return;
                     }
 

@@ -5,6 +5,7 @@ using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableEntry;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
 using CYRIVEL.DataModels.EaDb;
+using EaObjectMetaInfo = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 {

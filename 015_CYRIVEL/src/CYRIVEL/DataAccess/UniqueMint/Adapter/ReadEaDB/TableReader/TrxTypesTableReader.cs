@@ -9,6 +9,7 @@ using LookupEntryTypes;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using ModelFactory = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader;
 
@@ -97,7 +98,7 @@ public sealed class TrxTypesTableReader : ITableReader
             {
                 dbReader.AddError(intermediateObject.Identifier,
                         new UnexpectedTypeReadErrorInfo("Object_ID", tableEaId, typeof(int),
-                                Category.SyntaxError));
+                                Category.InvalidInput));
                 return;
             }
 

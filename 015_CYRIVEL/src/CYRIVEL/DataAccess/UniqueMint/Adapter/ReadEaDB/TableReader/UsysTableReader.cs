@@ -7,6 +7,7 @@ using CYRIVEL.DataModels.EaDb;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using ModelFactory = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader;
 

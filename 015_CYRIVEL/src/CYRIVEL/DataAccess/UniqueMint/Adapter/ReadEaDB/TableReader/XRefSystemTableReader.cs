@@ -5,8 +5,6 @@ using NLog;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
 using CYRIVEL.DataModels.EaDb;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory;
-using CYRIVEL.DataModels.MyUml.UmlUtils;
-using CYRIVEL.DataModels.MyUml.Provider.ModelElements.Kernel;
 using App.DataUtilities;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader {

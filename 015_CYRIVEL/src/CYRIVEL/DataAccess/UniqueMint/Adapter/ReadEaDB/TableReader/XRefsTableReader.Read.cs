@@ -10,6 +10,7 @@ using NLog;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using ModelFactory = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader;
 
@@ -96,7 +97,7 @@ public sealed class XRefsTableReader : ITableReader
             case "ownedelement property":
                 // Element lookup is tried first; only a missing element falls back to a connector
                 // with the same client GUID.
-                clientObject = tableCache.GetTableEntry<ObjectEntry>(xRefsTableEntry.Client)
+                clientObject = (TableEntryBase)tableCache.GetTableEntry<ObjectEntry>(xRefsTableEntry.Client)
                                ?? tableCache.GetTableEntry<ConnectorEntry>(xRefsTableEntry.Client);
 
                 break;

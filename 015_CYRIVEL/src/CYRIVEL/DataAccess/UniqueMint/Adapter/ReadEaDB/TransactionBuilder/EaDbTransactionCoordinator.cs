@@ -141,7 +141,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TransactionBuilder
             };
 
             var noDependency = new[] {
-                EaTable.Model.ToInvariantString(),
+                EaTable.t_package.ToInvariantString(),
                 EaTable.t_package.ToInvariantString(),
                 EaTable.t_diagram.ToInvariantString(),
                 EaTable.t_diagramobjects.ToInvariantString(),
