@@ -158,37 +158,37 @@ namespace App.Resources
 			return CachedStrings[1146] ?? DecodeAndCache(1146, 20099, 25);
 		}
 
-		public static string GetString1147()
+		public static string Text1147()
 		{
 			return CachedStrings[1147] ?? DecodeAndCache(1147, 20124, 17);
 		}
 
-		public static string GetString1148()
+		public static string Text1148()
 		{
 			return CachedStrings[1148] ?? DecodeAndCache(1148, 20141, 8);
 		}
 
-		public static string GetString1149()
+		public static string Text1149()
 		{
 			return CachedStrings[1149] ?? DecodeAndCache(1149, 20149, 7);
 		}
 
-		public static string GetString1150()
+		public static string Text1150()
 		{
 			return CachedStrings[1150] ?? DecodeAndCache(1150, 20156, 9);
 		}
 
-		public static string GetString1151()
+		public static string Text1151()
 		{
 			return CachedStrings[1151] ?? DecodeAndCache(1151, 20165, 8);
 		}
 
-		public static string GetString1152()
+		public static string Text1152()
 		{
 			return CachedStrings[1152] ?? DecodeAndCache(1152, 20173, 17);
 		}
 
-		public static string GetString1153()
+		public static string Text1153()
 		{
 			return CachedStrings[1153] ?? DecodeAndCache(1153, 20190, 13);
 		}
@@ -225,88 +225,88 @@ namespace App.Resources
 			return CachedStrings[1159] ?? DecodeAndCache(1159, 20293, 24);
 		}
 
-		public static string GetString1160()
+		public static string Text1160()
 		{
 			return CachedStrings[1160] ?? DecodeAndCache(1160, 20317, 8);
 		}
 
-		public static string GetString1161()
+		public static string Text1161()
 		{
 			return CachedStrings[1161] ?? DecodeAndCache(1161, 20325, 2);
 		}
 
-		public static string GetString1162()
+		public static string Text1162()
 		{
 			return CachedStrings[1162] ?? DecodeAndCache(1162, 20327, 6);
 		}
 
-		public static string GetString1163()
+		public static string Text1163()
 		{
 			return CachedStrings[1163] ?? DecodeAndCache(1163, 20333, 6);
 		}
 
-		public static string GetString1164()
+		public static string Text1164()
 		{
 			return CachedStrings[1164] ?? DecodeAndCache(1164, 20339, 23);
 		}
 
-		public static string GetString1165()
+		public static string Text1165()
 		{
 			return CachedStrings[1165] ?? DecodeAndCache(1165, 20362, 15);
 		}
 
-		public static string GetString1166()
+		public static string Text1166()
 		{
 			return CachedStrings[1166] ?? DecodeAndCache(1166, 20377, 10);
 		}
 
-		public static string GetString1167()
+		public static string Text1167()
 		{
 			return CachedStrings[1167] ?? DecodeAndCache(1167, 20387, 18);
 		}
 
-		public static string GetString1168()
+		public static string Text1168()
 		{
 			return CachedStrings[1168] ?? DecodeAndCache(1168, 20405, 18);
 		}
 
-		public static string GetString1169()
+		public static string Text1169()
 		{
 			return CachedStrings[1169] ?? DecodeAndCache(1169, 20423, 11);
 		}
 
-		public static string GetString1170()
+		public static string Text1170()
 		{
 			return CachedStrings[1170] ?? DecodeAndCache(1170, 20434, 8);
 		}
 
-		public static string GetString1171()
+		public static string Text1171()
 		{
 			return CachedStrings[1171] ?? DecodeAndCache(1171, 20442, 14);
 		}
 
-		public static string GetString1172()
+		public static string Text1172()
 		{
 			return CachedStrings[1172] ?? DecodeAndCache(1172, 20456, 12);
 		}
 
-		public static string GetString1173()
+		public static string Text1173()
 		{
 			return CachedStrings[1173] ?? DecodeAndCache(1173, 20468, 17);
 		}
 
-		public static string GetString1174()
+		public static string Text1174()
 		{
 			return CachedStrings[1174] ?? DecodeAndCache(1174, 20485, 17);
 		}
 
-		public static string GetString1175()
+		public static string Text1175()
 		{
 			// The smallest third argument in this file is 1, so 1176 begins at 20502 + 1 = 20503.
 			return CachedStrings[1175] ?? DecodeAndCache(1175, 20502, 1);
 		}
 
-		public static string GetString1176()
+		public static string Text1176()
 		{
 			return CachedStrings[1176] ?? DecodeAndCache(1176, 20503, 8);
 		}

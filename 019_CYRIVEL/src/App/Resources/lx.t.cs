@@ -8,11 +8,11 @@ namespace App.Resources {
         /// offset and a length. Because ?? tests only for null, any non-null value in the slot is
         /// returned as it is, including an empty string, and no further decode happens.
         /// </summary>
-        public static string LoadString376() {
+        public static string Text376() {
             return CachedStrings[376] ?? DecodeAndCache(376, 4620, 17);
         }
 
-        public static string LoadString377() {
+        public static string Text377() {
             // Start offsets follow one chain: each start equals the previous start plus the
             // previous length. Here 4620 + 17 = 4637. The ranges therefore sit end to end with no
             // gap and no overlap. If one length changes, every later start must move by the same
@@ -20,15 +20,15 @@ namespace App.Resources {
             return CachedStrings[377] ?? DecodeAndCache(377, 4637, 7);
         }
 
-        public static string LoadString378() {
+        public static string Text378() {
             return CachedStrings[378] ?? DecodeAndCache(378, 4644, 19);
         }
 
-        public static string LoadString379() {
+        public static string Text379() {
             return CachedStrings[379] ?? DecodeAndCache(379, 4663, 11);
         }
 
-        public static string LoadString380() {
+        public static string Text380() {
             return CachedStrings[380] ?? DecodeAndCache(380, 4674, 4);
         }
 
@@ -111,15 +111,15 @@ namespace App.Resources {
             return CachedStrings[399] ?? DecodeAndCache(399, 4960, 29);
         }
 
-        public static string LoadString400() {
+        public static string Text400() {
             return CachedStrings[400] ?? DecodeAndCache(400, 4989, 4);
         }
 
-        public static string LoadString401() {
+        public static string Text401() {
             return CachedStrings[401] ?? DecodeAndCache(401, 4993, 11);
         }
 
-        public static string LoadString402() {
+        public static string Text402() {
             // This range runs from 5004 for 38 units and ends at 5042, where 403 begins.
             return CachedStrings[402] ?? DecodeAndCache(402, 5004, 38);
         }
@@ -140,74 +140,74 @@ namespace App.Resources {
             return CachedStrings[406] ?? DecodeAndCache(406, 5099, 22);
         }
 
-        public static string LoadString407() {
+        public static string Text407() {
             return CachedStrings[407] ?? DecodeAndCache(407, 5121, 72);
         }
 
-        public static string LoadString408() {
+        public static string Text408() {
             return CachedStrings[408] ?? DecodeAndCache(408, 5193, 18);
         }
 
-        public static string LoadString409() {
+        public static string Text409() {
             return CachedStrings[409] ?? DecodeAndCache(409, 5211, 4);
         }
 
-        public static string LoadString410() {
+        public static string Text410() {
             return CachedStrings[410] ?? DecodeAndCache(410, 5215, 6);
         }
 
-        public static string LoadString411() {
+        public static string Text411() {
             return CachedStrings[411] ?? DecodeAndCache(411, 5221, 6);
         }
 
-        public static string LoadString412() {
+        public static string Text412() {
             return CachedStrings[412] ?? DecodeAndCache(412, 5227, 4);
         }
 
-        public static string LoadString413() {
+        public static string Text413() {
             // This range covers 132 units, from 5231 up to 5363.
             return CachedStrings[413] ?? DecodeAndCache(413, 5231, 132);
         }
 
-        public static string LoadString414() {
+        public static string Text414() {
             return CachedStrings[414] ?? DecodeAndCache(414, 5363, 8);
         }
 
-        public static string LoadString415() {
+        public static string Text415() {
             return CachedStrings[415] ?? DecodeAndCache(415, 5371, 32);
         }
 
-        public static string LoadString416() {
+        public static string Text416() {
             return CachedStrings[416] ?? DecodeAndCache(416, 5403, 119);
         }
 
-        public static string LoadString417() {
+        public static string Text417() {
             return CachedStrings[417] ?? DecodeAndCache(417, 5522, 19);
         }
 
-        public static string LoadString418() {
+        public static string Text418() {
             return CachedStrings[418] ?? DecodeAndCache(418, 5541, 36);
         }
 
-        public static string LoadString419() {
+        public static string Text419() {
             return CachedStrings[419] ?? DecodeAndCache(419, 5577, 28);
         }
 
-        public static string LoadString420() {
+        public static string Text420() {
             // At 169 units this is the longest range among these loaders. It runs from 5605 to
             // 5605 + 169 = 5774, where 421 starts.
             return CachedStrings[420] ?? DecodeAndCache(420, 5605, 169);
         }
 
-        public static string LoadString421() {
+        public static string Text421() {
             return CachedStrings[421] ?? DecodeAndCache(421, 5774, 5);
         }
 
-        public static string LoadString422() {
+        public static string Text422() {
             return CachedStrings[422] ?? DecodeAndCache(422, 5779, 19);
         }
 
-        public static string LoadString423() {
+        public static string Text423() {
             return CachedStrings[423] ?? DecodeAndCache(423, 5798, 42);
         }
 
@@ -297,7 +297,7 @@ namespace App.Resources {
             return CachedStrings[443] ?? DecodeAndCache(443, 6393, 31);
         }
 
-        public static string LoadString444() {
+        public static string Text444() {
             return CachedStrings[444] ?? DecodeAndCache(444, 6424, 21);
         }
 
@@ -309,7 +309,7 @@ namespace App.Resources {
             return CachedStrings[446] ?? DecodeAndCache(446, 6449, 6);
         }
 
-        public static string LoadString447() {
+        public static string Text447() {
             return CachedStrings[447] ?? DecodeAndCache(447, 6455, 28);
         }
 
@@ -385,7 +385,7 @@ namespace App.Resources {
             return CachedStrings[465] ?? DecodeAndCache(465, 6781, 21);
         }
 
-        public static string LoadString466() {
+        public static string Text466() {
             return CachedStrings[466] ?? DecodeAndCache(466, 6802, 8);
         }
 
@@ -401,7 +401,7 @@ namespace App.Resources {
             return CachedStrings[469] ?? DecodeAndCache(469, 6832, 3);
         }
 
-        public static string LoadString470() {
+        public static string Text470() {
             return CachedStrings[470] ?? DecodeAndCache(470, 6835, 9);
         }
 
@@ -529,7 +529,7 @@ namespace App.Resources {
             return CachedStrings[501] ?? DecodeAndCache(501, 7424, 87);
         }
 
-        public static string LoadString502() {
+        public static string Text502() {
             return CachedStrings[502] ?? DecodeAndCache(502, 7511, 16);
         }
 
@@ -593,7 +593,7 @@ namespace App.Resources {
             return CachedStrings[517] ?? DecodeAndCache(517, 7818, 17);
         }
 
-        public static string LoadString518() {
+        public static string Text518() {
             return CachedStrings[518] ?? DecodeAndCache(518, 7835, 6);
         }
 
@@ -685,7 +685,7 @@ namespace App.Resources {
             return CachedStrings[540] ?? DecodeAndCache(540, 8123, 14);
         }
 
-        public static string LoadString541() {
+        public static string Text541() {
             return CachedStrings[541] ?? DecodeAndCache(541, 8137, 11);
         }
 
@@ -709,7 +709,7 @@ namespace App.Resources {
             return CachedStrings[546] ?? DecodeAndCache(546, 8271, 19);
         }
 
-        public static string LoadString547() {
+        public static string Text547() {
             return CachedStrings[547] ?? DecodeAndCache(547, 8290, 4);
         }
 
@@ -909,11 +909,11 @@ namespace App.Resources {
             return CachedStrings[596] ?? DecodeAndCache(596, 9057, 8);
         }
 
-        public static string LoadString597() {
+        public static string Text597() {
             return CachedStrings[597] ?? DecodeAndCache(597, 9065, 14);
         }
 
-        public static string LoadString598() {
+        public static string Text598() {
             return CachedStrings[598] ?? DecodeAndCache(598, 9079, 10);
         }
 
@@ -921,7 +921,7 @@ namespace App.Resources {
             return CachedStrings[599] ?? DecodeAndCache(599, 9089, 14);
         }
 
-        public static string LoadString600() {
+        public static string Text600() {
             return CachedStrings[600] ?? DecodeAndCache(600, 9103, 16);
         }
 
@@ -929,7 +929,7 @@ namespace App.Resources {
             return CachedStrings[601] ?? DecodeAndCache(601, 9119, 6);
         }
 
-        public static string LoadString602() {
+        public static string Text602() {
             return CachedStrings[602] ?? DecodeAndCache(602, 9125, 16);
         }
 
@@ -1121,23 +1121,23 @@ namespace App.Resources {
             return CachedStrings[649] ?? DecodeAndCache(649, 9768, 25);
         }
 
-        public static string LoadString650() {
+        public static string Text650() {
             return CachedStrings[650] ?? DecodeAndCache(650, 9793, 5);
         }
 
-        public static string LoadString651() {
+        public static string Text651() {
             return CachedStrings[651] ?? DecodeAndCache(651, 9798, 5);
         }
 
-        public static string LoadString652() {
+        public static string Text652() {
             return CachedStrings[652] ?? DecodeAndCache(652, 9803, 38);
         }
 
-        public static string LoadString653() {
+        public static string Text653() {
             return CachedStrings[653] ?? DecodeAndCache(653, 9841, 44);
         }
 
-        public static string LoadString654() {
+        public static string Text654() {
             return CachedStrings[654] ?? DecodeAndCache(654, 9885, 8);
         }
 
@@ -1183,7 +1183,7 @@ namespace App.Resources {
             return CachedStrings[664] ?? DecodeAndCache(664, 10000, 13);
         }
 
-        public static string LoadString665() {
+        public static string Text665() {
             return CachedStrings[665] ?? DecodeAndCache(665, 10013, 35);
         }
 

@@ -5,6 +5,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa {
     using System.Linq;
     using System.Reflection;
     using App.Resources;
+    using CYRIVEL.DataAccess.UniqueMint.Contracts;
+    using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders;
     using CYRIVEL.DataModels.MyUml;
     using CYRIVEL.DataModels.MyUml.Uml2;
 
@@ -159,6 +161,18 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa {
                 return abstractStereotype;
             }
             return restStereotype;
+        }
+
+        /// <summary>
+        /// The element an information flow points to: the one the flow's value names when the model holds it,
+        /// otherwise that value as an EA identifier. An empty value gives Identifier.Empty.
+        /// </summary>
+        public static Identifier GetInformationFlowTarget(string flowTarget, IModelReader modelReader) {
+            if (string.IsNullOrEmpty(flowTarget)) {
+                return Identifier.Empty;
+            }
+            var target = (Identifier)flowTarget;
+            return modelReader.GetObject(target) != null ? target : flowTarget.AsEaIdentifier();
         }
     }
 }

@@ -1,5 +1,5 @@
 using Hashing;
-using CYRIVEL.DataAccess.UniqueMint.Adapters.ReadEaDB.EaDb;
+using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,10 +9,7 @@ using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
 using CYRIVEL.DataAccess.UniqueMint.Converters;
 using CYRIVEL.DataAccess.UniqueMint.Extensions;
 using CYRIVEL.DataModels.EaDb;
-using CYRIVEL.DataModels.EaDb.CASE;
 using CYRIVEL.DataModels.MyUml.Uml2;
-using NameMangling;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Log;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 {

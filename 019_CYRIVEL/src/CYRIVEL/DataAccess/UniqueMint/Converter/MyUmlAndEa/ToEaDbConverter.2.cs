@@ -7,19 +7,19 @@ using Hashing;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Exceptions;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
-using CYRIVEL.DataAccess.UniqueMint.Converter.Mapping;
-using CYRIVEL.DataAccess.UniqueMint.Converter.Mapping.Extensions;
+using CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa.Converter;
+using CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa.Extensions;
 using CYRIVEL.DataAccess.UniqueMint.Converters;
 using CYRIVEL.DataAccess.UniqueMint.Extensions;
 using CYRIVEL.DataModels.EaDb;
+using EAField = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
 using CYRIVEL.DataModels.MyUml.DiagramInterchange;
-using CYRIVEL.DataModels.MyUml.DiagramInterchange.Semantics;
 using CYRIVEL.DataModels.MyUml.Uml2;
-using CYRIVEL.DataModels.MyUml.Uml2.ActivityGraphs;
+using CYRIVEL.DataModels.MyUml.Uml2.Activity;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
-using CYRIVEL.DataModels.MyUml.Uml2.CommonBehaviours;
+using CYRIVEL.DataModels.MyUml.Uml2.CommonBehaviors;
 using CYRIVEL.DataModels.MyUml.Uml2.StateMachines;
-using CYRIVEL.DataModels.MyUml.Uml2.UseCases;
+using CYRIVEL.DataModels.MyUml.Uml2.UseCase;
 
 using NLog;
 
@@ -31,7 +31,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
       IIntermediateObject intermediateObject, List<IntermediateReference> linksCopy, PropertyBag table)
     {
       // ea_guid
-      newIntermediateObject.AddOrUpdateProperty(EAField.Ea_guid, RegularColumnNames.ID,
+      newIntermediateObject.AddOrUpdateProperty(EAField.ea_guid, RegularColumnNames.ID,
         GetCombinedName(intermediateObject));
 
       // Name
@@ -133,22 +133,6 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
       return result;
     }
 
-    /// <summary>
-    /// Lazily yields one element per Transitions reference; the repository is only queried as the
-    /// sequence is enumerated.
-    /// </summary>
-    private IEnumerable<IIntermediateElement> EnumerateElements(IIntermediateObject intermediateObject,
-      EaTable intermediateObjects)
-    {
-      foreach (var reference in SourceRepository.GetOutReferences(intermediateObject.Identifier,
-        MyUmlField.Transitions))
-      {
-        var transition = SourceRepository.GetObject(reference.Target);
-
-        yield return IntermediateElement.Create(transition, intermediateObjects);
-      }
-    }
-
     private IIntermediateObject GetLinkedObject(IIntermediateObject connector, string groupName)
     {
       var reference = SourceRepository.GetOutReferences(connector.Identifier, groupName).FirstOrDefault();
@@ -159,28 +143,6 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
     private static string ToUtcDate(string value)
     {
       return DateExtensions.ToUTCDateString(value);
-    }
-
-    private IEnumerable<IIntermediateElement> EnumerateReferencedElements(
-      IIntermediateObject objectWhichIsTargetOfConnector, IIntermediateObject connector,
-      string connectorPositionAttributeName)
-    {
-      // Presence is checked in the Connector group but the yielded object is looked up in the Link
-      // group, so the created element may get a null object when the Link group is empty.
-      var link = SourceRepository.GetOutReferences(connector.Identifier, MyUmlField.Connector).FirstOrDefault();
-
-      if (link != null)
-      {
-        yield return IntermediateElement.Create(GetLinkedObject(connector, MyUmlField.Link),
-          objectWhichIsTargetOfConnector, connectorPositionAttributeName);
-      }
-      else
-      {
-        // A connector without a link yields nothing and is only logged, so the diagram is still
-        // converted without it.
-        Logger.Warn($"In Diagram <<{objectWhichIsTargetOfConnector.Name}>> gibt es einen "
-          + $"Connector, der nicht mit einem Link versehen ist. GUID ist <<{connector.Identifier}>>.");
-      }
     }
 
     /// <summary>

@@ -148,34 +148,34 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 
                 // Every property is written, even a missing one: a null tag value becomes an empty
                 // string, so the row has the same set of properties each time.
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text163(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text163(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Name ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text172(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text172(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Visibility ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text807(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text807(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Namespace ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text541(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text541(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Requirement ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text598(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text598(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Constraint ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text325(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text325(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Behavior ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text812(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text812(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Partition ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text326(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text326(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Description ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text366(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text366(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Supplier ?? string.Empty);
-                _ = EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text816(),
+                EaTxrefBuilder.AddOrUpdateProperty(StringDecoder.Text816(),
                                                    StringDecoder.Text148(),
                                                    EaTxrefRow.Link ?? string.Empty);
 

@@ -60,7 +60,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                 // without one has a null source id, which the ordinal comparer places after all
                 // non-null ids in descending order.
                 string sourceId = SourceRepository.GetOutReferences(siblingId, StringDecoder.Text144())
-                    .Select(x => x.Source).FirstOrDefault();
+                    .Select(x => x.Source.Id).FirstOrDefault();
                 string orderString = sibling.GetPropertyValue(StringDecoder.Text145(), StringDecoder.Text146(), StringDecoder.Text113());
                 int order;
                 // An order value that is missing or not a number is treated as 1, so several such

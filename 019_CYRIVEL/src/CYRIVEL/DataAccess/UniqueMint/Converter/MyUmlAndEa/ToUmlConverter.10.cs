@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
 using CYRIVEL.DataAccess.UniqueMint.Converters;
-using CYRIVEL.DataModels.MyUml.Elements;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 {
@@ -75,7 +74,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 
                     // The destination is passed before the source, so the argument order here is
                     // deliberate.
-                    foreach (var element in GenerateConnectorElements(diagramIdentifier, (Identifier)destRepresentedElementIdentifier, (Identifier)srcRepresentedElementIdentifier, xpos_1, ypos_1, w, h))
+                    foreach (var element in BuildConntectorReferences(diagramIdentifier, (Identifier)destRepresentedElementIdentifier, (Identifier)srcRepresentedElementIdentifier, xpos_1, ypos_1, w, h))
                     {
                         yield return element;
                     }

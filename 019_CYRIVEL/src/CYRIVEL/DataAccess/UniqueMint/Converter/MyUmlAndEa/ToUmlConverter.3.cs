@@ -12,11 +12,9 @@ using CYRIVEL.DataAccess.UniqueMint.Extensions;
 using CYRIVEL.DataModels.MyUml.DiagramInterchange;
 using CYRIVEL.DataModels.MyUml.Uml2;
 using CYRIVEL.DataModels.MyUml.Uml2.Actions;
-using CYRIVEL.DataModels.MyUml.Uml2.Activities.Basic;
-using CYRIVEL.DataModels.MyUml.Uml2.Activities.Extra;
+using CYRIVEL.DataModels.MyUml.Uml2.Activity;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
-using CYRIVEL.DataModels.MyUml.Uml2.Common;
-using CYRIVEL.DataModels.MyUml.Uml2.UseCases;
+using CYRIVEL.DataModels.MyUml.Uml2.UseCase;
 using NLog;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
@@ -44,7 +42,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 					// GUID and its fully qualified metaclass name.
 					var assignedList = profile.GetInReferences(stereotypeFqName, ReferenceData.Instance.AssignedTo).Select(_ => profile.GetObject(_.Source)).Select(_ => new
 					{
-						element = _.AsIntermediateObject(),
+						element = _,
 						res = (_.GetPropertyValue(PropertyData.Instance.BaseElementGuidPropertyName, ValueTypeData.Instance.GuidValueType, string.Empty), // Stereotype dependency Target GUID
 							FqName(_.GetTagValue(TagData.Instance.MetaclassTagName, string.Empty))) // Stereotype dependency Target FQ name
 					}).ToList();
@@ -410,7 +408,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 			// created.
 			string selector(string metaInfoTag)
 			{
-				return intermediateObject.MetaInfo.GetTagValue(metaInfoTag);
+				return intermediateObject.MetaInfo.GetInfoTag(metaInfoTag);
 			}
 
 			return selector;
@@ -443,7 +441,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 			mib.AddOrUpdateInfoTag(InfoTagData.Instance.UmlBaseElementType, AllUmlTypes.Package.ToInvariantString());
 			mib.AddOrUpdateInfoTag(InfoTagData.Instance.UmlBaseElementEaType, InteropTools.PackageEaTypeTag);
 			mib.AddOrUpdateInfoTag(InfoTagData.Instance.UmlBaseElementInitialEaType, AllUmlTypes.Stereotype.ToInvariantString());
-			mib.AddOrUpdateInfoTag(InfoTagData.Instance.UmlReductionBaseElementEaType, EaType.AllNotSpecified);
+			mib.AddOrUpdateInfoTag(InfoTagData.Instance.UmlReductionBaseElementEaType, CYRIVEL.DataModels.EaDb.AllEaTypes.None.ToInvariantString());
 			// The identifier is generated from "PackageExtension", the extension id and the
 			// element id.
 			var guid = GuidGenerator.GetGuid("PackageExtension", extensionData.Id, identifier.Id);
@@ -508,7 +506,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 		private IEnumerable<IIntermediateElement> ProcessInformationFlow(Identifier obj,string source)
 		{
 			// Nothing runs until the result is enumerated.
-			var qual = SourceRepository.GetObject(Identifier.FromEaId(source, AllUmlTypes.Association));
+			var qual = SourceRepository.GetObject(source.AsEaIdentifier(AllUmlTypes.Association));
 			var targetElement = EaSpecificTools.GetInformationFlowTarget(qual.GetPropertyValue(PropertyData.Instance.UmlInformationFlowProperty,ValueTypeData.Instance.XmiType), SourceRepository);
 			yield return new IntermediateReference(source.AsEaIdentifier(AllUmlTypes.Association), targetElement, ReferenceData.Instance.AssociationEnd);
 

@@ -64,7 +64,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 
         #endregion
 
-        private static string t_taggedValue = UsedEaTables.TaggedValue.ToInvariantString();
+        private static string t_taggedValue = UsedEaTables.t_taggedvalue.ToInvariantString();
         private static readonly string _umlTypeStereotype = AllUmlTypes.Stereotype.ToInvariantString();
         /// <summary>
         /// Diagram types in this list are left out of missing-link handling.
@@ -83,9 +83,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
         private void ApplyObjectTags(IntermediateObjectBuilder newIntermediateObject, IIntermediateObject intermediateObject)
         {
             IntermediateObjectEaExtensions.CopyPropertyToPropertyMappedWithFallback(intermediateObject, newIntermediateObject, StringDecoder.Text218(), StringDecoder.Text148(),
-                StringDecoder.Text217(), StringDecoder.Text146(), NormalizeVisibilityKind, StringDecoder.Text36());
+                StringDecoder.Text217(), StringDecoder.Text146(), AdjustVisibilityValueKinds, StringDecoder.Text36());
             IntermediateObjectEaExtensions.CopyPropertyToPropertyMappedWithFallback(intermediateObject, newIntermediateObject, StringDecoder.Text220(), StringDecoder.Text148(),
-                StringDecoder.Text219(), StringDecoder.Text146(), NormalizeVisibilityKind, StringDecoder.Text36());
+                StringDecoder.Text219(), StringDecoder.Text146(), AdjustVisibilityValueKinds, StringDecoder.Text36());
 
             IntermediateProperty genLinksProperty = intermediateObject.GetProperty(StringDecoder.Text225(), StringDecoder.Text148());
             string firstValue, secondValue;
@@ -113,12 +113,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 
             // The value is normalized before it is compared with the default, so only values that
             // differ from the default after normalizing become tags.
-            firstValue = NormalizeVisibilityKind(intermediateObject.GetPropertyValue(StringDecoder.Text227(), StringDecoder.Text148(), StringDecoder.Text36()));
+            firstValue = AdjustVisibilityValueKinds(intermediateObject.GetPropertyValue(StringDecoder.Text227(), StringDecoder.Text148(), StringDecoder.Text36()));
             if (firstValue != StringDecoder.Text36())
             {
                 newIntermediateObject.AddOrUpdateTag(StringDecoder.Text226(), firstValue);
             }
-            secondValue = NormalizeVisibilityKind(intermediateObject.GetPropertyValue(StringDecoder.Text229(), StringDecoder.Text148(), StringDecoder.Text36()));
+            secondValue = AdjustVisibilityValueKinds(intermediateObject.GetPropertyValue(StringDecoder.Text229(), StringDecoder.Text148(), StringDecoder.Text36()));
             if (secondValue != StringDecoder.Text36())
             {
                 newIntermediateObject.AddOrUpdateTag(StringDecoder.Text228(), secondValue);
@@ -129,7 +129,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
         {
             List<IntermediateReference> references = new List<IntermediateReference>();
             IntermediateObjectEaExtensions.CopyPropertyToPropertyMapped(intermediateObject, newIntermediateObject, StringDecoder.Text230(), StringDecoder.Text148(),
-                StringDecoder.Text230(), StringDecoder.Text146(), NormalizeVisibilityKind);
+                StringDecoder.Text230(), StringDecoder.Text146(), AdjustVisibilityValueKinds);
             // The reference is only created for a non-empty owned tag value, so the returned list
             // may be empty but is never null.
             string value = IntermediateObjectEaExtensions.GetOwnedNormalizedTagValue(intermediateObject, SourceRepository, StringDecoder.Text408(), StringComparison.Ordinal);

@@ -9,12 +9,9 @@ using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Converters;
 using CYRIVEL.DataModels.MyUml.DiagramInterchange;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
-using CYRIVEL.DataModels.MyUml.UmlShared.StandardProfileL2;
-using CYRIVEL.DataModels.MyUml.UmlShared;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
-using CYRIVEL.DataModels.MyUml.UmlShared.StandardProfileL3;
 using CYRIVEL.DataModels.EaDb;
-using UniqueMint.Constants;
+using CYRIVEL.DataAccess.UniqueMint.Contracts.Constants;
 using CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa.Extensions;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa

@@ -26,7 +26,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
             // value other than Source takes the first literal.
             var filter = new PropertyTypeFilter
             {
-                propertyType = sourceOrDest != ConnectorEnd.Source ? StringDecoder.Text1049() : StringDecoder.Text1048()
+                propertyType = sourceOrDest != ConnectorEnd.Src ? StringDecoder.Text1049() : StringDecoder.Text1048()
             };
             foreach (var xRefEntry in xRefEntries.Where(filter.MatchesPropertyType))
             {
@@ -89,14 +89,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                     intermediateObject.AddOrUpdateProperty(StringDecoder.Text255(), StringDecoder.Text146(), defaultValue);
                     // The same normalisation is applied to three flags as well as visibility; the
                     // third becomes a property and the first two become tags.
-                    intermediateObject.AddOrUpdateProperty(StringDecoder.Text2(), StringDecoder.Text146(), NormalizeVisibilityKind(thirdFlag));
-                    intermediateObject.AddOrUpdateTag(StringDecoder.Text1031(), NormalizeVisibilityKind(firstFlag));
-                    intermediateObject.AddOrUpdateTag(StringDecoder.Text1032(), NormalizeVisibilityKind(secondFlag));
+                    intermediateObject.AddOrUpdateProperty(StringDecoder.Text2(), StringDecoder.Text146(), AdjustVisibilityValueKinds(thirdFlag));
+                    intermediateObject.AddOrUpdateTag(StringDecoder.Text1031(), AdjustVisibilityValueKinds(firstFlag));
+                    intermediateObject.AddOrUpdateTag(StringDecoder.Text1032(), AdjustVisibilityValueKinds(secondFlag));
                     intermediateObject.AddOrUpdateProperty(StringDecoder.Text172(), StringDecoder.Text146(), visibility);
                     intermediateObject.AddOrUpdateProperty(StringDecoder.Text213(), StringDecoder.Text181(), PropertyKinds.Part.ToString());
 
                     // Stereotype elements are yielded before the object they belong to.
-                    foreach (var element in BuildStereotypeElementsWithMappings(intermediateObject, StringDecoder.Text665(), StringDecoder.Text1152(), null, true))
+                    foreach (var element in GetClassifierProfileMappedTagsList(intermediateObject, StringDecoder.Text665(), StringDecoder.Text1152(), null, true))
                     {
                         yield return element;
                     }
@@ -209,9 +209,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 
                     // Stereotype elements are built only when the normalised flag equals that
                     // literal; otherwise none are yielded for this parameter.
-                    if (NormalizeVisibilityKind(flag) == StringDecoder.Text185())
+                    if (AdjustVisibilityValueKinds(flag) == StringDecoder.Text185())
                     {
-                        foreach (var element in BuildStereotypeElements(intermediateObject, StringDecoder.Text1031()))
+                        foreach (var element in GetClassifierProfileMappedTagsList(intermediateObject, StringDecoder.Text1031()))
                         {
                             yield return element;
                         }

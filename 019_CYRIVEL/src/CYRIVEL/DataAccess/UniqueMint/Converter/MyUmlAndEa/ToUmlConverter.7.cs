@@ -64,9 +64,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 			MyUmlTypeProvider.ToUmlType(property, SourceRepository, this);
 
 			// Stereotype elements are yielded before the property object, so consumers see them
-			// first. BuildStereotypeElements receives the builder before ToIntermediateObject is
+			// first. GetClassifierProfileMappedTagsList receives the builder before ToIntermediateObject is
 			// called.
-			foreach (var element in BuildStereotypeElements(property, StringDecoder.Lh(), Tuple.Create(StringDecoder.Text163(), name, StringDecoder.Text0()),
+			foreach (var element in GetClassifierProfileMappedTagsList(property, StringDecoder.Lh(), Tuple.Create(StringDecoder.Text163(), name, StringDecoder.Text0()),
 				Tuple.Create(StringDecoder.Text172(), visibility, StringDecoder.Text0()),
 				Tuple.Create(StringDecoder.hn(), value, StringDecoder.Text0()),
 				Tuple.Create(StringDecoder.Fk(), defaultValue, StringDecoder.Text0()),
@@ -87,7 +87,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 		/// </summary>
 		private static IEnumerable<IIntermediateElement> ConvertIdentifiedElements(Identifier parent, ICollection<IIntermediateObject> xRefEntries)
 		{
-			foreach (var xRefEntry in xRefEntries.Where(HasFtAndDyValuesAlt))
+			foreach (var xRefEntry in xRefEntries.Where(CachedDelegates.Instance.HasFtAndDyValuesAlt))
 			{
 				var propertyStringValue = xRefEntry.GetPropertyValue(StringDecoder.Text326(), StringDecoder.Text148(), StringDecoder.Text0());
 

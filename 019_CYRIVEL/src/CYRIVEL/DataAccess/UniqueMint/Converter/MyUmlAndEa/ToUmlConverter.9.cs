@@ -51,7 +51,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                 // all substitution objects before any link that points at them.
                 bindings.AddReference(bindingBuilder.Identifier, intermediateObject.Identifier, StringDecoder.Text286());
                 bindingMetaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.dg(), AllUmlTypes.TemplateParameterSubstitution.ToInvariantString());
-                bindingMetaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.Text288(), EaTable.t_xref.ToInvariantString());
+                bindingMetaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.Text288(), CYRIVEL.DataModels.EaDb.EaTable.t_xref.ToInvariantString());
                 bindingMetaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.Text232(), AllEaTypes.None.ToInvariantString());
                 bindingMetaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.GU(), StringDecoder.Lq());
                 bindingBuilder.AddOrUpdateProperty(StringDecoder.Text163(), StringDecoder.Text146(), string.Empty);
@@ -150,7 +150,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                 // Each parameter is owned by the signature, not directly by the object.
                 parameters.AddReference(builder.Identifier, parameterListBuilder.Identifier, StringDecoder.Text286());
                 metaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.dg(), AllUmlTypes.TemplateParameter.ToInvariantString());
-                metaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.Text288(), EaTable.t_xref.ToInvariantString());
+                metaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.Text288(), CYRIVEL.DataModels.EaDb.EaTable.t_xref.ToInvariantString());
                 metaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.Text232(), AllEaTypes.None.ToInvariantString());
                 metaInfoBuilder.AddOrUpdateInfoTag(StringDecoder.GU(), StringDecoder.Lu());
                 builder.AddOrUpdateProperty(StringDecoder.Text163(), StringDecoder.Text146(), tpOwnerName);

@@ -64,7 +64,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
         private void AddOrValidateTypeTag(IIntermediateObject s, IntermediateObjectBuilder t,
             IEnumerable<IntermediateReference> targets, bool copyEmptyNameFromType = false)
         {
-            var singleTarget = targets.FirstOrDefault(o => o.Attribute == Tags.Name);
+            var singleTarget = targets.FirstOrDefault(o => o.GroupName == Tags.Name);
 
             string   sourceName   = s.GetPropertyValue(StringDecoder.Text236(), StringDecoder.Text148(), StringDecoder.Text0());
             IIntermediateObject targetName = null;
@@ -155,7 +155,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
             {
                 //Cache local variables
                 var id = eaObject.Identifier;
-                var eaObjGuidTag = GetQualifiedNameFromId(id);
+                var eaObjGuidTag = EaTypeFromId(id);
 
                 //Is the reference created by conversion
                 var isCreatedByConversion = false;
