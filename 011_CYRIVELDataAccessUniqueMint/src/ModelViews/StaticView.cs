@@ -329,17 +329,16 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
                 }
                 else
                 {
-                    if (existingGroupMember != null)
-                        _lookups.RemoveSingle(existingGroupMember);
                     var sourceNode = GetTreeNode(source);
                     if (sourceNode == null)
                         return;
                     var oldParent = sourceNode.Parent;
                     var targetNode = GetTreeNode(reference.Target);
-                    // The new owner must already exist. The old lookup entry has been removed by
-                    // now, but the node has not been moved.
+                    // The new owner must already exist; otherwise the view is left unchanged.
                     if (targetNode == null)
                         throw new ArgumentException(Resources.ModelMessages.TargetIsNotYetCreated, Resources.Tokens.ReferenceKey);
+                    if (existingGroupMember != null)
+                        _lookups.RemoveSingle(existingGroupMember);
                     sourceNode.SetParent(targetNode);
                     oldParent?.RemoveChild(sourceNode);
                     targetNode.AddChild(sourceNode);
