@@ -402,9 +402,5 @@ namespace CYRIVEL.DataModels.EaDb
         t_stereotype = 102,
         t_value = 103,
         Undefined = 104,
-        // Other names of tables above, used by the converter (019).
-        TXREF = t_xref,
-        ATTRIBUTE = t_attribute,
-        ea_ObjectProperties = t_objectproperties,
     }
 }

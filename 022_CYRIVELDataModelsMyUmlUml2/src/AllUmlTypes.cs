@@ -335,15 +335,6 @@ namespace CYRIVEL.DataModels.MyUml.Uml2
         View,
         ModelElement,
         Object,
-        PropertyTagValue,
-        // Other names for kinds above: values set under one name and read under the other. Declared last, so that
-        // the numbers above stay as they are and each value keeps its first name as text.
-        UmlPackage = Package,
-        UmlModel = Model,
-        UmlProperty = Property,
-        PORT = Port,
-        PROPERTY = Property,
-        ProvidedInterface = MyInterface,
-        RequiredInterface = MyInterfaceUse
+        PropertyTagValue
     }
 }

@@ -272,7 +272,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 				var implicitModelBuilder = MakeReferencesPlaceholderElement(
 					(Identifier)Constants.ToUmlConverter.ImplicitModelRootObject,
 					Constants.Exporter.RootPackageString,
-					AllUmlTypes.UmlModel,
+					AllUmlTypes.Model,
 					false);
 
 				intermediateReferences.AddReference(
@@ -322,7 +322,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 			var sourceEndBuilder = MakeReferencesPlaceholderElement(
 				(Identifier)GuidGenerator.GetGuid(new[] { Constants.ToUmlConverter.SourceEnd, relationBuilder.Identifier.Id }),
 				Constants.Strings.Empty,
-				AllUmlTypes.UmlProperty,
+				AllUmlTypes.Property,
 				true);
 			sourceEndBuilder.MetaInfo.AddOrUpdateInfoTag(Constants.ToUmlConverter.IsAssociationEndInformationTag, Constants.Strings.True);
 			// Aggregation and composition both mark the source end as composite. No shared kind is
@@ -345,7 +345,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 			var targetEndBuilder = MakeReferencesPlaceholderElement(
 				(Identifier)GuidGenerator.GetGuid(new[] { Constants.ToUmlConverter.TargetEnd, relationBuilder.Identifier.Id }),
 				Constants.Strings.Empty,
-				AllUmlTypes.UmlProperty,
+				AllUmlTypes.Property,
 				true);
 			targetEndBuilder.MetaInfo.AddOrUpdateInfoTag(Constants.ToUmlConverter.IsAssociationEndInformationTag, Constants.Strings.True);
 			if (targetUmlType == AllUmlTypes.UmlAggregation.ToString() || targetUmlType == AllUmlTypes.UmlComposition.ToString())
@@ -420,11 +420,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 					// name, so every call with the same first root gets the same id.
 					placeholderPackageBuilderId = Placeholders.GetPlaceholderGroupingPackageId((Identifier)rootName, firstRootObjectName);
 
-					placeholderElements.Add(MakeReferencesPlaceholderElement((Identifier)Constants.ToUmlConverter.AliasModelElement, Constants.ToUmlConverter.ExternalReferencesModelElementName, AllUmlTypes.UmlModel, true).ToIntermediateObject());
+					placeholderElements.Add(MakeReferencesPlaceholderElement((Identifier)Constants.ToUmlConverter.AliasModelElement, Constants.ToUmlConverter.ExternalReferencesModelElementName, AllUmlTypes.Model, true).ToIntermediateObject());
 					placeholderElements.Add(MakeReferencesPlaceholderElement(
 						placeholderPackageBuilderId,
 						Placeholders.GetPlaceholderGroupingPackageName((Identifier)rootName, firstRootObjectName), 
-						AllUmlTypes.UmlPackage,
+						AllUmlTypes.Package,
 						true).ToIntermediateObject());
 					placeholderElements.Add(new IntermediateReference(
 						placeholderPackageBuilderId,

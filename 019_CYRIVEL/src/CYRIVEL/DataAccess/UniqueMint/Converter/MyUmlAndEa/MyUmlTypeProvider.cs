@@ -451,12 +451,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 				}
 				case AllEaTypes.ProvidedInterface:
 				{
-					umlType = AllUmlTypes.ProvidedInterface;
+					umlType = AllUmlTypes.MyInterface;
 					break;
 				}
 				case AllEaTypes.RequiredInterface:
 				{
-					umlType = AllUmlTypes.RequiredInterface;
+					umlType = AllUmlTypes.MyInterfaceUse;
 					break;
 				}
 				case AllEaTypes.PatternPartition:

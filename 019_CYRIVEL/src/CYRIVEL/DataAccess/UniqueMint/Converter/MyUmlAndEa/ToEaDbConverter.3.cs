@@ -30,9 +30,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
             {
                 var obj = SourceRepository.GetObject(part);
                 var umlType = obj.GetUmlType();
-                if (umlType == AllUmlTypes.PORT)
+                if (umlType == AllUmlTypes.Port)
                     ports.Add(part);
-                else if (umlType == AllUmlTypes.PROPERTY)
+                else if (umlType == AllUmlTypes.Property)
                     nonPorts.Add(part);
             }
 

@@ -107,7 +107,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 
                 MetaInfoBuilder meta = new MetaInfoBuilder();
 
-                meta.AddOrUpdateInfoTag(StringDecoder.Text288(), EaTable.TXREF.ToInvariantString()); // Represent as a TXREF table rows.
+                meta.AddOrUpdateInfoTag(StringDecoder.Text288(), EaTable.t_xref.ToInvariantString()); // Represent as a TXREF table rows.
                 meta.AddOrUpdateInfoTag(StringDecoder.Text232(), StringDecoder.Text400());
 
                 IntermediateObjectBuilder EaTxrefBuilder = new IntermediateObjectBuilder(meta, IdentifierRow); // Only type and key are defined in meta for TXREF rows.
@@ -220,7 +220,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
             if (string.IsNullOrEmpty(TaggedValueWishList))
                 yield break;
 
-            foreach (IIntermediateElement item in this.CreateColumnElements(newIntermediateObject, EaTable.ATTRIBUTE, BehaviorName, TaggedValueWishList, StringDecoder.Text280()))
+            foreach (IIntermediateElement item in this.CreateColumnElements(newIntermediateObject, EaTable.t_attribute, BehaviorName, TaggedValueWishList, StringDecoder.Text280()))
                 yield return item;
         }
     }

@@ -324,7 +324,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                 // reference of this kind is what sends the object to the object properties table.
                 if (SourceRepository.GetOutReferences(owner.Identifier, StringDecoder.Text161()).Any())
                 {
-                    return EaTable.ea_ObjectProperties;
+                    return EaTable.t_objectproperties;
                 }
 
                 return EaTable.t_object;
