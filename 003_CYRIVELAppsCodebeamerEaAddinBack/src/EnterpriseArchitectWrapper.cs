@@ -141,7 +141,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
         public void Migrate(CodebeamerWrapper codebeamer)
         {
             // postorder must be used for DeleteObject to work (deleting reference targets isn't allowed)
-            foreach (var ioElement in _modelView.CachedElementsPostorder().OfType<IIntermediateObject>().Where(iio => iio.GetUmlType() != UmlType.Tag).ToList())
+            foreach (var ioElement in _modelView.CachedElementsPostorder().OfType<IIntermediateObject>().Where(iio => iio.GetUmlType() != AllUmlTypes.TaggedValue).ToList())
             {
                 var guid = ioElement.Identifier;
                 // Only all-digit ids that do not start with a brace are remapped; brace-enclosed
@@ -293,9 +293,9 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
                 // itself is deleted once it has no children left.
                 foreach (var child in eaPlaceholder.OwnedElements)
                     if (!child.OwnedElements.Any())
-                        child.Delete();
+                        child.OwningFactory.DeleteModelObjects(child);
                 if (!eaPlaceholder.OwnedElements.Any())
-                    eaPlaceholder.Delete();
+                    eaPlaceholder.OwningFactory.DeleteModelObjects(eaPlaceholder);
             }
 
 

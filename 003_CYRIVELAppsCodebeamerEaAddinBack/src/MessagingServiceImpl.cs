@@ -303,13 +303,13 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
                     var eaElement = eaView.GetObject(io.Identifier);
                     if (eaElement is not null)
                     {
-                        if (io.GetUmlType() == AllUmlTypes.UmlPackage &&
-                            eaElement.GetUmlType() != AllUmlTypes.UmlPackage)
+                        if (io.GetUmlType() == AllUmlTypes.Package &&
+                            eaElement.GetUmlType() != AllUmlTypes.Package)
                         {
                             return true;
                         }
-                        else if (io.GetUmlType() != AllUmlTypes.UmlPackage &&
-                            eaElement.GetUmlType() == AllUmlTypes.UmlPackage)
+                        else if (io.GetUmlType() != AllUmlTypes.Package &&
+                            eaElement.GetUmlType() == AllUmlTypes.Package)
                         {
                             return true;
                         }

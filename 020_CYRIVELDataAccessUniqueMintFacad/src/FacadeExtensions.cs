@@ -6,7 +6,6 @@ using System.Drawing.Text;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using CYRIVEL.DataAccess.UniqueMint.Common;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.ModelReaders;
@@ -627,7 +626,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 
 			var diagramGuid = connectorIn.Repository.GetOutReferences(
 				connectorIn.InternalIntermediateObject.Identifier,
-				type: Values.OwningDiagram_Type)
+				groupName: Values.OwningDiagram_Type)
 				.Select(outRef => outRef.Target.Id)
 				.FirstOrDefault();
 
@@ -642,7 +641,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 			{
 				throw new FacadeElementException(Values.ParentNotFound_Type, connectorIn.InternalIntermediateObject.Identifier, connectorIn.InternalIntermediateObject.MetaInfo);
 			}
-			if (diagram.DiagramType != DiagramTypes.SequenceDiagram)
+			if (diagram.DiagramType != DiagramTypes.Sequence)
 			{
 				throw new FacadeElementException(Values.NotSupportedParentType_Type, connectorIn.InternalIntermediateObject.Identifier, connectorIn.InternalIntermediateObject.MetaInfo);
 			}
@@ -707,7 +706,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 
 			var diagramGuid = connectorIn.Repository.GetOutReferences(
 				connectorIn.InternalIntermediateObject.Identifier,
-				type: Values.OwningDiagram_Type)
+				groupName: Values.OwningDiagram_Type)
 				.Select(outRef => outRef.Target.Id)
 				.FirstOrDefault();
 
@@ -721,7 +720,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 			{
 				throw new FacadeElementException(Values.ParentNotFound_Type, connectorIn.InternalIntermediateObject.Identifier, connectorIn.InternalIntermediateObject.MetaInfo);
 			}
-			if (diagram.DiagramType != DiagramTypes.SequenceDiagram)
+			if (diagram.DiagramType != DiagramTypes.Sequence)
 			{
 				throw new FacadeElementException(Values.NotSupportedParentType_Type, connectorIn.InternalIntermediateObject.Identifier, connectorIn.InternalIntermediateObject.MetaInfo);
 			}
@@ -799,7 +798,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 		private static IEnumerable<ConnectorAndNodes> GetConnectorsAndNodes(this IMyDiagram diagram, IModelView intermediateRepository)
 		{
 			var transformedDiagram = diagram.Cast<MyDiagram>();
-			if (transformedDiagram.DiagramType != DiagramTypes.SequenceDiagram)
+			if (transformedDiagram.DiagramType != DiagramTypes.Sequence)
 				throw new FacadeElementException(Values.NotSupportedParent_Type, (Identifier)transformedDiagram.Guid, transformedDiagram.InternalIntermediateObject.MetaInfo);
 			var diagramConnectors = intermediateRepository.GetInReferences(transformedDiagram.InternalIntermediateObject.Identifier, Values.OwningDiagram_Type)
 				.Select(inRef => transformedDiagram.OwningFactory.GetModelObjectByGuid(inRef.Source.Id))
@@ -916,7 +915,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 		public static void AdjustVerticalPositions(this IMyDiagram diagram, IModelView intermediateRepository)
 		{
 			var transformedDiagram = diagram.Cast<MyDiagram>();
-			if (transformedDiagram.DiagramType != DiagramTypes.SequenceDiagram)
+			if (transformedDiagram.DiagramType != DiagramTypes.Sequence)
 				throw new FacadeElementException(Values.NotSupportedParent_Type, (Identifier)transformedDiagram.Guid, transformedDiagram.InternalIntermediateObject.MetaInfo);
 
 			// Lookup is ordered by sequence number. The nodes are handled from the highest Top,
@@ -1157,7 +1156,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 		private static void RecreateVerticalConnectorPositions(this IMyDiagram diagram, bool reAdjustToSequenceNumbers, IModelView intermediateRepository)
 		{
 			var transformedDiagram = diagram.Cast<MyDiagram>();
-			if (transformedDiagram.DiagramType != DiagramTypes.SequenceDiagram)
+			if (transformedDiagram.DiagramType != DiagramTypes.Sequence)
 				throw new FacadeElementException(Values.NotSupportedParent_Type, (Identifier)transformedDiagram.Guid, transformedDiagram.InternalIntermediateObject.MetaInfo);
 			var diagramConnectors = intermediateRepository.GetInReferences(transformedDiagram.InternalIntermediateObject.Identifier, Values.OwningDiagram_Type)
 				.Select(inRef => transformedDiagram.OwningFactory.GetModelObjectByGuid(inRef.Source.Id))

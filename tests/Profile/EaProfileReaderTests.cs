@@ -34,8 +34,8 @@ namespace Tests.Profile
                 Assert.Equal(tag, store.GetObject(Profile + "::" + tag).GetPropertyValue("Name", "MyUml"));
             }
 
-            // ... and those read as "EA Specifics 1.0::<stereotype>::<tag>" to their stereotype.
-            var stereotype = store.GetObject(Profile + "::TemplateParameterSubstitution");
+            // ... and those read as "EA Specifics 1.0::<stereotype>::<tag>" to their stereotype, found by the id the facade uses.
+            var stereotype = store.GetObject("{" + Profile + "::TemplateParameterSubstitution}");
             Assert.Equal("Stereotype", stereotype.MetaInfo.GetInfoTag("UmlType"));
             Assert.Equal(Profile + "::TemplateParameterSubstitution", stereotype.GetPropertyValue("StereotypeFullQualifiedName", "MyUmlExt"));
             Assert.Single(store.GetOutReferences(stereotype.Identifier, ReferenceConstant.PROFILE), r => r.Target == Profile);

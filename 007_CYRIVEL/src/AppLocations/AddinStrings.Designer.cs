@@ -14,7 +14,7 @@ namespace AppLocations {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class AddinStrings {
+    internal partial class AddinStrings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

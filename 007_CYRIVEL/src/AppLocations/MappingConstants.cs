@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Settings;
 using Messaging.CommonModel;
-using Messaging.CommonModel.Codebeamer;
 namespace AppLocations;
 
 internal static class MappingConstants

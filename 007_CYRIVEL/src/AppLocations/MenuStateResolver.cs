@@ -131,13 +131,13 @@ namespace AppLocations
       private static bool CanImportMenuBeEnabled(Package selectedPackage)
       {
          return !selectedPackage.TryGetDirectionFromTaggedValue(out var direction) ||
-            direction == Direction.Import;
+            direction == Direction.ToEa;
       }
 
       private static bool CanExportMenuBeEnabled(Package selectedPackage)
       {
          return !selectedPackage.TryGetDirectionFromTaggedValue(out var direction) ||
-            direction == Direction.Export;
+            direction == Direction.FromEa;
       }
 
       /// <summary>
@@ -147,7 +147,7 @@ namespace AppLocations
       private static bool CanAttachDiagramsBeEnabled(Package selectedPackage)
       {
          return selectedPackage.TryGetDirectionFromTaggedValue(out var direction) &&
-             direction == Direction.Import && selectedPackage.LastSyncNotNull();
+             direction == Direction.ToEa && selectedPackage.LastSyncNotNull();
       }
 
       private static Package SelectCorrectPackage(Repository repository, Package packageToBeChecked)

@@ -23,7 +23,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.DiagramInterchange
         {
             // A missing tag reads as "None". Spaces are removed before the enum conversion, so a
             // tag such as "Class Diagram" maps to ClassDiagram.
-            get => (IntermediateObject.MetaInfo.GetInfoTag("Diagram_Type") ?? "None").Replace(" ", "").ToEnum<DiagramTypes>();
+            get => (IntermediateObject.MetaInfo.GetInfoTag("Diagram_Type") ?? "None").Replace(" ", "").ToEnum(default(DiagramTypes));
             set => SetInfoTag("Diagram_Type", value.ToInvariantString());
         }
 
@@ -51,7 +51,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.DiagramInterchange
         {
             // A missing orientation arrives as an empty string; what ToEnum makes of it is decided
             // there.
-            get { return IntermediateObject.GetPropertyValue("Orientation", "MyUml", "").ToEnum<DiagramOrientationKinds>(); }
+            get { return IntermediateObject.GetPropertyValue("Orientation", "MyUml", "").ToEnum(default(DiagramOrientationKinds)); }
             set { SetPropertyValue("Orientation", "MyUml", value.ToInvariantString()); }
         }
 

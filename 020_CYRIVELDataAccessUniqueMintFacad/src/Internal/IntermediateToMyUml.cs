@@ -215,9 +215,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal
                                 var attrNamespace = myUmlProp.Namespace;
                                 var attrDefault = myUmlProp.Default;
 
-                                // Reference comparison with the Empty sentinel, so only truly
-                                // missing properties get a default.
-                                if ((object)ioBuilder.GetProperty(attrKey, attrNamespace) == IntermediateProperty.Empty)
+                                // Only missing properties (the Empty value) get a default.
+                                if (ioBuilder.GetProperty(attrKey, attrNamespace) == IntermediateProperty.Empty)
                                 {
                                     ioBuilder.AddOrUpdateProperty(attrKey, attrNamespace, attrDefault);
                                 }

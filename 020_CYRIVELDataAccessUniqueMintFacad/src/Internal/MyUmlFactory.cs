@@ -87,7 +87,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal
             string guid = proposedGuid ?? Guid.NewGuid().ToString("B");
 
             IIntermediateObject intermediateObject = 
-                ModelView.CreateNewObject(metaInfo, guid.AsIdentifier());
+                ModelView.CreateNewObject(metaInfo, Identifier.Create(guid));
 
             // Default properties are applied before the object is added, so the view only ever
             // holds the completed object.
@@ -114,17 +114,17 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal
             // A model is a root: it gets an explicit Owner reference of null instead of an owner.
             if (ofType == typeof(IMyModel)) {
                 ModelView.AddReference(
-                    owner: guid.AsIdentifier(),
-                    referenceName: "Owner",
-                    referenced: null);
+                    source: Identifier.Create(guid),
+                    groupName: "Owner",
+                    target: null);
             }
             else if (!string.IsNullOrEmpty(ownerGuid)) {
                 // Ownership is only set when the proposed owner exists in this view; owners known
                 // only to technology views are not used.
-                if (ModelView.GetObject(ownerGuid.AsIdentifier()) != null) {
+                if (ModelView.GetObject(Identifier.Create(ownerGuid)) != null) {
                     ModelView.SetOwner(
-                        owned: guid.AsIdentifier(),
-                        owner: ownerGuid.AsIdentifier());
+                        child: Identifier.Create(guid),
+                        owner: Identifier.Create(ownerGuid));
                 }
                 else {
                     _logger.Warn(
@@ -135,7 +135,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal
             else {
                 // No owner given, so the object is explicitly made ownerless.
                 ModelView.SetOwner(
-                    owned: guid.AsIdentifier(),
+                    child: Identifier.Create(guid),
                     owner: null);
             }
 
@@ -187,7 +187,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal
             // exception leaves the failed and later entries unreported.
             for (var idx = 0; idx < guids.Length; idx++) {
                 result[idx] = new KeyValuePair<string, bool>(guids[idx], false);
-                ModelView.DeleteObject(guids[idx].AsIdentifier());
+                ModelView.DeleteObject(Identifier.Create(guids[idx]));
                 result[idx] = new KeyValuePair<string, bool>(guids[idx], true);
                 _logger.Info("Deleted object with GUID '{0}'", guids[idx]);
             }

@@ -3,11 +3,9 @@ using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
 using CYRIVEL.DataModels.MyUml.Uml2.Activity;
 using CYRIVEL.DataModels.MyUml.Uml2.Actions;
-using CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Types;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Actions
 {
-   using MyUml.Activity;
 
 	/// <summary>
 	/// Remove-variable-value action; the Value pin comes from the write base class.

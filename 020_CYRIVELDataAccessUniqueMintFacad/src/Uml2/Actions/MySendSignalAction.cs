@@ -7,7 +7,6 @@ using System;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Actions
 {
-	using MyUml.Activity;
 
 
 

@@ -2,11 +2,9 @@ using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
 using CYRIVEL.DataModels.MyUml.Uml2.Activity;
 using CYRIVEL.DataModels.MyUml.Uml2.Actions;
-using CYRIVEL.DataModels.MyUml.Uml2.Values;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Actions
 {
-	using MyUml.Activity;
 
 
 

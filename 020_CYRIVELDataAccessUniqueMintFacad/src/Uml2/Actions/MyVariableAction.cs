@@ -5,7 +5,6 @@ using CYRIVEL.DataModels.MyUml.Uml2.Actions;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Actions
 {
-	using MyUml.Activity;
 
 
 

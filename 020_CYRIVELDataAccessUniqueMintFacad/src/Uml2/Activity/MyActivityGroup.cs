@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
-using CYRIVEL.DataAccess.UniqueMint.Contracts.Model;
 using CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
 using CYRIVEL.DataModels.MyUml.BuiltInQueries;
-using CYRIVEL.DataModels.MyUml.Constants.ReferenceTypeConstants;
 using CYRIVEL.DataModels.MyUml.Uml2.Activity;
 
 namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Activity

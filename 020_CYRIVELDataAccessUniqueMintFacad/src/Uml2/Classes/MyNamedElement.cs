@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
+using CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa;
 using CYRIVEL.DataAccess.UniqueMint.Extensions;
 using CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Exceptions;
 using CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal;
@@ -14,7 +15,6 @@ using CYRIVEL.DataModels.MyUml.BuiltInQueries;
 using CYRIVEL.DataModels.MyUml.ProfilesApplication;
 using CYRIVEL.DataModels.MyUml.Uml2;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
-using CYRIVEL.DataModels.MyUml.Uml2.Commonalities;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
 using CYRIVEL.DataModels.MyUml.Uml2.Profiles;
 
@@ -80,7 +80,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
             }
         }
 
-        public IMyNamedElement Owner
+        public virtual IMyNamedElement Owner
         {
             get
             {
@@ -144,7 +144,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
                     return default(VisibilityKinds);
                 }
 
-                return Tools.ValueToEnumItem<VisibilityKinds>(visibilityValue);
+                return visibilityValue.ToEnum(default(VisibilityKinds));
             }
 
             set
@@ -381,15 +381,15 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
         }
 
         /// <summary>
-        /// More than one tag with the name yields MultipleGenerically instead of picking one.
+        /// More than one tag with the name yields MultipleTimes instead of picking one.
         /// </summary>
         public TaggedValueAvailabilityTypes HasTaggedValue(string valueName)
         {
             switch (GetTagsByName(valueName).Count())
             {
-                case 0: return TaggedValueAvailabilityTypes.NotFound;
-                case 1: return TaggedValueAvailabilityTypes.Found;
-                default: return TaggedValueAvailabilityTypes.MultipleGenerically;
+                case 0: return TaggedValueAvailabilityTypes.No;
+                case 1: return TaggedValueAvailabilityTypes.Once;
+                default: return TaggedValueAvailabilityTypes.MultipleTimes;
             }
         }
 
@@ -397,9 +397,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
         {
             switch (GetTaggedValueByName(valueName, profileAndStereotypeName).Count())
             {
-                case 0: return TaggedValueAvailabilityTypes.NotFound;
-                case 1: return TaggedValueAvailabilityTypes.Found;
-                default: return TaggedValueAvailabilityTypes.MultipleGenerically;
+                case 0: return TaggedValueAvailabilityTypes.No;
+                case 1: return TaggedValueAvailabilityTypes.Once;
+                default: return TaggedValueAvailabilityTypes.MultipleTimes;
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CYRIVEL.DataAccess.UniqueMint.ModelReaderWriter.MyUml;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;

@@ -1,5 +1,4 @@
 using System;
-using CYRIVEL.DataAccess.UniqueMint.ModelReaderWriter.MyUml;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
@@ -19,13 +18,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
         {
             // Bounds stay as raw strings, so values such as "*" pass through unchanged and an
             // absent bound is null.
-            get => IntermediateObject.GetPropertyValue<string>("LowerBound", "MyUml", null);
+            get => IntermediateObject.GetPropertyValue("LowerBound", "MyUml", null);
             set => SetPropertyValue("LowerBound", "MyUml", value);
         }
 
         public virtual string UpperBound
         {
-            get => IntermediateObject.GetPropertyValue<string>("UpperBound", "MyUml", null);
+            get => IntermediateObject.GetPropertyValue("UpperBound", "MyUml", null);
             set => SetPropertyValue("UpperBound", "MyUml", value);
         }
 
@@ -48,7 +47,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
         {
             get {var result = IntermediateObject.GetProperty("Direction", "MyUml"); if (result == null) { return default(ParameterDirectionKinds); }
 										// Matching ignores case, so "InOut" and "inout" both map
-										// to Inout. Unknown text, or a missing property, yields
+										// to InOut. Unknown text, or a missing property, yields
 										// the enum default.
 										switch (result.Value.ToLower())
 										{
@@ -57,7 +56,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
 											case "in":
 												return ParameterDirectionKinds.In;
 											case "inout":
-												return ParameterDirectionKinds.Inout;
+												return ParameterDirectionKinds.InOut;
 											case "out":
 												return ParameterDirectionKinds.Out;
 											default:

@@ -1,4 +1,3 @@
-using CYRIVEL.DataAccess.UniqueMint.ModelReaderWriter.MyUml;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 using CYRIVEL.DataModels.MyUml.Uml2.ICommonalities;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;

@@ -5,7 +5,6 @@ using System.Linq;
 
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
-using CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.DataTypes;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
 using CYRIVEL.DataModels.MyUml.BuiltInQueries;
 using CYRIVEL.DataModels.MyUml.Uml2.Activity;

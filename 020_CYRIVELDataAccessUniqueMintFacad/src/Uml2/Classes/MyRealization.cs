@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
+using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 using CYRIVEL.DataModels.MyUml.Uml2.Templates;

@@ -1,3 +1,4 @@
+using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
 using CYRIVEL.DataModels.MyUml.Uml2.Classes;
 

@@ -43,7 +43,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Components
         /// <value>
         /// The kind.
         /// </value>
-        public ConnectorKind Kind { get { return IntermediateObject.GetPropertyValue("Kind", "MyUml", "").ToEnum(ConnectorKind.Unspecified); } set { SetPropertyValue("Kind", "MyUml", value.ToInvariantString()); } }
+        public ConnectorKind Kind { get { return IntermediateObject.GetPropertyValue("Kind", "MyUml", "").ToEnum(ConnectorKind.None); } set { SetPropertyValue("Kind", "MyUml", value.ToInvariantString()); } }
         #endregion
     }
 }

@@ -113,15 +113,15 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Profiles
         }
 
         /// <summary>
-        /// Reports None for no match, Available for exactly one match and Multiple for two or more,
+        /// Reports No for no match, Once for exactly one match and MultipleTimes for two or more,
         /// so duplicate tag names are detectable.
         /// </summary>
         public TaggedValueAvailabilityTypes HasTag(string tagName, StringComparison comparisonFlag = StringComparison.Ordinal)
         {
-            var availability = TaggedValueAvailabilityTypes.None;
+            var availability = TaggedValueAvailabilityTypes.No;
             var properties = GetTagByName(tagName, comparisonFlag).ToList();
             if (properties.Count > 0)
-                availability = properties.Count > 1 ? TaggedValueAvailabilityTypes.Multiple : TaggedValueAvailabilityTypes.Available;
+                availability = properties.Count > 1 ? TaggedValueAvailabilityTypes.MultipleTimes : TaggedValueAvailabilityTypes.Once;
 
             return availability;
         }

@@ -101,7 +101,7 @@ public class CodebeamerConnector
             string progressMessage = StringTable.gB();
             progressBar.Update(progressMessage);
 
-            var config = await ConfigureExportMapping(false, Direction.FromCodebeamer, selectedComPackage, progressBar).ConfigureAwait(false);
+            var config = await ConfigureExportMapping(false, Direction.ToEa, selectedComPackage, progressBar).ConfigureAwait(false);
             // A null configuration means the user cancelled the mapping or tracker selection.
             if(config == null) return;
 
@@ -119,7 +119,7 @@ public class CodebeamerConnector
             progressBar.SafeHide();
 
             // detect conflicting changes, maybe show differences
-            if(!ShowChangesView(Direction.FromCodebeamer, false, false, changeSetDelta))
+            if(!ShowChangesView(Direction.ToEa, false, false, changeSetDelta))
             {
                 _eaOutput.WriteOutput("-->Sync aborted by user");
                 return;
@@ -204,7 +204,7 @@ public class CodebeamerConnector
             var progressMessage = StringTable.GS();
             progressBar.Update(progressMessage);
             
-            var config = await ConfigureExportMapping(diagramsOnly, Direction.ToCodebeamer, selectedComPackage, progressBar).ConfigureAwait(false);
+            var config = await ConfigureExportMapping(diagramsOnly, Direction.FromEa, selectedComPackage, progressBar).ConfigureAwait(false);
 
             if(config == null)
                 return;
@@ -250,7 +250,7 @@ public class CodebeamerConnector
 
             progressBar.SafeHide();
 
-            if(!this.ShowChangesView(Direction.ToCodebeamer, diagramsOnly, config.ExportDiagrams, changeSetDelta))
+            if(!this.ShowChangesView(Direction.FromEa, diagramsOnly, config.ExportDiagrams, changeSetDelta))
             {
                 _eaOutput.WriteOutput("-->Sync aborted by user");
                 return;
@@ -1019,7 +1019,7 @@ public class CodebeamerConnector
 
     /// <summary>
     /// Asks for a project and tracker and saves a default simple mapping to the package. The
-    /// direction is always stored as FromCodebeamer, whichever way the sync runs. Returns null if
+    /// direction is always stored as ToEa (from codebeamer), whichever way the sync runs. Returns null if
     /// the dialog is not confirmed.
     /// </summary>
     private async Task<PackageConfiguration> SelectPackageConfiguration(EA.Package selectedPackage, ProgressBarWindow progressBar)
@@ -1057,10 +1057,10 @@ public class CodebeamerConnector
         if (dialogResult == true)
         {
             var configuration = new PackageConfiguration(selectedPackage);
-            configuration.Mapping = Map.Create(MappingConstants.Defaults.Simple, Configuration.Mapping.ValueConverters);
+            configuration.Mapping = Map.Create(new MappingConfigurator().LoadMappingTemplate(MappingConstants.Defaults.Simple, true), Configuration.Mapping.ValueConverters);
             configuration.TrackerId = configurationViewModel.SelectedTracker.ID;
             configuration.ProjectId = configurationViewModel.SelectedProject.ID;
-            configuration.Direction = Direction.FromCodebeamer;
+            configuration.Direction = Direction.ToEa;
             new MappingConfigurationStore().SaveConfigurationToPackage(configuration);
             return configuration;
         }

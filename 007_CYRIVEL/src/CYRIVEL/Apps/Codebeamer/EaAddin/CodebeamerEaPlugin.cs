@@ -149,7 +149,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
 			base.Events.FileOpen += this.OnFileOpen;
 			base.Events.FileClose += this.OnFileClose;
 			base.Events.Disconnect += this.OnDisconnect;
-			AppPaths.A();
+			AppPaths.Initialize();
 			// This sets the UI culture only for the thread running the constructor.
 			Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.aL());
 		}
@@ -466,7 +466,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
 					// The progress window is passed to the connector and closed only after the
 					// configuration task completes.
 					ProgressBarWindow progressBarWin = new ProgressBarWindow();
-					await this._connector.ConfigureMappingForPackage(package, Direction.ExportToCb, progressBarWin, true).ConfigureAwait(false);
+					await this._connector.ConfigureMappingForPackage(package, Direction.FromEa, progressBarWin, true).ConfigureAwait(false);
 					progressBarWin.SafeClose();
 				}
 			}

@@ -7,22 +7,22 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
 {
    public static class EaHelper
    {
-      public static int GetIntFromTaggedValue(ITaggedValue taggedValue, int defaultValue)
+      public static int GetIntFromTaggedValue(TaggedValue taggedValue, int defaultValue)
       {
          return int.TryParse(taggedValue?.Value.ToString(), out var result) ? result : defaultValue;
       }
 
-      public static long GetLongFromTaggedValue(ITaggedValue taggedValue, long defaultValue)
+      public static long GetLongFromTaggedValue(TaggedValue taggedValue, long defaultValue)
       {
          return long.TryParse(taggedValue?.Value.ToString(), out var result) ? result : defaultValue;
       }
 
-      public static ITaggedValue GetTaggedValue(global::EA.Element element, string tagName, bool createIfMissing = false)
+      public static TaggedValue GetTaggedValue(global::EA.Element element, string tagName, bool createIfMissing = false)
       {
-         var taggedValue = element.TaggedValues.Cast<ITaggedValue>().FirstOrDefault(a => a.Name.ToString() == tagName);
+         var taggedValue = element.TaggedValues.Cast<TaggedValue>().FirstOrDefault(a => a.Name.ToString() == tagName);
          if (createIfMissing && (taggedValue == null))
          {
-            taggedValue = element.TaggedValues.AddNew(tagName, "") as ITaggedValue;
+            taggedValue = element.TaggedValues.AddNew(tagName, "") as TaggedValue;
          }
 
          return taggedValue;

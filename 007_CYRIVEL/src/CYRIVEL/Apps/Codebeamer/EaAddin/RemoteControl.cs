@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using Grpc.Core;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Messaging.Grpc;
-using CYRIVEL.Apps.Codebeamer.EaAddin.Messaging.Grpc.RelayService;
+using static CYRIVEL.Apps.Codebeamer.EaAddin.Messaging.Grpc.RelayService;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Properties;
 using NLog;
 using AppLocations;
@@ -41,7 +41,9 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
             // leaves Running false.
             Running = false;
 
-            var fullPathToRelayApp = Path.Combine(AppPaths.ExecutingAssemblyLocationDir, BACKEND_NAME);
+            // Outside Windows the back end's build output names its start file without ".exe".
+            var fullPathToRelayApp = Path.Combine(AppPaths.ExecutingAssemblyLocationDir,
+                OperatingSystem.IsWindows() ? BACKEND_NAME : Path.GetFileNameWithoutExtension(BACKEND_NAME));
 
             _logger.Debug(Resources.BackendFilePath + fullPathToRelayApp);
 
@@ -58,8 +60,8 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
             _backendProcess.StartInfo.RedirectStandardInput = true;
             _backendProcess.StartInfo.RedirectStandardError = true;
             _backendProcess.StartInfo.CreateNoWindow = true;
-            // Needed for the Exited handler to fire. When the process exits, the client is dropped
-            // and Running is reset.
+            // Needed for the Exited handler to fire. When the process exits, the channel and the
+            // client are dropped and Running is reset, so the next HostRun connects to the new port.
             _backendProcess.EnableRaisingEvents = true;
 
             var portDataReceived = new ManualResetEvent(false);
@@ -67,6 +69,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
             _backendProcess.Exited += (s, e) =>
             {
                 BackendRelayService = null;
+                _relayChannel = null;
                 Running = false;
             };
             _backendProcess.OutputDataReceived += (s, e) =>
@@ -96,8 +99,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
             if (!portDataReceived.WaitOne(TimeSpan.FromSeconds(30)))
                 throw new Exception(Resources.BackendNotStartedInTime);
 
-            // An existing channel is reused. After a restart the old port stays in use until
-            // HostForceShutdown clears the channel.
+            // An existing channel is reused; it is cleared when the process exits or is shut down.
             if (_relayChannel == null)
             {
                 _logger.Debug(Resources.StartingGrpc);

@@ -4,6 +4,7 @@ using System.IO;
 using App.Resources;
 using AppLocations;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Settings;
+using CYRIVEL.Apps.Codebeamer.EaAddin.Configuration;
 using Newtonsoft.Json;
 
 namespace CYRIVEL.Apps.Codebeamer.EaAddin.Services

@@ -5,7 +5,8 @@ using System.Runtime.Serialization;
 using System.IO;
 using CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Messaging.Codebeamer;
-using Grpc = CYRIVEL.Apps.Codebeamer.EaAddin.Messaging.Grpc;
+using CYRIVEL.Apps.Codebeamer.EaAddin.Configuration;
+using GrpcMsg = CYRIVEL.Apps.Codebeamer.EaAddin.Messaging.Grpc;
 using JsonIgnore = Newtonsoft.Json.JsonIgnoreAttribute;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Properties;
 using NLog;
@@ -158,12 +159,12 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Settings
             targetModel.TokenRefreshTimeBufferInMinutes = sourceModel.TokenRefreshTimeBufferInMinutes;
         }
 
-        public static Grpc.CodebeamerConnectionInfo ToConnectionInfo(this CYRIVEL.Apps.Codebeamer.EaAddin.Configuration.CodebeamerConnection connection)
+        public static GrpcMsg.CodebeamerConnectionInfo ToConnectionInfo(this CYRIVEL.Apps.Codebeamer.EaAddin.Configuration.CodebeamerConnection connection)
         {
-            return new Grpc.CodebeamerConnectionInfo
+            return new GrpcMsg.CodebeamerConnectionInfo
             {
                 Url = connection.ApiUrl,
-                Credentials = new Grpc.CodebeamerCredentials
+                Credentials = new GrpcMsg.CodebeamerCredentials
                 {
                     Username = connection.Credentials.Username,
                     Password = connection.Credentials.Password

@@ -9,7 +9,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaProfile
     /// Reads the profiles shipped with this assembly (EaProfileResources) and adds them to a profile
     /// store: each profile with its tags, each stereotype with its tags (inherited ones included),
     /// owned by their profile or stereotype. A profile, a stereotype and a tag are identified by
-    /// their qualified name ("Profile", "Profile::Stereotype", "Profile::Tag" or
+    /// their qualified name ("Profile", "{Profile::Stereotype}", "Profile::Tag" or
     /// "Profile::Stereotype::Tag").
     /// </summary>
     public class EaProfileReader
@@ -32,18 +32,20 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaProfile
                 var profileBuilder = NewBuilder(profile.Name, "Profile", profile.Name);
                 profileBuilder.MetaInfo.AddOrUpdateInfoTag(UniqueMintConstants.ProfileInfoTag, UniqueMintConstants.ProfileInfoTagValue);
                 _profileStore.AddElement(profileBuilder.ToIntermediateObject());
-                AddTags(profile.Name, profile.TaggedValues);
+                AddTags(profile.Name, profile.TaggedValues, profile.Name);
 
                 foreach (var stereotype in profile.Stereotypes)
                 {
-                    var builder = NewBuilder(stereotype.FqName, "Stereotype", stereotype.Name);
+                    // A stereotype's id is its qualified name in braces, the form the facade looks it up by.
+                    var stereotypeId = "{" + stereotype.FqName + "}";
+                    var builder = NewBuilder(stereotypeId, "Stereotype", stereotype.Name);
                     builder.AddOrUpdateProperty("StereotypeFullQualifiedName", NsMyUmlExt, stereotype.FqName);
                     builder.AddOrUpdateProperty("AppliesTo", NsMyUmlExt, string.Join(",", stereotype.AppliesToWithProp));
                     builder.AddOrUpdateProperty("IsAbstract", NsMyUml, stereotype.IsAbstract ? "true" : "false");
                     _profileStore.AddElement(builder.ToIntermediateObject());
-                    _profileStore.AddElement(new IntermediateReference(stereotype.FqName, profile.Name, IntermediateReference.ContainmentReference));
-                    _profileStore.AddElement(new IntermediateReference(stereotype.FqName, profile.Name, ReferenceConstant.PROFILE));
-                    AddTags(stereotype.FqName, stereotype.TaggedValues);
+                    _profileStore.AddElement(new IntermediateReference(stereotypeId, profile.Name, IntermediateReference.ContainmentReference));
+                    _profileStore.AddElement(new IntermediateReference(stereotypeId, profile.Name, ReferenceConstant.PROFILE));
+                    AddTags(stereotype.FqName, stereotype.TaggedValues, stereotypeId);
                 }
             }
         }
@@ -62,13 +64,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaProfile
             return profiles;
         }
 
-        private void AddTags(string ownerName, IEnumerable<XElement> tags)
+        private void AddTags(string ownerName, IEnumerable<XElement> tags, string ownerId)
         {
             foreach (var tagName in tags.Select(t => t.GetAttributeValue("name")).Distinct())
             {
                 var tagFqName = ownerName + "::" + tagName;
                 _profileStore.AddElement(NewBuilder(tagFqName, "Property", tagName).ToIntermediateObject());
-                _profileStore.AddElement(new IntermediateReference(tagFqName, ownerName, IntermediateReference.ContainmentReference));
+                _profileStore.AddElement(new IntermediateReference(tagFqName, ownerId, IntermediateReference.ContainmentReference));
             }
         }
 

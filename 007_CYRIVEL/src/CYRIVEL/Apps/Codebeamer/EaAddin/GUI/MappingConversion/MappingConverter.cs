@@ -453,7 +453,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.MappingConversion
 
                 // Only OK removes the unknown fields; any other answer keeps them and shows a
                 // warning listing them.
-                if ((int)CustomMessageBox.ShowQuestion(msg.ToString(), Constants.StringMappingTrackerMappingConverterDialogTitleWarning, Constants.CONST_EMPTY, Constants.CONST_EMPTY) == (int)CustomMessageBoxResult.OK)
+                if ((int)CustomMessageBox.ShowQuestion(msg.ToString(), Constants.StringMappingTrackerMappingConverterDialogTitleWarning, Constants.CONST_EMPTY, Constants.CONST_EMPTY) == (int)CustomMessageWindowResult.Yes)
                 {
                     foreach (var fIdMapping in isCodebeamerCustom)
                     {

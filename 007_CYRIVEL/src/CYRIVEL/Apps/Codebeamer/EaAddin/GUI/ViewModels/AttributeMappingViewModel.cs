@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AppLocations;
 
 namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
@@ -12,6 +13,36 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
         private string _selectedEaProperty;
         private bool _isTaggedValue;
         private string _taggedValue;
+
+        /// <summary>
+        /// Offers the tracker's attributes and the EA attributes, plus the tagged-value item. A stored tagged value
+        /// ("name" + space + marker) is shown as the tagged-value item with its name.
+        /// </summary>
+        public AttributeMappingViewModel(GuiContext guiContext, PropertyEntry model, int trackerId)
+            : base(guiContext, model)
+        {
+            CodebeamerAttributes = GuiContext.CodebeamerData.Attributes.TryGetValue(trackerId, out var attributes)
+                ? attributes.Values.OrderBy(a => a).ToList()
+                : new List<string>();
+            EaAttributes = GuiContext.EaData.Attributes.ToList();
+            EaAttributes.Add(AddinStrings.TaggedValueItemString);
+
+            if (NewMode)
+            {
+                Model = new PropertyEntry { Codebeamer = CodebeamerAttributes.FirstOrDefault(), EA = EaAttributes.FirstOrDefault() };
+            }
+
+            var suffix = LlExportImportConst.SPACE + AddinStrings.TaggedValueItemString;
+            if (Model.EA != null && Model.EA.EndsWith(suffix))
+            {
+                SelectedEaProperty = AddinStrings.TaggedValueItemString;
+                TaggedValue = Model.EA.Substring(0, Model.EA.Length - suffix.Length);
+            }
+            else
+            {
+                SelectedEaProperty = Model.EA;
+            }
+        }
 
         public string SelectedEaProperty
         {

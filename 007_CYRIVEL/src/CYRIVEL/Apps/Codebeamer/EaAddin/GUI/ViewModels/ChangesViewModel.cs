@@ -121,7 +121,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
         {
             get
             {
-                if (_direction == Direction.Import)
+                if (_direction == Direction.ToEa)
                 {
                     return EaAddinRes.MenuImportFromCodebeamer;
                 }
@@ -202,7 +202,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
             // match the two arguments passed below.
             var formatStatistics = EaAddinRes.ChangesPerDirectionTemplate;
 
-            if (_direction == Direction.Import)
+            if (_direction == Direction.ToEa)
             {
                 message.AppendFormat(formatStatistics, EaAddinRes.FromView, EaAddinRes.ToEASparx);
                 message.AppendLine();
@@ -215,7 +215,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
                 message.AppendLine();
                 message.AppendLine();
             }
-            else if (_direction == Direction.Export)
+            else if (_direction == Direction.FromEa)
             {
                 message.AppendFormat(formatStatistics, EaAddinRes.FromEASparx, EaAddinRes.ToCodebeamer);
                 message.AppendLine();

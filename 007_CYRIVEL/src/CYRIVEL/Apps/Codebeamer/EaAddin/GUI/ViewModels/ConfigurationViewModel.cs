@@ -2,9 +2,7 @@ using AppLocations;
 using Components.CodeBeamer.OpenApi;
 using Components.CodeBeamer.OpenApi.Model;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Configuration;
-using CYRIVEL.Apps.Codebeamer.EaAddin.Gui;
 using CYRIVEL.Apps.Codebeamer.EaAddin.GUI.MappingConversion;
-using CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels.Commands;
 using CYRIVEL.Apps.Codebeamer.EaAddin.GUI.Views;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Messaging.Codebeamer;
 using NLog;
@@ -800,7 +798,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
                 packageConfiguration.Mapping.MappingRules = ordered.ConvertAll(uiEntry =>
                     _mappingConverter.ConvertUiToXmlMapping(uiEntry, reversedFieldIdDictionary));
                 packageConfiguration.Direction =
-                    ImportIsChecked ? Messaging.Grpc.Enumerations.Direction.Import : Messaging.Grpc.Enumerations.Direction.Export;
+                    ImportIsChecked ? Messaging.Grpc.Enumerations.Direction.ToEa : Messaging.Grpc.Enumerations.Direction.FromEa;
                 packageConfiguration.ExportDiagrams = ExportWithDiagrams;
 
                 // add link mapping from the UI, if any
@@ -980,7 +978,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
             // first.
             if (CustomMessageBox.ShowWarning(AddinStrings.MsgConfirmLoadingOfTemplate,
                     AddinStrings.MsgTitle_ConfirmLoadingOfTemplate,
-                    AddinStrings.ButtonTextYes, AddinStrings.ButtonTextNo) == MessageBoxResult.Yes)
+                    AddinStrings.ButtonTextYes, AddinStrings.ButtonTextNo) == CustomMessageWindowResult.Yes)
             {
                 try
                 {

@@ -195,7 +195,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
             // form never triggers the prompt.
             if (HasNoValidRemembrance(actual, SelectedServer) && HasSelectionOrServerUrl(null))
             {
-                if (CustomMessageBox.ShowQuestion(Messages.ServerSettings_QuestionReminder, Messages.ServerSettings_QuestionHeader, string.Empty, string.Empty) == CustomMessageBoxResult.Yes)
+                if (CustomMessageBox.ShowQuestion(Messages.ServerSettings_QuestionReminder, Messages.ServerSettings_QuestionHeader, string.Empty, string.Empty) == CustomMessageWindowResult.Yes)
                 {
                     // SaveCurrent ignores its argument; it always saves from the current UI
                     // fields.
@@ -335,7 +335,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
 
             if (server.UseOpenIdConnect)
             {
-                var newOpenIdConnect = new OpenIdConnect
+                var newOpenIdConnect = new Settings.OpenIdConnect
                 {
                     ClientIdAutoResolve = OpenIdConnectViewModel.ClientIdAutoResolve,
                     ClientId = OpenIdConnectViewModel.ClientId,
@@ -423,7 +423,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
         private void RemoveServer(object obj)
         {
             var userResponse = CustomMessageBox.ShowQuestion(Messages.ServerSettings_RemoveServerQuestion, Messages.ServerSettings_QuestionHeader, string.Empty, string.Empty);
-            if (userResponse == CustomMessageBoxResult.Yes)
+            if (userResponse == CustomMessageWindowResult.Yes)
             {
                 Mouse.OverrideCursor = Cursors.Wait;
 
