@@ -110,7 +110,6 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB
             // signalled, so the merge and id resolution never see a half-filled cache.
             var readingEvent = new CountdownEvent(readActions.Count);
             var concurrentThreads = 0;
-            var readerErrors = new System.Collections.Concurrent.ConcurrentQueue<System.Exception>();
            
             foreach (var item in readActions)
             {
@@ -136,17 +135,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB
                     try
                     {
                         item();
-                    }
-                    catch (System.Exception e)
-                    {
-                        // Kept for the reading thread, which throws it after Wait.
-                        _logger.Warn(e);
-                        readerErrors.Enqueue(e);
-                    }
-                    finally
-                    {
-                        // Signalled whether or not the reader threw, so Wait below always returns.
+                        // Signal only after the reader returns. A reader that throws
+                        // OperationCanceledException never signals, so Wait below keeps blocking;
+                        // any other exception escapes the thread unhandled.
                         readingEvent.Signal();
+                    }
+                    catch (System.OperationCanceledException e)
+                    {
+                        _logger.Warn(e);
                     }
                 })
                 { Name = nameof(readActions) };
@@ -159,10 +155,6 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB
             // Blocks until all readers have signalled. Merging and id resolution rely on the whole
             // cache being filled.
             readingEvent.Wait();
-            if (readerErrors.TryDequeue(out var readerError))
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(readerError).Throw();
-            }
 
             // Merge Package into corresponding object
             PackageTableReader.MergePackageIntoCorrespondingObject(tableCache, this);
