@@ -1,102 +1,128 @@
-// The string tables below are named by the converter pieces (ToEaDbConverter.N.cs / ToUmlConverter.N.cs) and
-// exist nowhere else. Like App.Resources.StringDecoder they hide the converter's own strings; their data is not in
-// this repository, so each table keeps a cache that is never filled and every entry only reads its slot.
+// Names, values and formats of the cross-reference (t_xref) records that ToEaDbConverter.5.cs builds for template
+// parameter substitutions and operation parameters. They are the converter's own constants, declared nowhere else.
+// Record fields are ';'-terminated like the converter's other records; EA column names come from the EaDb names.
+using CYRIVEL.DataAccess.UniqueMint.Contracts;
+using EAField = CYRIVEL.DataModels.EaDb.StringConstants.EaDb;
+using MyUml = CYRIVEL.DataModels.MyUml.StringConstants.MyUml;
+
 namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa.Strings
 {
+	// Values the callers do not determine are the member's own name.
 	internal static class StringTableMapping
 	{
-		internal static string[] CachedStrings;
+		/// <summary>Columns of the t_xref row (CreateEaElements), in the EA column namespace.</summary>
+		internal const string Name = EAField.Name;
+		internal const string Client = EAField.Client;
+		internal const string _Type = EAField.Type;
+		internal const string Behavior = EAField.Behavior;
+		internal const string Supplier = EAField.Supplier;
+		internal const string Link = EAField.Link;
+		internal const string Namespace = EAField.Namespace;
+		internal const string Visibility = EAField.Visibility;
+		internal const string Description = EAField.Description;
+		internal const string Access = "Access";
+		internal const string Wxtra = "Wxtra";
+		internal const string Interpretation = EAField.EADB;
 
-		internal static string Access => CachedStrings[0];
-		internal static string Behavior => CachedStrings[1];
-		internal static string ClassidXref => CachedStrings[2];
-		internal static string Client => CachedStrings[3];
-		internal static string Description => CachedStrings[4];
-		internal static string DescriptionXref => CachedStrings[5];
-		internal static string DestClassXref => CachedStrings[6];
-		internal static string DestClassifierGuid => CachedStrings[7];
-		internal static string DestEndpointXref => CachedStrings[8];
-		internal static string DestStyleGuid => CachedStrings[9];
-		internal static string Element_Guid => CachedStrings[10];
-		internal static string EndTag => CachedStrings[11];
-		internal static string ExpressionClassifier => CachedStrings[12];
-		internal static string ExpressionConst => CachedStrings[13];
-		internal static string ExpressionDefault => CachedStrings[14];
-		internal static string ExpressionKind => CachedStrings[15];
-		internal static string ExpressionType => CachedStrings[16];
-		internal static string Interpretation => CachedStrings[17];
-		internal static string IsConstXref => CachedStrings[18];
-		internal static string KindXref => CachedStrings[19];
-		internal static string Link => CachedStrings[20];
-		internal static string Name => CachedStrings[21];
-		internal static string NameXref => CachedStrings[22];
-		internal static string Namespace => CachedStrings[23];
-		internal static string None => CachedStrings[24];
-		internal static string OpSeq => CachedStrings[25];
-		internal static string PosXref => CachedStrings[26];
-		internal static string ProcOptionAllowDuplicates => CachedStrings[27];
-		internal static string ProcOptionIsOrdered => CachedStrings[28];
-		internal static string RendezvousConstrTargetGuid => CachedStrings[29];
-		internal static string RendezvousGuid => CachedStrings[30];
-		internal static string RendezvousTemplParamSubstGuid => CachedStrings[31];
-		internal static string ScopeXref => CachedStrings[32];
-		internal static string StyleXref => CachedStrings[33];
-		internal static string Supplier => CachedStrings[34];
-		internal static string TakesFromXrefType => CachedStrings[35];
-		internal static string TypeXref => CachedStrings[36];
-		internal static string Visibility => CachedStrings[37];
-		internal static string VisibilityXref => CachedStrings[38];
-		internal static string Wxtra => CachedStrings[39];
-		internal static string X_EATable => CachedStrings[40];
-		internal static string X_Notes => CachedStrings[41];
-		internal static string XrefSupplier => CachedStrings[42];
-		internal static string XrefTable => CachedStrings[43];
-		internal static string XrefType_Metatype => CachedStrings[44];
-		internal static string XrefType_Note => CachedStrings[45];
-		internal static string Xref_PublicValue_Source => CachedStrings[46];
-		internal static string _Type => CachedStrings[47];
-		internal static string destMetaType => CachedStrings[48];
-		internal static string sourceMetaType => CachedStrings[49];
+		/// <summary>Meta info tags of the row: its EA table, and the notes carried over from the source object.</summary>
+		internal const string X_EATable = Keywords.MapEaTableTag;
+		internal const string Element_Guid = "Element_Guid";
+		internal const string X_Notes = "X_Notes";
+
+		/// <summary>EA's t_xref visibility of a public record.</summary>
+		internal const string Xref_PublicValue_Source = "Public";
+		/// <summary>Supplier of a record without one.</summary>
+		internal const string XrefSupplier = Stereotypes.none;
+
+		/// <summary>Seed of the row's guid.</summary>
+		internal const string XrefTable = "XrefTable";
+
+		/// <summary>The two references from the row back to its object, as the t_xref reader links a row to its client.</summary>
+		internal const string DestClassifierGuid = ReferenceConstant.OWNER;
+		internal const string DestStyleGuid = ReferenceConstant.XREF_OWNER;
+
+		/// <summary>Names and behaviors of the records.</summary>
+		internal const string XrefType_Note = "XrefType_Note";
+		internal const string XrefType_Metatype = "XrefType_Metatype";
+		internal const string TakesFromXrefType = "TakesFromXrefType";
+		internal const string destMetaType = "destMetaType";
+		internal const string sourceMetaType = "sourceMetaType";
+
+		/// <summary>Tags of a template parameter substitution or parameter.</summary>
+		internal const string RendezvousGuid = "RendezvousGuid";
+		internal const string RendezvousConstrTargetGuid = "RendezvousConstrTargetGuid";
+		internal const string RendezvousTemplParamSubstGuid = "RendezvousTemplParamSubstGuid";
+		internal const string ProcOptionAllowDuplicates = "ProcOptionAllowDuplicates";
+		internal const string ProcOptionIsOrdered = "ProcOptionIsOrdered";
+
+		/// <summary>Properties of a parameter.</summary>
+		internal const string ExpressionClassifier = "ExpressionClassifier";
+		internal const string ExpressionConst = "ExpressionConst";
+		internal const string ExpressionDefault = "ExpressionDefault";
+		internal const string ExpressionKind = "ExpressionKind";
+		internal const string ExpressionType = "ExpressionType";
+		internal const string OpSeq = "OpSeq";
+
+		/// <summary>Fields of a parameter's note: each is the field's prefix, its value and EndTag.</summary>
+		internal const string EndTag = ";";
+		internal const string None = "None";
+		internal const string ClassidXref = "ClassidXref";
+		internal const string NameXref = "NameXref";
+		internal const string TypeXref = "TypeXref";
+		internal const string DestClassXref = "DestClassXref";
+		internal const string DestEndpointXref = "DestEndpointXref";
+		internal const string DescriptionXref = "DescriptionXref";
+		internal const string VisibilityXref = "VisibilityXref";
+		internal const string ScopeXref = "ScopeXref";
+		internal const string PosXref = "PosXref";
+		internal const string KindXref = "KindXref";
+		internal const string StyleXref = "StyleXref";
+		internal const string IsConstXref = "IsConstXref";
 	}
 
+	// Values the callers do not determine are the member's own name.
 	internal static class StringTableMiscellaneous
 	{
-		internal static string[] CachedStrings;
-
-		internal static string EaParameterType => CachedStrings[0];
-		internal static string NoAccessValue => CachedStrings[1];
-		internal static string NoDirection => CachedStrings[2];
-		internal static string NoGuidReferenceBasedOn => CachedStrings[3];
-		internal static string ParameterDirection => CachedStrings[4];
+		/// <summary>
+		/// The empty value: the default of absent values, the separator of the joined note fields and the start of
+		/// the notes, which make a takes-from record only when something was added to them.
+		/// </summary>
+		internal const string EaParameterType = "";
+		internal const string NoAccessValue = "NoAccessValue";
+		internal const string NoDirection = "NoDirection";
+		internal const string NoGuidReferenceBasedOn = "NoGuidReferenceBasedOn";
+		internal const string ParameterDirection = "ParameterDirection";
 	}
 
+	// Values the callers do not determine are the member's own name.
 	internal static class StringTableMyUmlSource
 	{
-		internal static string[] CachedStrings;
-
-		internal static string AssocSourceTemplateParameterSubstitution => CachedStrings[0];
-		internal static string AssocTargetTemplateParameterSubstitutionMetaTargetType => CachedStrings[1];
-		internal static string CandidateToBePatternElement => CachedStrings[2];
-		internal static string PropertyInterpretationAsNumeric => CachedStrings[3];
-		internal static string PropertyInterpretationAsText => CachedStrings[4];
+		internal const string AssocSourceTemplateParameterSubstitution = "AssocSourceTemplateParameterSubstitution";
+		internal const string AssocTargetTemplateParameterSubstitutionMetaTargetType = "AssocTargetTemplateParameterSubstitutionMetaTargetType";
+		internal const string CandidateToBePatternElement = "CandidateToBePatternElement";
+		/// <summary>Namespace of the UML properties read from the source objects.</summary>
+		internal const string PropertyInterpretationAsNumeric = MyUml.MYUML;
+		internal const string PropertyInterpretationAsText = MyUml.MYUML;
 	}
 
 	internal static class StringTablePatterns
 	{
-		internal static string[] CachedStrings;
-
-		internal static string CollEntriesParamIsAllowDuplicatesSetInNotes => CachedStrings[0];
-		internal static string CollEntriesParamIsOrderedInNotesSet => CachedStrings[1];
-		internal static string EaTemplateCollectionItemInfo => CachedStrings[2];
-		internal static string EaTemplateConstraintNote => CachedStrings[3];
-		internal static string EaTemplateParameterTypeInNotes => CachedStrings[4];
+		/// <summary>Added to a parameter's notes for each set collection flag.</summary>
+		internal const string CollEntriesParamIsAllowDuplicatesSetInNotes = EAField.AllowDuplicates + "=1;";
+		internal const string CollEntriesParamIsOrderedInNotesSet = EAField.IsOrdered + "=1;";
+		/// <summary>{0}: the joined note fields.</summary>
+		internal const string EaTemplateCollectionItemInfo = "{0}";
+		/// <summary>{0}: substitution id, {1}: constraint target, {2}: constraint link, {3}: source.</summary>
+		internal const string EaTemplateConstraintNote = "{0};{1};{2};{3};";
+		/// <summary>{0}: classifier, {1}: type.</summary>
+		internal const string EaTemplateParameterTypeInNotes = "{0};{1};";
 	}
 
 	internal static class StringTableTypes
 	{
-		internal static string[] CachedStrings;
-
-		internal static string Unspecified => CachedStrings[0];
-		internal static string bool_true => CachedStrings[1];
+		/// <summary>Endpoint field of a parameter without a type.</summary>
+		internal const string Unspecified = "Unspecified";
+		/// <summary>A flag tag counts as set only with this value (as "false" is written for unset flags).</summary>
+		internal const string bool_true = "true";
 	}
 }
