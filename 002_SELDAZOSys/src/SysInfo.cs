@@ -542,10 +542,13 @@ namespace SELDAZO.Sys
                         {
                             try
                             {
-                                // A null result from TryConvert is passed to SetValue; for
-                                // value-type properties (int, bool) this throws, which the catch
-                                // below swallows, so the field keeps its declared default.
-                                prop.SetValue(this, TryConvert( mo[prop.Name], prop.PropertyType), null);
+                                // A null result from TryConvert is not passed to SetValue, so
+                                // the field keeps its declared default.
+                                object value = TryConvert( mo[prop.Name], prop.PropertyType);
+                                if (value != null)
+                                {
+                                    prop.SetValue(this, value, null);
+                                }
                             }
                             catch (Exception exc)
                             {
