@@ -347,14 +347,14 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
         }
 
         /// <summary>
-        /// Objects are read from _modelView, not from the view passed in. Only objects carrying an
+        /// Objects are read from the view passed in. Only objects carrying an
         /// "ImportedValues" info tag are rebuilt; all others are left as they are.
         /// </summary>
         private void FilterTagsAndProps(IModelView modelView)
         {
             foreach (var identifier in modelView.GetAllIdentifiers(_trackerPackageGuid))
             {
-                var obj = _modelView.GetObject(identifier);
+                var obj = modelView.GetObject(identifier);
                 //get attributeValues tag(hack) to get only imported properties and tagged values
                 var importedValues = obj?.MetaInfo.GetInfoTag("ImportedValues")?.Split(',');
                 if (importedValues != null)
