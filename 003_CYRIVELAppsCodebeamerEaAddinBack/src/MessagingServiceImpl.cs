@@ -29,10 +29,10 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
     {
         private static readonly Logger _logger = LogManager.GetCurrentClassLogger();
         /// <summary>
-        /// The request text is matched in its JSON form, so only a quoted "Password" value is
-        /// masked; the lazy group stops at the first closing quote.
+        /// The request text is matched in its JSON form, so only a quoted "Password" or
+        /// "AccessToken" value is masked; the lazy group stops at the first closing quote.
         /// </summary>
-        private static readonly Regex _passwordRegex = new Regex("\"Password\": \"(.*?)\"", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex _passwordRegex = new Regex("\"(Password|AccessToken)\": \"(.*?)\"", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         private string? _eaConnectionString = null;
 
@@ -51,7 +51,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
         {
             var requestLog = _passwordRegex.Replace(
                          request.ToString(),
-                         (match) => $"\"Password\": \"*****\"");
+                         (match) => $"\"{match.Groups[1].Value}\": \"*****\"");
             _logger.Debug("Incoming " + callerName + " request: " + EaDbConnectionProvider.SanitizeConnectionString(requestLog));
         }
 

@@ -171,6 +171,23 @@ namespace Tests.Backend
             Assert.True(unknownProject.Data.IsEmpty);
         }
 
+        /// <summary>The back end logs each request; an OpenID Connect access token in it stays out of the log.</summary>
+        [Fact]
+        public void RequestsAreLoggedWithoutTheAccessToken()
+        {
+            var connection = Connection();
+            connection.AccessToken = Guid.NewGuid().ToString("N");
+            var request = RequestCodebeamerTrackers.New(99, connection);
+
+            // The failing request makes the back end write its held-back debug lines, the request among them.
+            Assert.NotEmpty(Client.GetCodebeamerTrackers(request).Exception);
+
+            var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MelteBex", "LemonTree.Connect.codebeamer", "logs", "Backend.log");
+            using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            var requestLine = reader.ReadToEnd().Split('\n').Single(l => l.Contains(request.ReqId));
+            Assert.DoesNotContain(connection.AccessToken, requestLine);
+        }
+
         [Fact]
         public void GetCodebeamerFieldDefinitionsGivesTheSchemaTheAddinReads()
         {
