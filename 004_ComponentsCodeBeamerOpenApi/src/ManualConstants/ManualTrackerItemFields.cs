@@ -20,8 +20,8 @@ namespace Components.CodeBeamer.OpenApi.ManualConstants
             this.SubmittedAt = new DateField(4, "Submitted at", null, "DateFieldValue", false, null, null, null, null, null,null);
             this.AssignedTo = new UserChoiceField(false, null, 5, "Assigned to", null, "UserFieldValue", false, null, null, null, null, null, null);
             this.SubmittedBy = new UserChoiceField(false, null, 6, "Submitted by", null, "UserFieldValue", false, null, null, null, null, null, null);
-            // StoryPoints is an IntegerField but carries the "WikiTextFieldValue" type string.
-            this.StoryPoints = new IntegerField(0, 0, 19, "Story Points", null, "WikiTextFieldValue", false, null, null, null, null, null, null);
+            // StoryPoints is an IntegerField and carries the "IntegerFieldValue" type string.
+            this.StoryPoints = new IntegerField(0, 0, 19, "Story Points", null, "IntegerFieldValue", false, null, null, null, null, null, null);
             this.ModifiedAt = new DateField(74, "Modified at", null, "DateFieldValue", false, null, null, null, null, null, null);
             this.ModifiedBy = new UserChoiceField(false, null, 75, "Modified by", null, "UserFieldValue", false, null, null, null, null, null, null);
         }
