@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using CYRIVEL.Apps.Codebeamer.EaAddin.Configuration;
@@ -38,20 +40,29 @@ namespace AppLocations
             var mapping = Mapping.Create(guiContext.PackageConfiguration.Mapping, guiContext);
             var configurationViewModel = new ConfigurationViewModel(guiContext, mapping);
             bool? dialogResult = null;
+            Exception dialogException = null;
 
             // WPF windows need an STA thread, so the dialog runs on its own thread. Join blocks
             // the caller until the dialog closes.
             var thread = new Thread(() =>
             {
-                var mappingWindow = new ConfigurationWindow();
-                configurationViewModel.CloseUi += (sender, result) =>
+                try
                 {
-                    mappingWindow.DialogResult = result;
-                    mappingWindow.Close();
-                };
-                mappingWindow.DataContext = configurationViewModel;
-                progressBar.SafeHide();
-                dialogResult = mappingWindow.ShowDialog();
+                    var mappingWindow = new ConfigurationWindow();
+                    configurationViewModel.CloseUi += (sender, result) =>
+                    {
+                        mappingWindow.DialogResult = result;
+                        mappingWindow.Close();
+                    };
+                    mappingWindow.DataContext = configurationViewModel;
+                    progressBar.SafeHide();
+                    dialogResult = mappingWindow.ShowDialog();
+                }
+                catch (Exception ex)
+                {
+                    dialogException = ex;
+                    progressBar.SafeHide();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
@@ -60,6 +71,10 @@ namespace AppLocations
             // The context is destroyed after the dialog thread ends, so the view model can use it
             // for the whole lifetime of the window.
             GuiContext.DestroyContext();
+            if (dialogException != null)
+            {
+                ExceptionDispatchInfo.Capture(dialogException).Throw();
+            }
             return dialogResult.HasValue && dialogResult.Value;
         }
     }
