@@ -19,7 +19,7 @@ namespace AppLocations
         private const string QEAX_FILE_EXTENSION = ".qeax";
 
         /// <summary>
-        /// The signature is compared over the first 0x10 bytes, and 0x8 further bytes are read
+        /// The signature field spans the first 0x10 bytes, and 0x8 further bytes are read
         /// after it.
         /// </summary>
         private const int SIGNATURE_LENGTH = 0x10;
@@ -27,8 +27,8 @@ namespace AppLocations
         private const int SIGNATURE_EXTENSION_LENGTH = 0x8;
 
         /// <summary>
-        /// The signature has 5 bytes, while the comparison takes 16. SequenceEqual also compares
-        /// length, so the two must have equal length to match.
+        /// The signature has 5 bytes, while its field spans 16. SequenceEqual also compares
+        /// length, so only the signature's own length is taken from the field.
         /// </summary>
         private static readonly byte[] shortcutSignature = Encoding.ASCII.GetBytes("Qsh13");
 
@@ -88,7 +88,7 @@ namespace AppLocations
 
         private static string ResolveShortcutFile(string fileName, Stream fileStream, byte[] shortcutSignatureBytes)
         {
-            if (shortcutSignatureBytes.Take(SIGNATURE_LENGTH).SequenceEqual(shortcutSignature))
+            if (shortcutSignatureBytes.Take(shortcutSignature.Length).SequenceEqual(shortcutSignature))
             {
                 // The reader is not disposed, so it does not close the stream, which the caller's
                 // using block owns.
@@ -109,7 +109,7 @@ namespace AppLocations
                             {
                                 // Here, our reference qeax file does not exist
                                 // Now, we need to replace the file base name with the parent directory of the current (qea) file
-                                result = Path.Combine(parentPath, fqReferencedFileName);
+                                result = Path.Combine(parentPath, Path.GetFileName(fqReferencedFileName));
                             }
                         }
                         catch { }
