@@ -24,7 +24,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
       private readonly string _serverUrl;
       private readonly Server _server;
       private static readonly Logger _logger;
-      private readonly string _addinVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString().Substring(0, 3);
+      private readonly string _addinVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
       private static readonly Logger _systemLogger;
       protected readonly Version _requiredAddinVersion;
 
