@@ -79,7 +79,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Configuration
                 string parsedContent = File.ReadAllText(filePath);
                 try
                 {
-                    return JsonConvert.DeserializeObject<List<string>>(parsedContent);
+                    return JsonConvert.DeserializeObject<List<string>>(parsedContent) ?? new List<string>();
                 }
                 catch (Exception ex)
                 {
