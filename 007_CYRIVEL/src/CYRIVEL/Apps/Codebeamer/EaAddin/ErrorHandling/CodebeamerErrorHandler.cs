@@ -245,9 +245,9 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.ErrorHandling
                 return error;
             }
 
-            // Remove keeps the text from the marker onward, so the marker text itself is passed to
-            // the JSON parser.
-            var additionalData = JsonConvert.DeserializeObject<Dictionary<string, string>>(error.Remove(0, dataStartIndex));
+            // Only the text after the marker is passed to the JSON parser, and keys are matched
+            // regardless of case.
+            var additionalData = new Dictionary<string, string>(JsonConvert.DeserializeObject<Dictionary<string, string>>(error.Substring(dataStartIndex + @"additional data:".Length)), StringComparer.InvariantCultureIgnoreCase);
             if (!additionalData.ContainsKey("MissingFields"))
             {
                 return error;
