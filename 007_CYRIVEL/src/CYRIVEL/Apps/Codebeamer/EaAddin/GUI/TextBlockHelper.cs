@@ -148,13 +148,14 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI
         }
 
         /// <summary>
-        /// Inlines are added, not replaced, so setting the text twice shows both values.
+        /// Inlines are replaced, so setting the text again shows only the new value.
         /// </summary>
         private static void OnFormattedTextChanged(DependencyObject dependencyObj, DependencyPropertyChangedEventArgs e)
         {
             var newValue = e.NewValue as string;
             if (dependencyObj is TextBlock textBlock)
             {
+                textBlock.Inlines.Clear();
                 textBlock.Inlines.Add(FormatLine(newValue));
             }
         }
