@@ -91,10 +91,14 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
 
                 _selectedProject = value;
                 OnPropertyChanged(nameof(SelectedProject));
-                // With duplicate tracker names the previous tracker list and selection stay in
-                // place, since ToDictionary below would throw. A null project throws here before
+                // With duplicate tracker names the tracker list is emptied and no tracker is
+                // selected, since ToDictionary below would throw. A null project throws here before
                 // the null check below is reached.
-                if (_selectedProject.HasDuplicateTrackers()) return;
+                if (_selectedProject.HasDuplicateTrackers())
+                {
+                    Trackers = new SortedList<string, TrackerInfo>();
+                    return;
+                }
 
                 // Trackers are keyed and sorted by name, so the first one selected is the
                 // alphabetically first tracker.

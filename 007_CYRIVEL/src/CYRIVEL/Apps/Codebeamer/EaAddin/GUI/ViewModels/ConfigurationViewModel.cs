@@ -279,9 +279,10 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
                 else
                 {
                     // Trackers is keyed by name, and ToDictionary throws on a repeated key. With
-                    // duplicate tracker names the previous Trackers list stays in place.
+                    // duplicate tracker names the Trackers list is emptied.
                     if (_selectedProject.HasDuplicateTrackers())
                     {
+                        Trackers = new SortedList<string, TrackerInfo>();
                         return;
                     }
 
