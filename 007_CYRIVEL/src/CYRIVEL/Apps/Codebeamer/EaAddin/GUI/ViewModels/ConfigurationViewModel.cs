@@ -840,15 +840,15 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
         }
 
         /// <summary>
-        /// The first remaining mapping is selected through the field, so no selection-changed
-        /// notification or command refresh is raised for it.
+        /// The first remaining mapping is selected through the property, so the attribute pane
+        /// and the commands follow the new selection.
         /// </summary>
         private void RemoveMapping(MappingEntry mapping)
         {
             Model.Remove(mapping);
             if (Model.Any())
             {
-                _selectedMapping = Model.First();
+                SelectedMapping = Model.First();
             }
             else
             {
