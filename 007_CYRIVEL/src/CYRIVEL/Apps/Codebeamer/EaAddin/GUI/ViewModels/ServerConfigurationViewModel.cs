@@ -378,8 +378,8 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.GUI.ViewModels
         /// <param name="isNewServer">Inform if the saved server was a new one</param>
         private void ShowSaveResultMessageBox(bool isNewServer)
         {
-            // A true value shows the new-server text, while false shows the invalid-URL text.
-            var message = isNewServer ? Messages.ServerSettings_ValidUrlDefault : Messages.ServerSettings_InvalidUrl;
+            // New and updated servers both show the saved-server text.
+            var message = Messages.ServerSettings_ValidUrlDefault;
 
             CustomMessageBox.ShowInfo(message, Messages.ServerSettings_MessageBoxHeader, string.Empty, string.Empty);
         }
