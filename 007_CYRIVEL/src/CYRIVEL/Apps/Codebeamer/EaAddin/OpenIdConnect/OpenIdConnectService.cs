@@ -7,6 +7,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 
@@ -92,7 +93,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.OpenIdConnect
 				var listingTask = Task.Run(() => { idpListener.Run(listener.Timeout); });
 
 				// ensure that the listener is running
-				while (!idpListener.Listening) ;
+				while (!idpListener.Listening && !listingTask.IsCompleted) Thread.Sleep(10);
 
 				// open system browser for login
 				Process.Start(url);
