@@ -42,14 +42,14 @@ namespace CYRIVEL.Components.AboutBox.Model
             CopyLocation = new ActionCommand(CopyLocationAction);
         }
 
-        private ICommand CopyLocation { get; set; }
+        public ICommand CopyLocation { get; set; }
         private void CopyLocationAction()
         {
             // Copies the path as rendered, whether or not the file exists.
             Clipboard.SetText(LogFileLocation);
         }
 
-        private ActionCommand ShowLogFileLocation { get; set; }
+        public ActionCommand ShowLogFileLocation { get; set; }
         private bool CanShowLogFile()
         {
             return File.Exists(LogFileLocation);
@@ -62,7 +62,7 @@ namespace CYRIVEL.Components.AboutBox.Model
             Process.Start("explorer.exe", string.Format("/select,\"{0}\"", LogFileLocation));
         }
 
-        private ActionCommand OpenLogFileDir { get; set; }
+        public ActionCommand OpenLogFileDir { get; set; }
         /// <summary>
         /// False for a null or empty path, for a path with no directory part such as a drive root,
         /// or when the folder does not exist.
@@ -91,7 +91,7 @@ namespace CYRIVEL.Components.AboutBox.Model
 
         
 
-        private string LogFileLocation
+        public string LogFileLocation
         {
             get { return _logFileLocation; }
             set
