@@ -193,9 +193,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converters
 
             references.Add(reference);
 
-            // A reference without a target is indexed under a null key here, which the dictionary
-            // rejects with an exception.
-            key = reference.Target;
+            // A reference without a target is indexed under Identifier.Empty, matching the null
+            // handling of the lookups.
+            key = reference.Target ?? Contracts.Identifier.Empty;
             if (!_inReferences.TryGetValue(key, out references))
             {
                 references = new HashSet<IntermediateReference>();
