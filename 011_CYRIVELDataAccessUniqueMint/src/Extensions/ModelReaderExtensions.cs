@@ -300,22 +300,29 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
             // read while the tree is still being walked.
             var thread = new Thread(() =>
             {
-                foreach (var identifier in modelReader.AllElements(roots))
+                try
                 {
-                    // Post is tried first; if the block declines, SendAsync(...).Wait() blocks
-                    // this thread until the identifier is accepted.
-                    var queued = getElementsBlock.Post(identifier);
-
-                    if (!queued)
+                    foreach (var identifier in modelReader.AllElements(roots))
                     {
-                        getElementsBlock.SendAsync(identifier).Wait();
-                    }
-                }
+                        // Post is tried first; if the block declines, SendAsync(...).Wait() blocks
+                        // this thread until the identifier is accepted.
+                        var queued = getElementsBlock.Post(identifier);
 
-                // Completion is signalled only after every identifier has been offered, so the
-                // block finishes once the queued items are transformed. An exception in the walk
-                // would end the thread before this call.
-                getElementsBlock.Complete();
+                        if (!queued)
+                        {
+                            getElementsBlock.SendAsync(identifier).Wait();
+                        }
+                    }
+
+                    // Completion is signalled only after every identifier has been offered, so the
+                    // block finishes once the queued items are transformed. An exception in the walk
+                    // faults the block instead.
+                    getElementsBlock.Complete();
+                }
+                catch (Exception ex)
+                {
+                    ((IDataflowBlock)getElementsBlock).Fault(ex);
+                }
             })
             { Name = Strings.ModelReaderExtensions_CachedElementsFlow_thread_name };
 
