@@ -539,7 +539,21 @@ namespace CYRIVEL.DataAccess.UniqueMint
             // The combined buffer completes only after all three sources have finished. Linking
             // with PropagateCompletion instead would close it as soon as the first source ended
             // and lose the rest.
-            Task.WhenAll(builtInFlow.Completion, auxillaryFlow.Completion, modelFlow.Completion).ContinueWith(task => combinedFlow.Complete());
+            Task.WhenAll(builtInFlow.Completion, auxillaryFlow.Completion, modelFlow.Completion).ContinueWith(task =>
+            {
+                if (task.IsFaulted)
+                {
+                    ((IDataflowBlock)combinedFlow).Fault(task.Exception);
+                }
+                else if (task.IsCanceled)
+                {
+                    ((IDataflowBlock)combinedFlow).Fault(new OperationCanceledException());
+                }
+                else
+                {
+                    combinedFlow.Complete();
+                }
+            });
 
             var createdOid = LoadElements(_objectStore, combinedFlow, modelReader.Metadata ?? ModelMetadata.Empty, options,
                                           approximateElementCount, out var numberOfElements);

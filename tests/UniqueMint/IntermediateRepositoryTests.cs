@@ -79,6 +79,16 @@ namespace Tests.UniqueMint
             Assert.Empty(modelView.GetInReferences(ClassB));
         }
 
+        [Fact]
+        public void AReaderThatFailsFailsTheRead()
+        {
+            var repository = IntermediateRepositoryFactory.CreateIntermediateRepository("MyUml");
+            var reader = SmallModel();
+            reader.Unreadable = ClassB;
+
+            Assert.ThrowsAny<Exception>(() => repository.Read(reader));
+        }
+
         private static InMemoryReader SmallModel()
         {
             return new InMemoryReader(
@@ -120,6 +130,12 @@ namespace Tests.UniqueMint
             }
 
             public bool Disposed { get; private set; }
+
+            /// <summary>An element whose reading throws, as a database reader's does when a row cannot be read.</summary>
+            public Identifier Unreadable { get; set; }
+
+            public override IEnumerable<IIntermediateElement> GetElements(Identifier identifier) =>
+                identifier == Unreadable ? throw new InvalidOperationException("unreadable row") : base.GetElements(identifier);
 
             public override IEnumerable<Identifier> GetRootIdentifiers() =>
                 _identifiers.Where(i => !ModelStore.OutEdges(i, ReferenceConstant.OWNER).Any());
