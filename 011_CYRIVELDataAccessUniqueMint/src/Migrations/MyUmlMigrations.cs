@@ -260,8 +260,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Migrations
                     // The usage group is renamed to carry the event kind. For example, with method
                     // = "<UmlProfile>.when", the group becomes "<UmlProfile>.when.Usage".
                     string groupName = method + ".Usage";
-                    View.AddReference(outRef.Source, groupName, outRef.Target);
                     View.DeleteReferences(id, outRef.GroupName);
+                    View.AddReference(outRef.Source, groupName, outRef.Target);
                 }
 
                 args.Modifications++;
@@ -420,12 +420,10 @@ namespace CYRIVEL.DataAccess.UniqueMint.Migrations
                 elementChanged.Tags.OfType<IntermediateTagExt>().Where(r => 
                 r.Notes != null && r.Notes.StartsWith("Group: Version Data", StringComparison.Ordinal)))
             {
-                // Notes become the text after the last colon, with "Tool Type: ".Length - 1 more
-                // characters skipped. For example, in "...Tool Type: X" the last colon is followed
-                // by " X", and skipping 11 characters from the colon goes past it. This only works
-                // for that exact layout; shorter tails throw in Substring.
+                // Notes become the text after the last colon, without leading whitespace. For
+                // example, "...Tool Type: X" gives "X".
                 int colonPos = taggedValueExt.Notes.LastIndexOf(":");
-                string toolType = taggedValueExt.Notes.Substring(colonPos + "Tool Type: ".Length);
+                string toolType = taggedValueExt.Notes.Substring(colonPos + 1).TrimStart();
                 IntermediateTagExt newTag = IntermediateTagExt.Create(taggedValueExt.Name, taggedValueExt.Value, taggedValueExt.Guid, taggedValueExt.BaseClass,
                     toolType, taggedValueExt.NoTruncate);
                 elementChanged = elementChanged.DeleteTag(taggedValueExt.Id);
@@ -700,8 +698,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Migrations
             if (args.Object.MetaInfo.GetInfoTag(TypeExt.MetaType) == TypeExt.Diagram)
             {
                 bool modified = UpdateMCTag(args, TaggedValue.CreatedDateTag);
-                // The OR is written in this order so both tags are always converted. Writing
-                // modified || Update... would skip the second call once the first one succeeded.
+                // The OR is written in this order so all tags are always converted. Writing
+                // modified || Update... would skip the later calls once an earlier one succeeded.
+                modified = UpdateMCTag(args, TaggedValue.ModifiedDateTag) || modified;
                 modified = UpdateMCTag(args, TaggedValue.MCTValueTag) || modified;
                 if (modified)
                 {
