@@ -415,7 +415,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.ModelViews
             // For indent 3 the prefix is 6 spaces and the padding 14; from depth 10 on the padding
             // is empty.
             var emptyInd = string.Join("", Enumerable.Repeat("  ", Math.Max(0, 10-indent)));
-            yield return string.Format("{0}{1}{2}{3}", ind, rev != null ? StringExtensions.ToInvariantString(rev.Object.Identifier) : StringExtensions.ToInvariantString(obj.ObjectId), emptyInd, obj.ObjectId);
+            yield return string.Format("{0}{1}{2}{3}", ind, rev != null && rev.Object != null ? StringExtensions.ToInvariantString(rev.Object.Identifier) : StringExtensions.ToInvariantString(obj.ObjectId), emptyInd, obj.ObjectId);
 
             if (commit != null)
             {
