@@ -357,10 +357,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Raw
                                 reader.Read();
                                 if (reader.ValueType == typeof(bool)) // some developers set it to false, some to null - we allow for both and skip
                                 {
-                                    // Only in this branch does the following Read consume the
-                                    // tuple's closing bracket.
+                                    // In this branch and the null branch the following Read
+                                    // consumes the tuple's closing bracket.
                                     noTruncate = (bool)reader.Value;
                                     //we need to enforce reading the next token here as we are operating on raw types, otherwise, we fall behind
+                                    reader.Read();
+                                }
+                                else if (reader.TokenType == JsonToken.Null)
+                                {
                                     reader.Read();
                                 }
                                 tags.Add(IntermediateTagExt.Create(key, value2, guid, baseClass, notes, noTruncate));
