@@ -115,7 +115,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
                     var words = dict.Split(new string[] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries);
                     // The first line is the type name and the rest are names. A repeated type
                     // block throws, because Dictionary.Add rejects duplicate keys.
-                    Contents.Add(words.First(), new HashSet<string>(words.Skip(1).Select(w => w.Trim())));
+                    Contents.Add(words.First(), new HashSet<string>(words.Skip(1).Select(w => w.Trim().TrimStart('-'))));
                 }
             }
         }
