@@ -152,10 +152,20 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.CodeBeamer
 						}
 
 						diagramItem = CreateNewDiagramTrackerItem(diagramImage, cbId);
+						if (diagramItem == null)
+						{
+							_logger.Error("Diagram item could not be created. DiagramGuid: " + diagramImage.DiagramGuid);
+							continue;
+						}
 					}
 					else
 					{
 						diagramItem = ApiCall.Execute(() => cbTrackerItemApi.GetTrackerItem(diagramCbId));
+						if (diagramItem == null)
+						{
+							_logger.Error(l.CB_ITEM_DOES_NOT_EXIST, diagramCbId);
+							continue;
+						}
 						if (!isCompositeDiagram)
 						{
 							if (!diagramItem.Name.Equals(diagramImage.DiagramName))
@@ -236,6 +246,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.CodeBeamer
 						catch (Exception e)
 						{
 							_logger.Error(e, "Error while uploading image to codebeamer: TargetId: {0}; Attachment-element: {1}", diagramItem.Id, existingDiagramImage);
+							existingDiagramImage.MD5Hash = string.Empty;
+							UpdateDescriptionField(diagramItem.Id, diagramItemDescription);
 						}
 					}
 
