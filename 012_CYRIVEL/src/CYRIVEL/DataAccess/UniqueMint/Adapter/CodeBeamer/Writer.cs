@@ -318,12 +318,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.CodeBeamer
 
 				createTasks.RemoveAll(it => existingParents.Contains(it.IntermediateObjectGuid.Id));
 
-				// This compares against the starting count, not the count from the last pass, so
-				// only a first pass that creates nothing throws here.
+				// This compares against the count from the last pass, so any pass that creates
+				// nothing throws here.
 				if (initialNumberOfOperations == createTasks.Count)
 				{
 					throw new ApplicationException("There is an error in the hierarchy of the update tasks. Some parents could not be determined.");
 				}
+				initialNumberOfOperations = createTasks.Count;
 			}
 		}
 
@@ -683,9 +684,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.CodeBeamer
 				if (newParent == INVALID_CB_ID) {
 					_logger.Error("There is no codebeamer item yet with guid " + task.IntermediateObjectGuid.Id + " as parent - Item could not be created: " + task.IntermediateObjectOwnerGuid.Id);
 				}
-				// If the parent lookup failed, newParent is -1, which differs from any real parent
-				// and leads to a move attempt. A null item throws on .Version.
-				if (currentCbItem?.Parent?.Id != newParent)
+				// If the parent lookup failed, newParent is -1 and the move is skipped. A null item
+				// throws on .Version.
+				if (newParent != INVALID_CB_ID && currentCbItem?.Parent?.Id != newParent)
 					MoveObjectToNewParent(cbItemId, currentCbItem.Version, newParent);
 
 				if (objectIsObsolete)
