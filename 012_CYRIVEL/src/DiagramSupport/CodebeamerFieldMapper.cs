@@ -279,6 +279,7 @@ namespace DiagramSupport
                     break;
                 default:
                     //unsupported base type
+                    result.FieldTypeNotSupported = true;
                     break;
             }
         }
@@ -452,8 +453,7 @@ namespace DiagramSupport
         /// <summary>
         /// Must run before lookups, because it rewrites Type on the parser's shared items by known
         /// ID. Field IDs 2 and 7 become single-choice fields and ID 5 a user list. UserListField
-        /// has no case in either converter, so ID 5 ends up not supported on the custom path and
-        /// gets no value on the primitive path.
+        /// has no case in either converter, so ID 5 ends up not supported on both paths.
         /// </summary>
         private void CorrectSingleOptionChoiceType()
         {

@@ -392,7 +392,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.CodeBeamer
 							throw new ApplicationException($"Field {trackerItemFieldMetadata.FieldName} can only take values from a fixed value list. The value {intermediateProperty.Value} could not be found in the lookup in codebeamer.");
 						continue;
 					}
-					if (trackerItemFieldMetadata.ValueNotSupported)
+					if (trackerItemFieldMetadata.FieldTypeNotSupported)
 					{
 						_logger.Warn("Field type not supportet for update in codebeamer; Field: " + trackerItemFieldMetadata.FieldName + "; Value: " + intermediateProperty.Value);
 						continue;
