@@ -82,6 +82,7 @@ namespace DiagramSupport
                 var orderedChild = children.OrderBy(x => x.Position);
 
                 var sortList = GetTasksAndSegmentsFromTracker(parentId);
+                sortList.RemoveAll(item => children.Any(c => c.Id == item.Id));
                 // Inserting in ascending position order keeps earlier insertions from shifting
                 // later targets, e.g. queued positions 2 and 3 land at indexes 1 and 2.
                 foreach (var itemToSort in orderedChild)
@@ -133,23 +134,31 @@ namespace DiagramSupport
         {
             var returnValue = new List<ItemPosition>();
 
-            // Only the first page of up to 500 children is read; further children are not in the
-            // list that replaces them.
-            var resultsPage = ApiCall.Execute(() => _trackerItemApi.FindTrackerItemChildren(parentItemId,
-                                                        FIRST_PAGE_NUMBER,
-                                                        MAX_PAGE_SIZE));
-
-            for (int i = 0; i < resultsPage.ItemRefs.Count; i++)
+            // Children are read page by page until a page is not full, so the list that replaces
+            // them is complete.
+            int pageNumber = FIRST_PAGE_NUMBER;
+            int pageCount;
+            do
             {
-                var result = resultsPage.ItemRefs[i];
-                returnValue.Add(new ItemPosition
+                int currentPage = pageNumber;
+                var resultsPage = ApiCall.Execute(() => _trackerItemApi.FindTrackerItemChildren(parentItemId,
+                                                            currentPage,
+                                                            MAX_PAGE_SIZE));
+                pageCount = resultsPage.ItemRefs.Count;
+
+                for (int i = 0; i < resultsPage.ItemRefs.Count; i++)
                 {
-                    Id = result.Id,
-                    ParentId = parentItemId,
-                    Position = (i + 1),
-                    Name = result.Name
-                });
-            }
+                    var result = resultsPage.ItemRefs[i];
+                    returnValue.Add(new ItemPosition
+                    {
+                        Id = result.Id,
+                        ParentId = parentItemId,
+                        Position = returnValue.Count + 1,
+                        Name = result.Name
+                    });
+                }
+                pageNumber++;
+            } while (pageCount == MAX_PAGE_SIZE);
 
             return returnValue;
         }
