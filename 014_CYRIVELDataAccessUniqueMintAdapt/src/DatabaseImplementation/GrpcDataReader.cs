@@ -48,7 +48,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
                 {
                     // alphabetical ordering may not be applied by all sql engines -- just assume that
                     // schema fields are returned in the same order as data is returned.
-                    _nameOrdinalsDict.Add(row[0].ToString().ToLower(), ordinal);
+                    var key = row[0].ToString().ToLower();
+                    if (!_nameOrdinalsDict.ContainsKey(key))
+                    {
+                        _nameOrdinalsDict.Add(key, ordinal);
+                    }
+
                     ordinal++;
                 }
             }
