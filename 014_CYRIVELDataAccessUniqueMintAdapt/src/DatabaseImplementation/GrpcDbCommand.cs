@@ -157,6 +157,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
         {
             // The async lambda becomes async void: the thread exits at the first await and the
             // loop continues on pool threads, so exceptions must be caught inside.
+            var dataReader = _dataReader;
             new Thread(async () =>
             {
                 try
@@ -168,7 +169,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
                     {
                         while (results.Reader.TryRead(out var result))
                         {
-                            _dataReader.RecordsReceivedMessage(result, GrpcDbConnection.CancellationToken);
+                            dataReader.RecordsReceivedMessage(result, GrpcDbConnection.CancellationToken);
                         } 
                     }
                 }
@@ -182,7 +183,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
                 }
                 finally
                 {
-                    _dataReader.CompleteAdding();
+                    dataReader.CompleteAdding();
                 }
             })
             { Priority = ThreadPriority.AboveNormal }.Start();
