@@ -51,7 +51,10 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
             }
             try
             {
-                CloseAndShutdown();
+                if (disposing)
+                {
+                    CloseAndShutdown();
+                }
             }
             catch (TaskCanceledException)
             {
@@ -65,8 +68,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
         }
 
         /// <summary>
-        /// Finalizer also runs the full shutdown, which waits for the helper process, so a
-        /// connection not disposed can block the finalizer thread for up to 40 seconds.
+        /// Finalizer does not run the shutdown, which waits for the helper process, so the
+        /// finalizer thread is never blocked by a connection that was not disposed.
         /// </summary>
         ~GrpcDbConnection()
         {
