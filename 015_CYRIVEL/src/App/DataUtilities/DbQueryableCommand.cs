@@ -19,10 +19,11 @@ namespace App.DataUtilities {
                 return;
             }
             if (sqlFactory is SqlMsAccessFactory) {
-                var restrictions = new string[5];
-                // Index 4 of the restriction array filters the "Columns" schema by column name;
-                // the other entries stay null so every table and catalog is matched.
-                restrictions[4] = columnName;
+                var restrictions = new string[4];
+                // Index 3 of the restriction array filters the "Columns" schema by column name and
+                // index 2 by table name; the other entries stay null so every catalog is matched.
+                restrictions[2] = "t_connector";
+                restrictions[3] = columnName;
 
                 var schema = sqlFactory.DbConnection.GetSchema("Columns", restrictions);
                 var isColumnullable = false;
@@ -37,8 +38,9 @@ namespace App.DataUtilities {
                 if (isColumnullable) {
                     return;
                 }
+                var alterVerb = schema.Rows.Count == 0 ? "ADD" : "ALTER";
                 var cmd = new EaDbCommand {
-                    Sql = $"ALTER TABLE t_connector ALTER COLUMN {columnName} LONG NULL;"
+                    Sql = $"ALTER TABLE t_connector {alterVerb} COLUMN {columnName} LONG NULL;"
                 };
                 try {
                     ((SqlMsAccessFactory)sqlFactory).ExecuteNonQuery(cmd);
