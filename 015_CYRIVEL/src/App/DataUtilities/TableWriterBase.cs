@@ -1067,7 +1067,7 @@ namespace App.DataUtilities
                     // Unknown columns are added as nullable-free strings to this writer's own
                     // table, whatever table the property named.
                     if (!nonResolvedFixupTags.Contains(propmeta.ColumnName) &&
-                        !MappingTable.ContainsMapItem(propmeta.TableName, propmeta.ColumnName))
+                        !MappingTable.ContainsMapItem(NameOfDataTable, columnName))
                     {
                         AddColumn(columnName, EaDbDataType.String, false);
                     }
