@@ -183,13 +183,13 @@ namespace App.DataUtilities
             var sourceIds = ResolveDbIds(props.Guids.Guid1, EaTable.t_diagram);
             // Unlike the element writer, a failed lookup is not an error here; ApplyMappings
             // retries from the column values and throws there.
-            if (sourceIds.GetId() != null)
+            if (!string.IsNullOrEmpty(sourceIds.GetId()) && sourceIds.GetId() != StringDecoder.GetString80())
             {
                 props.Guids.Guid1Id = sourceIds.GetId();
             }
 
             var targetIds = ResolveDbIds(props.Guids.Guid2, EaTable.t_connector);
-            if (targetIds.GetId() != null)
+            if (!string.IsNullOrEmpty(targetIds.GetId()) && targetIds.GetId() != StringDecoder.GetString80())
             {
                 props.Guids.Guid2Id = targetIds.GetId();
             }
