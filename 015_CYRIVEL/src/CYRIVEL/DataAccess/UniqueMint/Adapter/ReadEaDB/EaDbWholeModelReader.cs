@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableEntry;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
@@ -110,6 +111,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB
             // signalled, so the merge and id resolution never see a half-filled cache.
             var readingEvent = new CountdownEvent(readActions.Count);
             var concurrentThreads = 0;
+            ExceptionDispatchInfo readError = null;
            
             foreach (var item in readActions)
             {
@@ -135,14 +137,22 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB
                     try
                     {
                         item();
-                        // Signal only after the reader returns. A reader that throws
-                        // OperationCanceledException never signals, so Wait below keeps blocking;
-                        // any other exception escapes the thread unhandled.
-                        readingEvent.Signal();
                     }
                     catch (System.OperationCanceledException e)
                     {
                         _logger.Warn(e);
+                        Interlocked.CompareExchange(ref readError, ExceptionDispatchInfo.Capture(e), null);
+                    }
+                    catch (System.Exception e)
+                    {
+                        _logger.Error(e);
+                        Interlocked.CompareExchange(ref readError, ExceptionDispatchInfo.Capture(e), null);
+                    }
+                    finally
+                    {
+                        // Signal once the reader ends, whether it returned or threw; the first
+                        // exception is rethrown on the calling thread after Wait.
+                        readingEvent.Signal();
                     }
                 })
                 { Name = nameof(readActions) };
@@ -155,6 +165,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB
             // Blocks until all readers have signalled. Merging and id resolution rely on the whole
             // cache being filled.
             readingEvent.Wait();
+            readError?.Throw();
 
             // Merge Package into corresponding object
             PackageTableReader.MergePackageIntoCorrespondingObject(tableCache, this);
