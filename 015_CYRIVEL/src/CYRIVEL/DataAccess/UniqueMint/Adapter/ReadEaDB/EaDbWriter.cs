@@ -1020,8 +1020,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB {
             }
 
             private StereotypeKey CreateKey(IElementWriteTask task) {
-                string stereotype = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString255(), StringDecoder.GetString286(), null).ToLowerInvariant();
-                string appliesTo = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString343(), StringDecoder.GetString286(), null).ToLowerInvariant();
+                string stereotype = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString255(), StringDecoder.GetString286(), string.Empty).ToLowerInvariant();
+                string appliesTo = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString343(), StringDecoder.GetString286(), string.Empty).ToLowerInvariant();
                 return new StereotypeKey() { Stereotype = stereotype, AppliesTo = appliesTo };
             }
 
@@ -1069,8 +1069,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB {
                 string clientId = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString296(), StringDecoder.GetString286(), null);
                 string name = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString170(), StringDecoder.GetString286(), null);
                 string type = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString289(), StringDecoder.GetString286(), null);
-                string behavior = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString973(), StringDecoder.GetString286(), null);
-                string supplier = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString975(), StringDecoder.GetString286(), null);
+                string behavior = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString973(), StringDecoder.GetString286(), string.Empty);
+                string supplier = task.IntermediateObject.GetPropertyValue(StringDecoder.GetString975(), StringDecoder.GetString286(), string.Empty);
                 return new AttributeKey() {
                     ClientId = clientId,
                     Name = name,
