@@ -491,9 +491,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
 			SqlStatementDictionary.Add(SqlStatements.t_connectortag, "select * FROM t_connectortag WHERE ");
 			SqlStatementDictionary.Add(SqlStatements.t_diagramlinks, "select * FROM t_diagramlinks WHERE ");
 			SqlStatementDictionary.Add(SqlStatements.t_diagramobjects, "select * FROM t_diagramobjects WHERE ");
-			// This statement limits results to diagrams in a fixed set of packages, and callers
+			// This statement joins each diagram object to its diagram, and callers
 			// append their conditions after the trailing AND.
-			SqlStatementDictionary.Add(SqlStatements.t_diagramobjects_Where, "select * FROM t_diagramobjects do, t_diagram d WHERE do.Diagram_ID = d.Diagram_ID AND d.Package_ID in (3,12,13,14) AND ");
+			SqlStatementDictionary.Add(SqlStatements.t_diagramobjects_Where, "select * FROM t_diagramobjects do, t_diagram d WHERE do.Diagram_ID = d.Diagram_ID AND ");
 			SqlStatementDictionary.Add(SqlStatements.t_diagramobjects_FindTableEntriesWhichHaveReferenceTo, "select * FROM t_diagramobjects WHERE ");
 			SqlStatementDictionary.Add(SqlStatements.t_diagram, "select * FROM t_diagram WHERE ");
 			SqlStatementDictionary.Add(SqlStatements.t_object, "select * FROM t_object WHERE ");
@@ -830,8 +830,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
 			//xref supplier does not contain names so we filter only by client guid
 
 			var sql = (string.IsNullOrEmpty(name) ?
-				string.Format(@"SELECT * FROM {0} WHERE Client='{1}'", EscapeReservedKeyWord("t_xref"), EscapeSqlLiteral(clientGuid)) :
-				string.Format(@"SELECT * FROM {0} WHERE {2}='{1}' AND Name='{3}'", EscapeReservedKeyWord("t_xref"), EscapeSqlLiteral(clientGuid), EscapeReservedKeyWord("Client"), EscapeSqlLiteral(name)));
+				string.Format(@"SELECT {2} FROM {0} WHERE Client='{1}'", EscapeReservedKeyWord("t_xref"), EscapeSqlLiteral(clientGuid), EscapeReservedKeyWord("Description")) :
+				string.Format(@"SELECT {4} FROM {0} WHERE {2}='{1}' AND Name='{3}'", EscapeReservedKeyWord("t_xref"), EscapeSqlLiteral(clientGuid), EscapeReservedKeyWord("Client"), EscapeSqlLiteral(name), EscapeReservedKeyWord("Description")));
 
 			// ExecuteScalar returns the first column of the first row. If several rows match, only
 			// that value is used.
