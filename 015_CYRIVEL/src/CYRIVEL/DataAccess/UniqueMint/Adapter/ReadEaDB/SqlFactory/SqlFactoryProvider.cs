@@ -25,16 +25,20 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
         public static ISqlFactory InitializeFactory(string providerName, DbConnection dbConnection)
         {
             // An ODBC connection exposes its driver name only once open, so a closed connection is
-            // opened just long enough to read it and is then closed again, even if it was open on
-            // entry.
+            // opened just long enough to read it and is then closed again; a connection that was
+            // open on entry is left open.
             if (dbConnection is OdbcConnection odbcConnection)
             {
-                if (odbcConnection.State.Equals(ConnectionState.Closed))
+                bool wasClosed = odbcConnection.State.Equals(ConnectionState.Closed);
+                if (wasClosed)
                 {
                     odbcConnection.Open();
                 }
                 string driver = ((OdbcConnection)dbConnection).Driver;
-                dbConnection.Close();
+                if (wasClosed)
+                {
+                    dbConnection.Close();
+                }
                 Logger.Info(StringDecoder.GetString463() + driver);
                 // Driver names are compared whole and case-insensitively; a driver not listed in
                 // any group falls through to the unsupported-database exception.
