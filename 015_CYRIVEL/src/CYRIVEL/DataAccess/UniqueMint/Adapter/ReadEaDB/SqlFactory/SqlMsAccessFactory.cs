@@ -136,7 +136,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
                 {
                     // Doubles are parsed with the invariant culture first and the current culture
                     // second; if both fail the raw text is passed on with a warning.
-                    if (double.TryParse(parameter.Value.ToInvariantString(), System.Globalization.NumberStyles.Any,
+                    if (double.TryParse(parameter.Value.ToInvariantString(), System.Globalization.NumberStyles.Float,
                         provider: System.Globalization.CultureInfo.InvariantCulture, out double d))
                     {
                         fallBackParameter.Value = d;
