@@ -179,10 +179,19 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
                 {
                     whereClause.Append(StringDecoder.GetString444());
                 }
-                whereClause.AppendFormat(StringDecoder.GetString372(),
+                // As in Update and Delete, a condition with an empty value follows its null handling.
+                bool emptyValue = string.IsNullOrEmpty(condition.Value);
+                if (emptyValue && condition.NullHandling == EaDbCondition.NullCondition.DbNull)
+                {
+                    whereClause.AppendFormat(StringDecoder.GetString457(),
+                        EscapeEaDbCondition(condition, tableName));
+                    continue;
+                }
+                string format = emptyValue && condition.NullHandling == EaDbCondition.NullCondition.DbNullOrEmpty
+                    ? StringDecoder.GetString456()
+                    : StringDecoder.GetString372();
+                whereClause.AppendFormat(format,
                     EscapeEaDbCondition(condition, tableName), ReturnSqlParameterPlaceholder(counter));
-                // Unlike Update and Delete, a condition with an empty value is still bound as an
-                // equality comparison here, with no null handling.
                 result.AddParameter(condition.Column, condition.Columntype, condition.Value);
                 counter++;
             }
