@@ -189,11 +189,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                                                           // The value for StyleEx if set to 'EA_SaveTag=<random-GUID>;' is maintained by the tool itself (i.e. Enterprise
                                                           // Architect) and values passed will be ignored and overwritten (in save). So it should be save to remove it and
                                                           // store the value in memory only.
-                                                          var indexOfSaveTagProperty = styleEx.IndexOf("SaveTag=", StringComparison.InvariantCulture);
-                                                          // Removes "SaveTag=...;" up to and including the
+                                                          var indexOfSaveTagProperty = styleEx.IndexOf("EA_SaveTag=", StringComparison.InvariantCulture);
+                                                          // Removes "EA_SaveTag=...;" up to and including the
                                                           // next semicolon. Example: "A=1;EA_SaveTag=x;B=2;"
-                                                          // becomes "A=1;EA_B=2;", because the cut starts at
-                                                          // "SaveTag=", not at "EA_".
+                                                          // becomes "A=1;B=2;", because the cut starts at
+                                                          // "EA_SaveTag=".
                                                           if (indexOfSaveTagProperty >= 0)
                                                           {
                                                               var indexOfNextSemiColon = styleEx.IndexOf(";", indexOfSaveTagProperty, StringComparison.InvariantCulture);
