@@ -240,7 +240,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                         // The mismatch is reported against the package guid, naming the object
                         // guid it disagrees with.
                         reader.AddError(packageEntry.Identifier, new GuidMismatchErrorInfo(pObjectTableEntry.Value.Identifier));
-                        identifiersOfCorrectElements.Add(pObjectTableEntry.Value.Identifier);
+                        identifiersOfCorrectElements.Add(packageEntry.Identifier);
                         toUpdatedEntries.Add(pObjectTableEntry.Value, packageEntry);
                     }
                 }
@@ -269,8 +269,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
                 // The package object is stored with its new meta tag before it is overwritten by
                 // the merged object below.
                 reader.ReplaceIntermediateObject(intermPackageSurrogate);
-                // Every guid collected in the first loop is in this set, so the object is never
-                // removed here.
+                // The set holds the package guids collected in the first loop, so an object is
+                // removed here unless its guid is one of them.
                 if (!identifiersOfCorrectElements.Contains(intermObject.Identifier))
                 {
                     reader.RemoveFromModelStore(intermObject);
