@@ -89,15 +89,9 @@ namespace EaDbMapping
                     }
                     else if (mapItem.Value.StartsWith(StringDecoder.GetString134(), StringComparison.Ordinal))
                     {
-                        try
-                        {
-                            var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(mapItem.Value, EaTable.t_object);
+                        var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(mapItem.Value, EaTable.t_object);
 
-                            mapItem.Value = resolveValue.GetId(StringDecoder.GetString80());
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        mapItem.Value = resolveValue.GetId(StringDecoder.GetString80());
                     }
                 }
             }
