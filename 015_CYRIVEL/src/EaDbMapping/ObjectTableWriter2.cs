@@ -90,7 +90,7 @@ namespace EaDbMapping
                 {
                     // The parent column treats the fallback value and empty input alike and skips
                     // the lookup for both.
-                    if (mapItem.Value.Equals(StringDecoder.GetString80()) || string.IsNullOrEmpty(mapItem.Value))
+                    if (string.IsNullOrEmpty(mapItem.Value) || mapItem.Value.Equals(StringDecoder.GetString80()))
                     {
                         mapItem.Value = StringDecoder.GetString80();
                     }
@@ -98,7 +98,7 @@ namespace EaDbMapping
                     {
                         try
                         {
-                            var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(mapItem.Value, EaTable.t_package);
+                            var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(mapItem.Value, EaTable.t_object);
 
                             mapItem.Value = resolveValue.GetId(StringDecoder.GetString80());
                         }
