@@ -12,7 +12,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts.Exceptions {
         protected BaseElementException(
             Identifier guid,
             IReadOnlyMetaInfo metaInfo, string message)
-            : base(string.Format(Messages.GuidHint, message ?? string.Empty, (guid.Id ?? string.Empty), (metaInfo ?? new MetaInfo()))) {
+            : base(string.Format(Messages.GuidHint, message ?? string.Empty, (guid?.Id ?? string.Empty), (metaInfo ?? new MetaInfo()))) {
             Guid     = guid;
             // A null meta info is replaced with an empty one so that callers can always read the
             // property.
@@ -23,7 +23,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts.Exceptions {
             Identifier guid,
             IReadOnlyMetaInfo metaInfo,
             string message, Exception innerException)
-            : base(string.Format(Messages.GuidHint, message ?? string.Empty, (guid.Id ?? string.Empty), (metaInfo ?? new MetaInfo())),
+            : base(string.Format(Messages.GuidHint, message ?? string.Empty, (guid?.Id ?? string.Empty), (metaInfo ?? new MetaInfo())),
                 innerException) {
             Guid     = guid;
             MetaInfo = metaInfo ?? new MetaInfo();
