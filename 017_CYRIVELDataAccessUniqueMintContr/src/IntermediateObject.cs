@@ -516,8 +516,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
         public override int GetHashCode()
         {
             // Hashes only the identifier, which is consistent with Equals since equal objects
-            // share an identifier; a null Identifier throws.
-            return Identifier.GetHashCode();
+            // share an identifier; a null Identifier hashes to zero.
+            return ReferenceEquals(Identifier, null) ? 0 : Identifier.GetHashCode();
         }
 
         public override string ToString()
