@@ -221,7 +221,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
             // their content.
             return other.Identifier.Equals(this.Identifier)
                    && other.PropertyBag.SequenceEqual(_propertyBag)
-                   && other.Tags.SequenceEqual(_tags);
+                   && other.Tags.SequenceEqual(Tags);
         }
 
         public override int GetHashCode()
