@@ -82,8 +82,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
         public override int GetHashCode()
         {
             var hash = 17;
-            hash = hash * 31 + this.Namespace.GetHashCode();
-            hash = hash * 31 + this.Name.GetHashCode();
+            hash = hash * 31 + (this.Namespace?.GetHashCode() ?? 0);
+            hash = hash * 31 + (this.Name?.GetHashCode() ?? 0);
             if (this.Value != null)
                 hash = hash * 31 + this.Value.GetHashCode();
 
