@@ -20,11 +20,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 
         [DataMember(Name = "val")]
         [ProtoMember(1)]
-        public string Value { get; }
+        public string Value { get; private set; }
 
         [DataMember(Name = "name")]
         [ProtoMember(2)]
-        public string Name { get; }
+        public string Name { get; private set; }
 
         /// <summary>
         /// The name with the regex match removed. The regex runs over the whole name on each call.
@@ -97,7 +97,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
         public override int GetHashCode()
         {
             var hash = 17;
-            hash = hash * 31 + this.Name.GetHashCode();
+            if (this.Name != null)
+                hash = hash * 31 + this.Name.GetHashCode();
             if (this.Value != null)
                 hash = hash * 31 + this.Value.GetHashCode();
 
@@ -115,6 +116,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
         {
             // t == null is true only when both name and value are null.
             var b = bOriginal == null ? IntermediateTag.Empty : (IntermediateTag)bOriginal;
+            a = a ?? IntermediateTag.Empty;
             return a.Name == b.Name && a.Value == b.Value;
         }
 
