@@ -71,7 +71,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 			// of a copy.
 			if (value == Value) return this;
 
-			return Create(Name, value, Guid, BaseClass, Notes);
+			return Create(Name, value, Guid, BaseClass, Notes, NoTruncate);
 		}
 
 		/// <summary>
@@ -148,7 +148,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 		public override int GetHashCode()
 		{
 			int hash = 17;
-			hash = hash * 31 + Name.GetHashCode();
+			if (Name != null) hash = hash * 31 + Name.GetHashCode();
 			if (Value != null) hash = hash * 31 + Value.GetHashCode();
 			if (Guid != null) hash = hash * 31 + Guid.GetHashCode();
 			if (BaseClass != null) hash = hash * 31 + BaseClass.GetHashCode();
