@@ -100,6 +100,17 @@ namespace CYRIVEL.DataAccess.UniqueMint.Contracts
 			{
 				result = _lookupValues[key].ToList();
 				_lookupValues.Remove(key);
+				foreach (var r in result)
+				{
+					if (r.Source != null && _reverseLookupValues.TryGetValue(r.Source, out var sourceSet))
+					{
+						sourceSet.Remove(r);
+						if (sourceSet.Count == 0)
+						{
+							_reverseLookupValues.Remove(r.Source);
+						}
+					}
+				}
 			}
 
 			if (_reverseLookupValues.TryGetValue(key, out var reverse))
