@@ -84,7 +84,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa {
         /// decides.
         /// </summary>
         public static bool IsStereotypeApplicable(string appliesTo, string eaTable, string eaType, AllUmlTypes umlType) {
-            if (string.Equals(appliesTo, eaType, StringComparison.InvariantCultureIgnoreCase)) {
+            if (appliesTo == null || string.Equals(appliesTo, eaType, StringComparison.InvariantCultureIgnoreCase)) {
                 return true;
             }
             if (MatchesAppliesTo(appliesTo, eaTable, eaType, umlType)) {
@@ -141,7 +141,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa {
                     foundExactStereotype = true;
                     break;
                 }
-                if (!foundRegEx &&
+                if (!foundRegEx && appliesTo != null &&
                      MatchesAppliesTo(appliesTo, eaTable, eaType, umlType)) {
                     abstractStereotype = stereotype;
                     foundRegEx = true;
