@@ -134,7 +134,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                                 {
                                     name = tag.Name;
                                 }
-                                uniqueTaggedValueGuid = ((IntermediateTagExt) tag).Guid;
+                                uniqueTaggedValueGuid = tagGuid;
                             }
                             // Values over 255 characters move into the description and the value
                             // column holds only the marker; at exactly 255 characters the value is
@@ -167,7 +167,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                                     description = value;
                                     value = EaTemplates.ShortDescriptionToLong;
                                 }
-                                uniqueTaggedValueGuid = ((IntermediateTagExt) tag).Guid;
+                                uniqueTaggedValueGuid = tagGuid;
                                 if (((IntermediateTagExt) tag).NoTruncate)
                                 {
                                     name = tag.Name;
