@@ -53,10 +53,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                 // SingleOrDefault throws when an end has more than one reference in the group, so
                 // such ends must stay inside the try below, where they are skipped like ends
                 // without connector information.
-                var potentialConnector = SourceRepository.GetOutReferences(end).Where(r => IsReferenceInGroup(r)).Select(r => r.Target).SingleOrDefault();
-                var connectorEnd = potentialConnector != null ? SourceRepository.GetObject(potentialConnector) : null;
+                Identifier potentialConnector;
                 try
                 {
+                    potentialConnector = SourceRepository.GetOutReferences(end).Where(r => IsReferenceInGroup(r)).Select(r => r.Target).SingleOrDefault();
+                    var connectorEnd = potentialConnector != null ? SourceRepository.GetObject(potentialConnector) : null;
                     if (connectorEnd == null || connectorEnd.MetaInfo.GetInfoTag(StringDecoder.Text107()) == StringDecoder.Text240())
                         continue; // connector cannot be connected
                     string partWithPortOrDelegation = connectorEnd.MetaInfo.GetInfoTag(StringDecoder.Text288());
