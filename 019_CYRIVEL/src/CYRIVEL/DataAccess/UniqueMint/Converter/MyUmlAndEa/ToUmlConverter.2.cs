@@ -70,8 +70,6 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                 {
                     Identifier typeEaGuid = (Identifier)eaGuids;
 
-                    postProcessingReferences.AddReference(sourceUmlObject.Identifier, typeEaGuid, StringDecoder.Text353());
-
                     AddReferenceOrReportMissing(sourceUmlObject, postProcessingReferences, typeEaGuid, StringDecoder.Text353());
 
                     CheckPinDirection(sourceUmlObject, typeEaGuid, eaType, StringDecoder.Text352());
