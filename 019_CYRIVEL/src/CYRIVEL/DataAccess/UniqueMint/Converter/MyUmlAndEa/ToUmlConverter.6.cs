@@ -37,12 +37,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                 {
                     var propertyString = new PropertyString(entry);
                     var guid = propertyString.Get(StringDecoder.Text1059());
-                    // With no stored identifier, one is derived from a fixed prefix, the whole
-                    // packed list and the owning entry's id. Entries in the same list with no id
-                    // of their own therefore get the same value.
+                    // With no stored identifier, one is derived from a fixed prefix, the single
+                    // entry and the owning entry's id. Identical entries in the same list with no
+                    // id of their own therefore get the same value.
                     if (string.IsNullOrEmpty(guid))
                     {
-                        guid = GuidGenerator.GetGuid(new[] {StringDecoder.Text1147(), entries, xRefEntry.Identifier.Id});
+                        guid = GuidGenerator.GetGuid(new[] {StringDecoder.Text1147(), entry, xRefEntry.Identifier.Id});
                     }
 
                     var intermediateObject = new IntermediateObjectBuilder((Identifier) guid);
@@ -125,7 +125,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
                     {
                         // The prefix differs from the one used for properties, so derived
                         // parameter ids stay apart from property ids that come from the same list.
-                        parameterGuid = GuidGenerator.GetGuid(new[] {StringDecoder.Text259(), entries, xRefEntry.Identifier.Id});
+                        parameterGuid = GuidGenerator.GetGuid(new[] {StringDecoder.Text259(), entry, xRefEntry.Identifier.Id});
                     }
 
                     var intermediateObject = new IntermediateObjectBuilder((Identifier) parameterGuid);
