@@ -105,11 +105,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 
 					var attributeId = propertyString.Get(StringDecoder.Kj());
 
-					// When the segment carries no id, one is derived from the full packed string
+					// When the segment carries no id, one is derived from the segment string
 					// and the entry id. Converting the same input again therefore yields the same
 					// identifier.
 					if (string.IsNullOrEmpty(attributeId))
-						attributeId = GuidGenerator.GetGuid(StringDecoder.LF(), propertyStringValue, xRefEntry.Identifier.Id);
+						attributeId = GuidGenerator.GetGuid(StringDecoder.LF(), propertyStringAsString, xRefEntry.Identifier.Id);
 
 					var attributeObject = new IntermediateObjectBuilder((Identifier)attributeId);
 					attributeObject.MetaInfo.AddOrUpdateInfoTag(StringDecoder.dg(), AllUmlTypes.Property.ToString());
@@ -144,6 +144,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 					attributeObject.AddOrUpdateProperty(StringDecoder.Text314(), StringDecoder.Text146(), rangeValue);
 					attributeObject.AddOrUpdateProperty(StringDecoder.Text172(), StringDecoder.Text146(), VisibilityKinds.Public.ToString());
 
+					yield return attributeObject.ToIntermediateObject();
 					yield return typeObject.ToIntermediateObject();
 					// The parent and the type object are linked in both directions, and so are the
 					// type and the attribute, so either side can be navigated from the other.
