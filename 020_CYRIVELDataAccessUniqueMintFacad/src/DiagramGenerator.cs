@@ -59,7 +59,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
                 {
                     if (!(item.Element is IMyInterface))
                     {
-                        return;
+                        continue;
                     }
 
                     var children = item.Element.OwnedElements
@@ -69,7 +69,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 
                     if (children.Count == 0)
                     {
-                        return;
+                        continue;
                     }
 
                     // Set all children to the same Width and Height
