@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using CYRIVEL.DataAccess.UniqueMint.Contracts.Extensions;
 using CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
@@ -57,9 +58,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.DiagramInterchange
                     // trailing ';', are skipped without a warning.
                     if (coordinateValues.Length != 2) continue;
 
-                    // double.TryParse uses the current culture, so the decimal separator that is
-                    // accepted depends on the machine running it.
-                    if (!double.TryParse(coordinateValues[0], out var xCoordinate))
+                    // Coordinates are parsed with the invariant culture, so the dot is always the
+                    // decimal separator regardless of the machine running it.
+                    if (!double.TryParse(coordinateValues[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var xCoordinate))
                     {
                         _logger.Warn("Couldn't convert the Waypoint X-Coordinate; path value='" +  diagramLinkStr + "', coordinate value='" + coordinate + "', Object guid='" + Guid + "'");
                         // A bad coordinate drops only its own point; the rest of the path is still
@@ -67,7 +68,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.DiagramInterchange
                         continue;
                     }
 
-                    if (!double.TryParse(coordinateValues[1], out var yCoordinate))
+                    if (!double.TryParse(coordinateValues[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var yCoordinate))
                     {
                         _logger.Warn("Couldn't convert the Waypoint Y-Coordinate; path value='" + diagramLinkStr + "', coordinate value='" + coordinate + "', Object guid='" + Guid + "'");
                         continue;
