@@ -833,11 +833,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml
 		}
 
 		/// <summary>
-		/// Stores the value under the offset prefix plus the tag name.
+		/// Stores the value under the tag name.
 		/// </summary>
 		private static void SetSequenceNumber(this IMyConnector connector, string tagName, int value)
 		{
-			connector.AddOrUpdateTaggedValue(Values.DiagramWaypointOffset_Type + tagName, value.ToInvariantString());
+			connector.AddOrUpdateTaggedValue(tagName, value.ToInvariantString());
 		}
 
 		/// <summary>
