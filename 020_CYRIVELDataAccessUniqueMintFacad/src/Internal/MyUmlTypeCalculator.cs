@@ -689,6 +689,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal {
                 allUml = AllUmlTypes.DataStoreNode;
             } else if (typeof(IMyDataType) == myUmlInterfaceType) {
                 allUml = AllUmlTypes.DataType;
+            } else if (typeof(IMyPrimitiveType) == myUmlInterfaceType) {
+                allUml = AllUmlTypes.PrimitiveType;
             } else if (typeof(IMyDecisionNode) == myUmlInterfaceType) {
                 allUml = AllUmlTypes.DecisionNode;
             } else if (typeof(IMyDependency) == myUmlInterfaceType) {
@@ -905,6 +907,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Internal {
                 allUml = AllUmlTypes.TestIdentityAction;
             } else if (typeof(IMyArtifact) == myUmlInterfaceType) {
                 allUml = AllUmlTypes.Artifact;
+            } else if (typeof(IMyCommunicationPath) == myUmlInterfaceType) {
+                allUml = AllUmlTypes.CommunicationPath;
             } else if (typeof(IMyNode) == myUmlInterfaceType) {
                 allUml = AllUmlTypes.Node;
             } else if (typeof(IMyLiteralString) == myUmlInterfaceType) {
