@@ -50,9 +50,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
 
                 try
                 {
-                    // Only NumberStyles.AllowExponent is given, so a leading sign or surrounding
-                    // whitespace fails to parse. For example, "1E3" gives 1000, while "-5" throws.
-                    return long.Parse(value.Value, System.Globalization.NumberStyles.AllowExponent);
+                    // Only NumberStyles.AllowExponent and AllowLeadingSign are given, so surrounding
+                    // whitespace fails to parse. For example, "1E3" gives 1000, and "-5" gives -5.
+                    return long.Parse(value.Value,
+                        System.Globalization.NumberStyles.AllowExponent |
+                        System.Globalization.NumberStyles.AllowLeadingSign);
                 }
                 catch (Exception e)
                 {
