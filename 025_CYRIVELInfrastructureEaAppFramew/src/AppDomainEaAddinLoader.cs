@@ -278,8 +278,8 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.Core20
         /// <param name="args">Assembly Resolve Arguments</param>
         private Assembly AssemblyResolve(Object sender, ResolveEventArgs args)
         {
-            // Searches only when no requesting assembly is reported. Otherwise it returns that
-            // requesting assembly unchanged.
+            // Searches only when no requesting assembly is reported. Otherwise it returns null so
+            // the runtime treats the resolve as failed.
             if (args.RequestingAssembly == null)
             {
                 // Satellite (culture resource) assemblies are resolved only for assemblies this
@@ -340,7 +340,7 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.Core20
                     }
                 }
             }
-            return args.RequestingAssembly;
+            return null;
         }
 
         /// <summary>
