@@ -282,9 +282,8 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.Core20
             public virtual string EA_OnRetrieveModelTemplate(Repository repository, string location)
             {
                 // Per the summary, an empty string cancels opening the project, so this default
-                // cancels every open routed through here. An override that only inspects the
-                // request must return the location it was given to let the open go ahead.
-                return string.Empty;
+                // returns the location it was given and lets the open go ahead.
+                return location;
             }
 
             /// <summary>
@@ -903,9 +902,9 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.Core20
             /// <returns>0 if the merge and synchronization is successful, else 1.</returns>
             public virtual long MDG_PostMerge(Repository repository, string packageGuid)
             {
-                // Per the summary, 1 is the value paired with a merge that did not succeed. An
-                // override that completes a merge and synchronise returns 0.
-                return 1;
+                // Per the summary, 0 reports a successful merge and synchronise, and 1 one that
+                // did not succeed.
+                return 0;
             }
 
             /// <summary>
