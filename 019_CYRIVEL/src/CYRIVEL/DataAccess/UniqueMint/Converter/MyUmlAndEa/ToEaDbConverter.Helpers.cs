@@ -8,7 +8,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
     using CYRIVEL.DataModels.EaDb;
 
     /// <summary>
-    /// Members the pieces of ToEaDbConverter call and none of them writes.
+    /// Helpers that the other parts of ToEaDbConverter call.
     /// </summary>
     public partial class ToEaDbConverter
     {

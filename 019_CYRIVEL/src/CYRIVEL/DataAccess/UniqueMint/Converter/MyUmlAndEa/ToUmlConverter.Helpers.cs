@@ -5,7 +5,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
     using CYRIVEL.DataAccess.UniqueMint.Contracts;
 
     /// <summary>
-    /// Members the pieces of ToUmlConverter call and none of them writes.
+    /// Helpers that the other parts of ToUmlConverter call.
     /// </summary>
     public partial class ToUmlConverter
     {
