@@ -18,9 +18,9 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin
       }
 
       internal static CustomMessageWindowResult ShowWarning(string message, string header = "LemonTree.Connect codebeamer Warning",
-         string yesText = "Ok", string infoLink = "")
+         string yesText = "Ok", string noText = "")
       {
-         return Show(message, header, "", "", yesText, infoLink, MessageIcon.Warning);
+         return Show(message, header, "", "", yesText, noText, MessageIcon.Warning);
       }
 
       internal static CustomMessageWindowResult ShowInfo(string message, string header = "LemonTree.Connect codebeamer Info",
