@@ -436,16 +436,16 @@ namespace CYRIVEL.DataAccess.UniqueMint
             return Read(modelReader, ReadOptions.Default);
         }
 
-        private class FeRef
+        private class ElementReferences
         {
             public IntermediateReference OwnerReference { get; set; }
 
             public HashSet<IntermediateReference> RemainingReferences { get; } = new HashSet<IntermediateReference>();
 
-            public static FeRef Empty { get; } = new FeRef();
+            public static ElementReferences Empty { get; } = new ElementReferences();
         }
 
-        private class Fe
+        private class LoadState
         {
             public IObjectStore ObjectStore { get; set; }
 
@@ -453,7 +453,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
 
             public Dictionary<Identifier, ObjectId> TreeElements { get; set; }
 
-            public Dictionary<Identifier, FeRef> AllOutgoingReferences { get; set; }
+            public Dictionary<Identifier, ElementReferences> AllOutgoingReferences { get; set; }
 
             public HashSet<Identifier> AllIds { get; set; }
 
@@ -582,7 +582,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
             var totalSteps = approximateElementCount;
 
             var allOwnerReferences = new HashSet<IntermediateReference>();
-            var allOutgoingReferences = new Dictionary<Identifier, FeRef>();
+            var allOutgoingReferences = new Dictionary<Identifier, ElementReferences>();
 
             var unhandledObjects = new HashSet<IIntermediateObject>();
 
@@ -616,7 +616,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
 
                         if (!allOutgoingReferences.TryGetValue(reference.Source, out var ownerRef))
                         {
-                            ownerRef = new FeRef();
+                            ownerRef = new ElementReferences();
                             allOutgoingReferences[reference.Source] = ownerRef;
                         }
 
@@ -658,7 +658,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
             var treeElements = new Dictionary<Identifier, ObjectId>(allIds.Count);
             var roots = new SortedSet<ObjectId>();
 
-            var fe = new Fe
+            var loadState = new LoadState
             {
                 ObjectStore = objectStore,
                 AllIds = allIds,
@@ -690,7 +690,7 @@ namespace CYRIVEL.DataAccess.UniqueMint
                 foreach (var ownerLessObject in objectsWithHandledOwners)
                 {
                     options.ReportProgress(Interlocked.Increment(ref currentProgress) / 2, totalSteps);
-                    HandleObject(fe, ownerLessObject);
+                    HandleObject(loadState, ownerLessObject);
 
                     handledObjects.Add(ownerLessObject.Identifier);
                     unhandledObjects.Remove(ownerLessObject);
@@ -734,32 +734,32 @@ namespace CYRIVEL.DataAccess.UniqueMint
             return commitEntry.ObjectId;
         }
 
-        private static void HandleObject(Fe fe, IIntermediateObject iObject)
+        private static void HandleObject(LoadState loadState, IIntermediateObject iObject)
         {
-            var ownerReferences = fe.AllOwnerReferences[iObject.Identifier];
+            var ownerReferences = loadState.AllOwnerReferences[iObject.Identifier];
             var objects = new List<ObjectId>();
 
             foreach (var ownerReference in ownerReferences)
             {
-                objects.Add(fe.TreeElements[ownerReference]);
+                objects.Add(loadState.TreeElements[ownerReference]);
             }
 
-            if (!fe.AllOutgoingReferences.TryGetValue(iObject.Identifier, out var outGoingReferences))
+            if (!loadState.AllOutgoingReferences.TryGetValue(iObject.Identifier, out var outGoingReferences))
             {
-                outGoingReferences = FeRef.Empty;
+                outGoingReferences = ElementReferences.Empty;
             }
 
             var ownerReference1 = outGoingReferences.OwnerReference;
             var remainingReferences = outGoingReferences.RemainingReferences;
             var modelEntry = new ModelEntry(iObject, objects.ToArray(), ownerReference1, remainingReferences.ToArray());
-            fe.TreeElements[iObject.Identifier] = modelEntry.ObjectId;
-            fe.ObjectStore.Add(modelEntry);
+            loadState.TreeElements[iObject.Identifier] = modelEntry.ObjectId;
+            loadState.ObjectStore.Add(modelEntry);
 
             // An object becomes a root when it has no owner reference or its owner is not among
             // the loaded ids. Every root is later re-linked under the dummy owner object.
-            if (ownerReference1 == null || !fe.AllIds.Contains(ownerReference1.Target))
+            if (ownerReference1 == null || !loadState.AllIds.Contains(ownerReference1.Target))
             {
-                fe.Roots.Add(modelEntry.ObjectId);
+                loadState.Roots.Add(modelEntry.ObjectId);
             }
         }
 
