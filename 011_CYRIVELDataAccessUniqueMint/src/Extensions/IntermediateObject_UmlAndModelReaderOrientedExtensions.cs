@@ -101,18 +101,18 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
         {
             // References whose target cannot be resolved are skipped; Equals is called on the
             // property value, so a resolved stereotype must have a non-null N value.
-            return sourceRepository.GetOutReferences(intermediateObject, Cr.R)
+            return sourceRepository.GetOutReferences(intermediateObject, StereotypeNames.StereotypeApplication)
                 .Select(sourceRepository.GetObject)
                 .Where(obj => obj is not null)
-                .Any(obj => obj.GetPropertyValue(Cr.N, Cr.Namespace, Cr.Id).Equals(name));
+                .Any(obj => obj.GetPropertyValue(StereotypeNames.NameProperty, StereotypeNames.Namespace, StereotypeNames.MissingValue).Equals(name));
         }
 
         public static bool HasStereotypeByFqn(this IReadOnlyIntermediateObject intermediateObject, IModelReader sourceRepository, string fqName)
         {
-            return sourceRepository.GetOutReferences(intermediateObject, Cr.R)
+            return sourceRepository.GetOutReferences(intermediateObject, StereotypeNames.StereotypeApplication)
                 .Select(sourceRepository.GetObject)
                 .Where(obj => obj is not null)
-                .Any(obj => obj.GetPropertyValue(Cr.Nameq, Cr.UmlNamespace, Cr.Id).Equals(fqName));
+                .Any(obj => obj.GetPropertyValue(StereotypeNames.FullQualifiedNameProperty, StereotypeNames.UmlNamespace, StereotypeNames.MissingValue).Equals(fqName));
         }
 
         public static IEnumerable<IIntermediateElement> ApplyStereotypes(this IntermediateObjectBuilder objectToApplyTo, ConverterBase converter, IEnumerable<string> stereotypes)
@@ -123,7 +123,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
                 // A stereotype is primary only while no earlier one was primary and it does not
                 // start with the profiles root; so at most one stereotype, the first non-profile
                 // one, is primary. Profile stereotypes never become primary.
-                var isPrimary = notApplyingAProfile && !stereotype.StartsWith(Cr.ProfilesRoot, StringComparison.Ordinal);
+                var isPrimary = notApplyingAProfile && !stereotype.StartsWith(StereotypeNames.ProfilesRoot, StringComparison.Ordinal);
                 foreach (var element in objectToApplyTo.ApplyStereotype(converter, stereotype, isPrimary))
                 {
                     yield return element;
@@ -140,27 +140,27 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
 
         public static IEnumerable<IIntermediateElement> ApplyStereotype(this IntermediateObjectBuilder io, ConverterBase converter, string stereotypeName, bool isPrimary)
         {
-            var stereotypeIdentifier = Identifier.Create(Cr.StereotypesRoot + stereotypeName + Cr.SlashStar);
+            var stereotypeIdentifier = Identifier.Create(StereotypeNames.StereotypeIdStart + stereotypeName + StereotypeNames.StereotypeIdEnd);
             // A placeholder stereotype is created only for names that contain the profile
             // separator and that no loaded profile already defines; names without the separator
             // are referenced as they are.
-            if (stereotypeName.Contains(Cr.ProfileSeparator) && converter.Profiles.All(profile => profile.GetObject(stereotypeIdentifier) == null))
+            if (stereotypeName.Contains(StereotypeNames.ProfileSeparator) && converter.Profiles.All(profile => profile.GetObject(stereotypeIdentifier) == null))
             {
                 yield return stereotypeName.ToUml2UmlIntermediateObject(stereotypeIdentifier).ToIntermediateObject();
                 // The placeholder is owned by the reference-data root through a P reference, which
                 // makes it reachable by owner-chain and descendant walks.
-                yield return new IntermediateReference(stereotypeIdentifier, ReferenceData.Instance.Root, Cr.P);
+                yield return new IntermediateReference(stereotypeIdentifier, ReferenceData.Instance.Root, StereotypeNames.Owner);
             }
 
             if (isPrimary)
             {
                 // Only the primary stereotype is written to the Stereotype tag and gets a Pr
                 // reference; every stereotype, primary or not, gets an R reference.
-                io.AddOrUpdateTag(Cr.Stereotype, stereotypeName);
-                yield return new IntermediateReference(io.Identifier, stereotypeIdentifier, Cr.Pr);
+                io.AddOrUpdateTag(StereotypeNames.Stereotype, stereotypeName);
+                yield return new IntermediateReference(io.Identifier, stereotypeIdentifier, StereotypeNames.PrimaryStereotype);
             }
 
-            yield return new IntermediateReference(io.Identifier, stereotypeIdentifier, Cr.R);
+            yield return new IntermediateReference(io.Identifier, stereotypeIdentifier, StereotypeNames.StereotypeApplication);
         }
 
         private static IntermediateObjectBuilder ToUml2UmlIntermediateObject(this string stereotypeName, Identifier stereotypeIdentifier)
@@ -171,16 +171,16 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
             // stripped, leaving the profile part as the short name.
             var profileName = ProfileNameWithSeparatorRegex.Replace(stereotypeName, string.Empty);
 
-            io.AddOrUpdateProperty(Cr.N, Cr.Namespace, profileName);
-            io.AddOrUpdateProperty(Cr.Nameq, Cr.UmlNamespace, stereotypeName);
-            io.AddOrUpdateProperty(Cr.Ns, Cr.Namespace, string.Empty);
-            io.AddOrUpdateProperty(Cr.Name, Cr.UmlNamespace, string.Empty);
-            io.AddOrUpdateProperty(Cr.Nnamespace, Cr.UmlNamespace, string.Empty);
-            io.AddOrUpdateProperty(Cr.Pm, Cr.Namespace, PublicVisibilityKind);
+            io.AddOrUpdateProperty(StereotypeNames.NameProperty, StereotypeNames.Namespace, profileName);
+            io.AddOrUpdateProperty(StereotypeNames.FullQualifiedNameProperty, StereotypeNames.UmlNamespace, stereotypeName);
+            io.AddOrUpdateProperty(StereotypeNames.QualifiedNameProperty, StereotypeNames.Namespace, string.Empty);
+            io.AddOrUpdateProperty(StereotypeNames.StereotypeNameProperty, StereotypeNames.UmlNamespace, string.Empty);
+            io.AddOrUpdateProperty(StereotypeNames.NamespaceStringProperty, StereotypeNames.UmlNamespace, string.Empty);
+            io.AddOrUpdateProperty(StereotypeNames.VisibilityProperty, StereotypeNames.Namespace, PublicVisibilityKind);
             // The all-zero Guid string is written as the placeholder's Oid.
-            io.AddOrUpdateProperty(Cr.Oid, Cr.UmlNamespace, Guid.Empty.ToString());
-            io.AddOrUpdateProperty(Cr.Last, Cr.Namespace, string.Empty);
-            io.AddOrUpdateProperty(Cr.Next, Cr.Namespace, string.Empty);
+            io.AddOrUpdateProperty(StereotypeNames.GuidProperty, StereotypeNames.UmlNamespace, Guid.Empty.ToString());
+            io.AddOrUpdateProperty(StereotypeNames.DocumentationProperty, StereotypeNames.Namespace, string.Empty);
+            io.AddOrUpdateProperty(StereotypeNames.AliasProperty, StereotypeNames.Namespace, string.Empty);
 
             // Placeholders are tagged as stereotypes and as created by conversion, so
             // IsCreatedByConversion is true for them.
@@ -241,7 +241,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
                 var children = new List<IReadOnlyIntermediateObject>();
                 // Children are objects that point at the parent with a P reference. Unlike
                 // GetDescendants, an unresolved source is added here as null.
-                foreach (var r in repository.GetInReferences(parent.Identifier).Where(r => r.GroupName == Cr.P))
+                foreach (var r in repository.GetInReferences(parent.Identifier).Where(r => r.GroupName == StereotypeNames.Owner))
                 {
                     children.Add(repository.GetObject(r.Source));
                 }
@@ -253,7 +253,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
         public static IEnumerable<IReadOnlyIntermediateObject> GetDescendants(this IReadOnlyIntermediateObject root, IModelReader repository)
         {
             var current = root;
-            foreach (var r in repository.GetInReferences(current.Identifier).Where(r => r.GroupName == Cr.P))
+            foreach (var r in repository.GetInReferences(current.Identifier).Where(r => r.GroupName == StereotypeNames.Owner))
             {
                 var descendant = repository.GetObject(r.Source);
                 // Unresolved child references are skipped, together with everything below them.

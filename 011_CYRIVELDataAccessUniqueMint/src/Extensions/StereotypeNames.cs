@@ -6,14 +6,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
     /// Reference groups, property names and namespaces with which stereotypes are applied and
     /// looked up (IntermediateObject_UmlAndModelReaderOrientedExtensions).
     /// </summary>
-    internal static class Cr
+    internal static class StereotypeNames
     {
         /// <summary>Owner of an element.</summary>
-        public const string P = ReferenceConstant.OWNER;
+        public const string Owner = ReferenceConstant.OWNER;
         /// <summary>Every stereotype applied to an element.</summary>
-        public const string R = ReferenceConstant.STEREOTYPE_APPLICATION;
+        public const string StereotypeApplication = ReferenceConstant.STEREOTYPE_APPLICATION;
         /// <summary>The primary stereotype of an element.</summary>
-        public const string Pr = ReferenceConstant.PRIMARY_STEREOTYPE;
+        public const string PrimaryStereotype = ReferenceConstant.PRIMARY_STEREOTYPE;
 
         /// <summary>Tag holding the primary stereotype's name (read by the facade's StereotypeString).</summary>
         public const string Stereotype = "EA Specifics 1.0::StereotypeString";
@@ -21,24 +21,24 @@ namespace CYRIVEL.DataAccess.UniqueMint.Extensions
         public const string Namespace = "MyUml";
         public const string UmlNamespace = "MyUmlExt";
 
-        public const string N = "Name";
-        public const string Nameq = "StereotypeFullQualifiedName";
-        public const string Ns = "QualifiedName";
-        public const string Name = "StereotypeName";
-        public const string Nnamespace = "NamespaceString";
-        public const string Pm = "Visibility";
-        public const string Oid = "Guid";
-        public const string Last = "Documentation";
-        public const string Next = "Alias";
+        public const string NameProperty = "Name";
+        public const string FullQualifiedNameProperty = "StereotypeFullQualifiedName";
+        public const string QualifiedNameProperty = "QualifiedName";
+        public const string StereotypeNameProperty = "StereotypeName";
+        public const string NamespaceStringProperty = "NamespaceString";
+        public const string VisibilityProperty = "Visibility";
+        public const string GuidProperty = "Guid";
+        public const string DocumentationProperty = "Documentation";
+        public const string AliasProperty = "Alias";
 
         /// <summary>The value of a property that is missing.</summary>
-        public const string Id = "";
+        public const string MissingValue = "";
 
         /// <summary>
         /// A stereotype is identified by its qualified name in braces ("{Profile::Stereotype}").
         /// </summary>
-        public const string StereotypesRoot = "{";
-        public const string SlashStar = "}";
+        public const string StereotypeIdStart = "{";
+        public const string StereotypeIdEnd = "}";
         public const string ProfileSeparator = Constants.ProfileSeparator;
 
         /// <summary>
