@@ -169,35 +169,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
             List<EaDbCondition> conditions)
         {
             EaDbCommand result = new EaDbCommand();
-            // Placeholders are numbered from 1, one per condition, in the same order as the
-            // parameters are added.
-            int counter = 1;
-            StringBuilder whereClause = new StringBuilder();
-            foreach (EaDbCondition condition in conditions)
-            {
-                if (whereClause.Length > 0)
-                {
-                    whereClause.Append(StringDecoder.GetString444());
-                }
-                // As in Update and Delete, a condition with an empty value follows its null handling.
-                bool emptyValue = string.IsNullOrEmpty(condition.Value);
-                if (emptyValue && condition.NullHandling == EaDbCondition.NullCondition.DbNull)
-                {
-                    whereClause.AppendFormat(StringDecoder.GetString457(),
-                        EscapeEaDbCondition(condition, tableName));
-                    continue;
-                }
-                string format = emptyValue && condition.NullHandling == EaDbCondition.NullCondition.DbNullOrEmpty
-                    ? StringDecoder.GetString456()
-                    : StringDecoder.GetString372();
-                whereClause.AppendFormat(format,
-                    EscapeEaDbCondition(condition, tableName), ReturnSqlParameterPlaceholder(counter));
-                result.AddParameter(condition.Column, condition.Columntype, condition.Value);
-                counter++;
-            }
+            // As in Update and Delete, a condition with an empty value follows its null handling;
+            // placeholders are numbered from 1, one per bound condition.
+            string whereClause = ConvertConditionsToSqlWhereClause(tableName, conditions, 1, result);
             string sql = StringDecoder.GetString445().Replace(StringDecoder.GetString446(), tableName);
             sql = sql.Replace(StringDecoder.GetString447(), string.Join(StringDecoder.GetString341(), targetColumn));
-            sql += whereClause.ToInvariantString();
+            sql += whereClause;
             result.Sql = sql;
             return result;
         }
