@@ -97,8 +97,7 @@ namespace App.DataUtilities
                     var sourceObjectId = dbIds.GetId();
                     // A missing id and the reserved value from GetString80 are both treated as
                     // unresolved, so no link row points at nothing.
-                    if (string.IsNullOrEmpty(sourceObjectId) ||
-                        sourceObjectId == StringDecoder.GetString80())
+                    if (IsUnresolved(sourceObjectId))
                         throw new DatabaseIdNotResolvedException(EaTable.t_diagram,
                             Identifier.Create(columnMapping.Value));
 
@@ -122,7 +121,7 @@ namespace App.DataUtilities
 
                         var targetObjectId = dbIds.GetId();
 
-                        if (string.IsNullOrEmpty(targetObjectId) || targetObjectId == StringDecoder.GetString80())
+                        if (IsUnresolved(targetObjectId))
                             throw new DatabaseIdNotResolvedException(EaTable.t_connector,
                                 Identifier.Create(columnMapping.Value));
 
@@ -183,16 +182,21 @@ namespace App.DataUtilities
             var sourceIds = ResolveDbIds(props.Guids.Guid1, EaTable.t_diagram);
             // Unlike the element writer, a failed lookup is not an error here; ApplyMappings
             // retries from the column values and throws there.
-            if (!string.IsNullOrEmpty(sourceIds.GetId()) && sourceIds.GetId() != StringDecoder.GetString80())
+            if (!IsUnresolved(sourceIds.GetId()))
             {
                 props.Guids.Guid1Id = sourceIds.GetId();
             }
 
             var targetIds = ResolveDbIds(props.Guids.Guid2, EaTable.t_connector);
-            if (!string.IsNullOrEmpty(targetIds.GetId()) && targetIds.GetId() != StringDecoder.GetString80())
+            if (!IsUnresolved(targetIds.GetId()))
             {
                 props.Guids.Guid2Id = targetIds.GetId();
             }
         }
+
+        /// <summary>
+        /// A missing id and the reserved value from GetString80 both mean the lookup found nothing.
+        /// </summary>
+        private static bool IsUnresolved(string id) => string.IsNullOrEmpty(id) || id == StringDecoder.GetString80();
     }
 }
