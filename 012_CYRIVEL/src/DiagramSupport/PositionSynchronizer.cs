@@ -82,13 +82,13 @@ namespace DiagramSupport
                 var orderedChild = children.OrderBy(x => x.Position);
 
                 var sortList = GetTasksAndSegmentsFromTracker(parentId);
+                // Every queued child is taken out first, so none appears twice once reinserted and
+                // none shifts an already placed one.
                 sortList.RemoveAll(item => children.Any(c => c.Id == item.Id));
                 // Inserting in ascending position order keeps earlier insertions from shifting
                 // later targets, e.g. queued positions 2 and 3 land at indexes 1 and 2.
                 foreach (var itemToSort in orderedChild)
                 {
-                    // Removing first keeps an item from appearing twice once it is reinserted.
-                    sortList.RemoveAll(item => item.Id == itemToSort.Id);
                     // Positions are 1-based; a position past the end appends, so position 9 in a
                     // list of 4 becomes the fifth entry.
                     if (itemToSort.Position > sortList.Count)
