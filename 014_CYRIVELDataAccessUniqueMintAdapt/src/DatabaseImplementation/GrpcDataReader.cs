@@ -48,11 +48,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
                 {
                     // alphabetical ordering may not be applied by all sql engines -- just assume that
                     // schema fields are returned in the same order as data is returned.
-                    var key = row[0].ToString().ToLower();
-                    if (!_nameOrdinalsDict.ContainsKey(key))
-                    {
-                        _nameOrdinalsDict.Add(key, ordinal);
-                    }
+                    // A repeated column name keeps the ordinal of its first column.
+                    _nameOrdinalsDict.TryAdd(row[0].ToString().ToLower(), ordinal);
 
                     ordinal++;
                 }
