@@ -32,7 +32,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
         /// The request text is matched in its JSON form, so only a quoted "Password" or
         /// "AccessToken" value is masked; the lazy group stops at the first closing quote.
         /// </summary>
-        private static readonly Regex _passwordRegex = new Regex("\"(Password|AccessToken)\": \"(.*?)\"", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex _secretRegex = new Regex("\"(Password|AccessToken)\": \"(.*?)\"", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         private string? _eaConnectionString = null;
 
@@ -49,7 +49,7 @@ namespace CYRIVEL.Apps.Codebeamer.EaAddin.Backend
         /// </summary>
         private void LogRequest(Google.Protobuf.IMessage request, [System.Runtime.CompilerServices.CallerMemberName] string callerName = null)
         {
-            var requestLog = _passwordRegex.Replace(
+            var requestLog = _secretRegex.Replace(
                          request.ToString(),
                          (match) => $"\"{match.Groups[1].Value}\": \"*****\"");
             _logger.Debug("Incoming " + callerName + " request: " + EaDbConnectionProvider.SanitizeConnectionString(requestLog));
