@@ -41,7 +41,7 @@ namespace Tests.Backend
         /// <summary>Starts the back end with the arguments the add-in passes (RemoteControl.HostRun).</summary>
         public static Process StartBackend(out int port)
         {
-            var backend = Start(Path.Combine(OutputDir("003_CYRIVELAppsCodebeamerEaAddinBack"), "LemonTree.Connect.Codebeamer.EaAddin.Backend.dll"),
+            var backend = Start(Path.Combine(OutputDir("CYRIVEL.Apps.Codebeamer.EaAddin.Backend"), "LemonTree.Connect.Codebeamer.EaAddin.Backend.dll"),
                 "--host", "127.0.0.1", "--extendedLogging", "false");
             port = int.Parse(FirstLine(backend));
             return backend;
@@ -65,7 +65,7 @@ namespace Tests.Backend
         private static string FindRoot()
         {
             var dir = Output;
-            while (!Directory.Exists(Path.Combine(dir.FullName, "003_CYRIVELAppsCodebeamerEaAddinBack")))
+            while (!Directory.Exists(Path.Combine(dir.FullName, "CYRIVEL.Apps.Codebeamer.EaAddin.Backend")))
             {
                 dir = dir.Parent;
             }
