@@ -178,14 +178,14 @@ namespace CYRIVEL.DataModels.EaDb
         /// it keeps every earlier number unchanged.
         /// </summary>
         ProxyConnector,
-        // Types the EA database reader (015) tags rows with that stand for no EA element kind.
+        // Types the EA database reader tags rows with that stand for no EA element kind.
         Undefined,
         ReferenceData,
         Template,
         docDocument,
         ListOption,
         XRef,
-        // Element kinds that the converter (019) maps.
+        // Element kinds that the converter maps.
         AbstractUseCase,
         Annotation,
         Bitmap,
@@ -392,7 +392,7 @@ namespace CYRIVEL.DataModels.EaDb
         /// follows straight on from t_xrefuser = 94.
         /// </summary>
         usys_system = 95,
-        // Tables that the converter (019) names; each number follows on.
+        // Tables that the converter names; each number follows on.
         t_attributeconstraint = 96,
         t_diagramevents = 97,
         t_diagrammodelobjects = 98,

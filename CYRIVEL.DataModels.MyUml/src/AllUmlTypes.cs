@@ -239,7 +239,7 @@ namespace CYRIVEL.DataModels.MyUml.Uml2
         TYPE_IGNORED_BY_EA,
         MyInterface,
         MyInterfaceUse,
-        // Element kinds that the readers and converters (015, 018, 019) assign.
+        // Element kinds that the readers and converters assign.
         Action,
         ActivityRegion,
         AnalysisActivity,

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.AddinFramework
 {
-    // EA's calls through the event wrapper (026) and the menu items (023), on the EA stand-in (stubs/EA).
+    // EA's calls through the event wrapper and the menu items, on the EA stand-in (stubs/EA).
     public class AddinMenuTests
     {
         // An add-in that builds its menu the way the plugin does: a main-menu root with items under it.

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.AddinFramework
 {
-    // The licence check of 005 against the refusing licence-server stand-in (stubs/Reprise).
+    // The licence check of SELDAZO.Components.Licensing.RLM against the refusing licence-server stand-in (stubs/Reprise).
     public class LicenseControllerTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "rlm-" + Guid.NewGuid().ToString("N"));

@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.Backend
 {
     /// <summary>
-    /// The back end (003) and the codebeamer stand-in (stubs/Codebeamer with its seed.json), each started once as a
+    /// The back end and the codebeamer stand-in (stubs/Codebeamer with its seed.json), each started once as a
     /// process the way the add-in and the README start them.
     /// </summary>
     public sealed class BackendFixture : IDisposable

@@ -56,7 +56,7 @@ namespace CYRIVEL.DataModels.MyUml.DiagramInterchange
         Statechart,
         Timing,
         UseCase,
-        // Display types that the converter (019) sets or lists.
+        // Display types that the converter sets or lists.
         ActivityDiagram,
         UseCaseDiagram,
         FeatureDiagram,

@@ -1,6 +1,6 @@
-// Names, values and formats that the converter pieces (ToEaDbConverter.N.cs / ToUmlConverter.N.cs) use and that no
-// other file declares: the converter's own constants. Where the same name exists in the contracts (017) or the
-// model names (021 EA columns, 022 UML properties), the member points at it.
+// Names, values and formats that the converter's partial files (ToEaDbConverter.*.cs / ToUmlConverter.*.cs) use and that no
+// other file declares: the converter's own constants. Where the same name exists in the contracts or the
+// model names (EaDb columns, MyUml properties), the member points at it.
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Support;
 using CYRIVEL.DataModels.EaDb;
@@ -181,7 +181,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 	{
 		internal static readonly PropertyData Instance = new PropertyData();
 
-		/// <summary>As on the stereotype placeholders of 011: bare name, full name, guid and visibility.</summary>
+		/// <summary>As on the stereotype placeholders of UniqueMint: bare name, full name, guid and visibility.</summary>
 		internal string BaseElementGuidPropertyName => MyUml.NAME;
 		internal string NameAsProfileTaggedValueName => MyUmlExt.STEREOTYPE_FULL_QUALIFIED_NAME;
 		internal string Guid => MyUmlExt.GUID;
