@@ -1,6 +1,6 @@
-// Names, values and formats that the converter's partial files (ToEaDbConverter.*.cs / ToUmlConverter.*.cs) use and that no
-// other file declares: the converter's own constants. Where the same name exists in the contracts or the
-// model names (EaDb columns, MyUml properties), the member points at it.
+// Names, values and formats that the converter's partial files (ToEaDbConverter.*.cs / ToUmlConverter.*.cs)
+// use and that no other file declares: the converter's own constants. Where the same name exists in the contracts
+// or the model names (EaDb columns, MyUml properties), the member points at it.
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Support;
 using CYRIVEL.DataModels.EaDb;
