@@ -123,15 +123,14 @@ namespace CYRIVEL.DataAccess.UniqueMint
         public void Write()
         {
             StreamWriter writer = null;
-            // Retries every 100 ms for as long as the file cannot be opened; a lasting lock or bad
-            // path makes this loop forever.
+            // Retries every 100 ms while another process holds the file; a missing folder throws.
             while (writer == null)
             {
                 try
                 {
                     writer = File.CreateText(FullFile);
                 }
-                catch (IOException)
+                catch (IOException e) when (!(e is DirectoryNotFoundException))
                 {
                     Thread.Sleep(100);
                 }

@@ -10,7 +10,7 @@ namespace CYRIVEL.Infrastructure.EaAppFramework.AddinMenu {
         /// Gets the location.
         /// </summary>
         /// <value>The location.</value>
-        MenuLocation Location { get; }
+        public MenuLocation Location { get; }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PluginMenuEventArgs" /> class.

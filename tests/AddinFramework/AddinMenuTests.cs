@@ -14,13 +14,14 @@ namespace Tests.AddinFramework
         {
             public readonly List<string> Clicked = new List<string>();
             public MenuStates ExportState = MenuStates.Enabled;
+            public MenuLocation? StateAskedAt;
 
             public Addin()
             {
                 var root = new EAMenuItem(Events, "Codebeamer", MenuLocation.MainMenu);
                 var export = new EAMenuItem(root, "Export", MenuLocation.ProjectBrowser) { ItemIndex = "2" };
                 export.Click += (s, e) => Clicked.Add(Events.Repository.GetTreeSelectedPackage().Name);
-                export.GetMenuState += (s, e) => e.State = ExportState;
+                export.GetMenuState += (s, e) => { e.State = ExportState; StateAskedAt = e.Location; };
                 new EAMenuItem(root, "About", MenuLocation.MainMenu) { ItemIndex = "1" };
             }
         }
@@ -59,6 +60,7 @@ namespace Tests.AddinFramework
             addin.EA_GetMenuState(repository, "MainMenu", "-Codebeamer", "Export", ref enabled, ref isChecked);
             Assert.True(enabled);
             Assert.False(isChecked);
+            Assert.Equal(MenuLocation.MainMenu, addin.StateAskedAt);
 
             addin.ExportState = MenuStates.Disabled | MenuStates.Checked;
             addin.EA_GetMenuState(repository, "MainMenu", "-Codebeamer", "Export", ref enabled, ref isChecked);

@@ -49,10 +49,16 @@ namespace Tests.Facade
                 else ModelStore.AddReference(new IntermediateReference(Identifier.Create(guid), Identifier.Create(owner), "Owner"));
             }
 
+            public void Set(string guid, string property, string value) =>
+                ModelStore.AddOrUpdate(ModelStore.Get(Identifier.Create(guid)).AddOrUpdateProperty(property, "MyUml", value));
+
+            public void Refer(string source, string target, string group) =>
+                ModelStore.AddReference(new IntermediateReference(Identifier.Create(source), Identifier.Create(target), group));
+
             public override IEnumerable<Identifier> GetRootIdentifiers() => _roots;
         }
 
-        private static IUniqueMintFactory LoadFacade()
+        private static IUniqueMintFactory LoadFacade(System.Action<SmallModelReader> more = null)
         {
             var reader = new SmallModelReader();
             reader.Add(Model, AllUmlTypes.Model, "Model", null);
@@ -61,6 +67,7 @@ namespace Tests.Facade
             reader.Add(SecondItem, AllUmlTypes.Class, "Second item", Tracker, ("EA Specifics 1.0::Pos", "9"));
             reader.Add(ItemDiagram, AllUmlTypes.Diagram, "Item diagram", Item);
             reader.Add(TrackerDiagram, AllUmlTypes.Diagram, "Tracker diagram", Tracker);
+            more?.Invoke(reader);
 
             var repository = IntermediateRepositoryFactory.CreateIntermediateRepository("MyUml");
             var view = repository.GetView(repository.Read(reader));
@@ -96,6 +103,43 @@ namespace Tests.Facade
             var tracker = (IMyPackage)LoadFacade().GetModelObjectByGuid(Tracker);
 
             Assert.Equal(new[] { SecondItem, Item }, tracker.OwnedElements.OfType<IMyClass>().Select(c => c.Guid));
+        }
+
+        [Fact]
+        public void ActionInputPinOwnsItsFromAction()
+        {
+            const string consumer = "{00000000-0000-0000-0000-000000000010}", pin = "{00000000-0000-0000-0000-000000000011}";
+            const string self = "{00000000-0000-0000-0000-000000000012}", other = "{00000000-0000-0000-0000-000000000013}";
+            var facade = LoadFacade(reader =>
+            {
+                reader.Add(consumer, AllUmlTypes.OpaqueAction, "Consumer", Tracker);
+                reader.Add(pin, AllUmlTypes.ActionInputPin, "Pin", consumer);
+                reader.Add(self, AllUmlTypes.ReadSelfAction, "Self", pin);
+                reader.Add(other, AllUmlTypes.ReadSelfAction, "Other", Tracker);
+            });
+            var actionInputPin = (CYRIVEL.DataModels.MyUml.Uml2.Activity.IMyActionInputPin)facade.GetModelObjectByGuid(pin);
+            Assert.Equal(self, actionInputPin.FromAction.Guid);
+
+            actionInputPin.FromAction = (CYRIVEL.DataModels.MyUml.Uml2.Actions.IMyAction)facade.GetModelObjectByGuid(other);
+            Assert.Equal(pin, ((IMyNamedElement)facade.GetModelObjectByGuid(other)).Owner.Guid);
+            Assert.Equal(consumer, actionInputPin.Owner.Guid);
+        }
+
+        [Fact]
+        public void PropertyIsDerivedOnlyWhenMarkedSo()
+        {
+            const string derived = "{00000000-0000-0000-0000-000000000020}", redefining = "{00000000-0000-0000-0000-000000000021}";
+            var facade = LoadFacade(reader =>
+            {
+                reader.Add(derived, AllUmlTypes.Property, "derived", Item);
+                reader.Set(derived, "IsDerived", "true");
+                reader.Add(redefining, AllUmlTypes.Property, "redefining", SecondItem);
+                reader.Refer(redefining, derived, "RedefinedProperty");
+            });
+            Assert.True(((IMyProperty)facade.GetModelObjectByGuid(derived)).IsDerived);
+            var redefiningProperty = (IMyProperty)facade.GetModelObjectByGuid(redefining);
+            Assert.Single(redefiningProperty.RedefinedProperties);
+            Assert.False(redefiningProperty.IsDerived);
         }
     }
 }

@@ -46,6 +46,27 @@ namespace Tests.GrpcBridge
             await stream;
         }
 
+        private static CallResult Schema()
+        {
+            var schema = new DataTable("schema");
+            schema.Columns.Add("ColumnName");
+            schema.Rows.Add("Name");
+            schema.Rows.Add("Object_ID");
+            using var xml = new MemoryStream();
+            schema.WriteXml(xml, XmlWriteMode.WriteSchema);
+            return new CallResult { Data = new DataPoint { BinaryValue = ByteString.CopyFrom(xml.ToArray()) } };
+        }
+
+        private static CallResult Rows()
+        {
+            var row = new CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.Base.Services.DataRow();
+            row.Columns.Add(new DataPoint { StringValue = "Class1" });
+            row.Columns.Add(new DataPoint { IntValue = 7 });
+            var rows = new CallResult();
+            rows.Rows.Add(row);
+            return rows;
+        }
+
         [Fact]
         public void CommandsAndParametersCrossTheBridge()
         {
@@ -57,18 +78,7 @@ namespace Tests.GrpcBridge
                     seen = command.ExecuteNonQuery?.DbCommand ?? seen;
                     return Report(client, command.MessageId, new CallResult { Data = new DataPoint { IntValue = 3 } });
                 }
-                var schema = new DataTable("schema");
-                schema.Columns.Add("ColumnName");
-                schema.Rows.Add("Name");
-                schema.Rows.Add("Object_ID");
-                using var xml = new MemoryStream();
-                schema.WriteXml(xml, XmlWriteMode.WriteSchema);
-                var row = new CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.Base.Services.DataRow();
-                row.Columns.Add(new DataPoint { StringValue = "Class1" });
-                row.Columns.Add(new DataPoint { IntValue = 7 });
-                var rows = new CallResult();
-                rows.Rows.Add(row);
-                return Report(client, command.MessageId, new CallResult { Data = new DataPoint { BinaryValue = ByteString.CopyFrom(xml.ToArray()) } }, rows);
+                return Report(client, command.MessageId, Schema(), Rows());
             });
             connection.Open();
             Assert.Equal(ConnectionState.Open, connection.State);
@@ -108,6 +118,38 @@ namespace Tests.GrpcBridge
             var error = Assert.Throws<GrpcException>(() => command.ExecuteNonQuery());
             Assert.Contains("Field too small", error.Message);
             connection.SignalCompletion();
+        }
+
+        [Fact]
+        public void ReadEndsOnlyWhenAllRowsArrived()
+        {
+            // An error after the first rows is thrown once those rows are read, not taken as the end.
+            var connection = Connect((command, client) => command.ExecuteReader == null
+                ? Report(client, command.MessageId, new CallResult())
+                : Report(client, command.MessageId, Schema(), Rows(), new CallResult { IsError = true, ErrorMessage = "Disk I/O error" }));
+            connection.Open();
+            var select = connection.CreateCommand();
+            select.CommandText = "SELECT Name, Object_ID FROM t_object";
+            using (var reader = select.ExecuteReader())
+            {
+                Assert.True(reader.Read());
+                Assert.Contains("Disk I/O error", Assert.Throws<GrpcException>(() => reader.Read()).Message);
+            }
+            connection.SignalCompletion();
+
+            // With the default TimeOutMs of 0 Read waits for rows that come later.
+            var late = new GrpcDataReader();
+            Task.Run(async () =>
+            {
+                await Task.Delay(200);
+                late.RecordsReceivedMessage(Rows(), default);
+                late.CompleteAdding();
+            });
+            Assert.True(late.Read());
+            Assert.False(late.Read());
+
+            // Rows that do not come within TimeOutMs are a timeout, not the end of the rows.
+            Assert.Throws<TimeoutException>(() => new GrpcDataReader { TimeOutMs = 50 }.Read());
         }
     }
 }

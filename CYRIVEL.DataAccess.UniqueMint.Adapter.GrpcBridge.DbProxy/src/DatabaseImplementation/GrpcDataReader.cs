@@ -33,6 +33,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
 
         private bool _eof; // = false;
 
+        private Exception _readError; // = null;
+
         internal DataTable SchemaTable
         {
             get { return _schemaTable; }
@@ -60,8 +62,12 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
 
         public long RequestId { get; internal set; }
 
-        public void CompleteAdding()
+        /// <summary>
+        /// A read error, if any, is thrown by Read once the rows received before it are read.
+        /// </summary>
+        public void CompleteAdding(Exception readError = null)
         {
+            _readError = readError;
             _records.CompleteAdding();
         }
 
@@ -135,13 +141,23 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
         {
             try
             {
-                // A timeout is treated as the end of data: for example with TimeOutMs 5000 and no
-                // row arriving within 5 seconds, Read returns false for good.
-                if (!_records.TryTake(out _currentRecord, TimeOutMs))
+                // Only a completed stream is the end of data: for example with TimeOutMs 5000 and
+                // no row arriving within 5 seconds, Read throws. TimeOutMs 0 waits without limit.
+                if (!_records.TryTake(out _currentRecord, TimeOutMs > 0 ? TimeOutMs : Timeout.Infinite))
                 {
                     // nothing found in time.
                     _currentRecord = null;
                     _eof = true;
+                    if (_readError != null)
+                    {
+                        throw _readError as GrpcException ?? new GrpcException(@"Error on read.", _readError.Message);
+                    }
+
+                    if (!_records.IsCompleted)
+                    {
+                        throw new TimeoutException(@"No rows received within " + TimeOutMs + @" ms.");
+                    }
+
                     return false;
                 }
 

@@ -151,7 +151,8 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
         /// <summary>
         /// Runs on a dedicated thread rather than the thread pool. CompleteAdding in finally always
         /// ends the reader's stream, whether the channel finished, the connection was cancelled or
-        /// an error occurred, so readers never wait forever.
+        /// an error occurred, so readers never wait forever; a cancellation or an error is handed
+        /// to the reader, which throws it instead of reporting the end of the rows.
         /// </summary>
         private void AsyncReadTableTask(Channel<CallResult> results)
         {
@@ -160,6 +161,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
             var dataReader = _dataReader;
             new Thread(async () =>
             {
+                Exception readError = null;
                 try
                 {
                     // The connection token is cancelled when the helper exits or SignalCompletion
@@ -180,10 +182,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.GrpcBridge.DbProxy.DatabaseImple
                 catch (Exception e)
                 {
                     _logger.Debug(e, "Caught from grpc");
+                    readError = e;
                 }
                 finally
                 {
-                    dataReader.CompleteAdding();
+                    dataReader.CompleteAdding(readError);
                 }
             })
             { Priority = ThreadPriority.AboveNormal }.Start();

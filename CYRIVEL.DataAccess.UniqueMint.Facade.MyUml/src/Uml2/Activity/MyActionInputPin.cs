@@ -1,3 +1,4 @@
+using System.Linq;
 using CYRIVEL.DataAccess.UniqueMint.Contracts;
 using CYRIVEL.DataAccess.UniqueMint.Facades;
 using CYRIVEL.DataModels.MyUml.BuiltInQueries;
@@ -18,14 +19,13 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Activity
         #region Persistent references
 
         /// <summary>
-        /// Gets or sets the Action that owns the ActionInputPin.
+        /// Gets or sets the Action that the ActionInputPin owns and that supplies its value.
         /// </summary>
         public IMyAction FromAction
         {
-            // The owning action is the pin's Owner, and setting FromAction moves the pin under the
-            // given action.
-            get => this.Owner as IMyAction;
-            set => this.Owner = value;
+            // The action is owned by the pin, so setting FromAction moves the action under the pin.
+            get => OwnedElementsUnordered.OfType<IMyAction>().SingleOrDefault();
+            set => value.Owner = this;
         }
         #endregion
     }

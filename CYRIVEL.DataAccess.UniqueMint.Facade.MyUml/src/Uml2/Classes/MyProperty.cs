@@ -302,7 +302,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Facade.MyUml.Uml2.Classes
         /// <summary>
         /// Gets a value indicating whether this property is derived.
         /// </summary>
-        public bool IsDerived => RedefinedProperties.Any();
+        public bool IsDerived => bool.TryParse(IntermediateObject.GetProperty("IsDerived", "MyUml").Value, out var ret) && ret;
 
         /// <summary>
         /// Gets the element that is connected to this connection end.

@@ -300,11 +300,11 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 			var source = reference.Source;
 			var target = reference.Target;
 
-			// The relation id is derived from the source and target ids, so converting the same
-			// link twice gives the same id. Two links between the same pair of items also share
-			// one id.
+			// The relation id is derived from the source and target ids and the reference kind, so
+			// converting the same link twice gives the same id. Links of different kinds between
+			// the same pair of items get different ids.
 			var relationBuilder = MakeReferencesPlaceholderElement(
-				(Identifier)GuidGenerator.GetGuid(new[] { source.Id, target.Id }),
+				(Identifier)GuidGenerator.GetGuid(new[] { source.Id, target.Id, reference.GroupName }),
 				Constants.Strings.Empty,
 				targetUmlType.ToUmlType(),
 				false);
@@ -325,14 +325,14 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 				AllUmlTypes.Property,
 				true);
 			sourceEndBuilder.MetaInfo.AddOrUpdateInfoTag(Constants.ToUmlConverter.IsAssociationEndInformationTag, Constants.Strings.True);
-			// Aggregation and composition both mark the source end as composite. No shared kind is
-			// set for aggregation.
+			// Aggregation and composition both mark the source end: shared for aggregation,
+			// composite for composition.
 			if (targetUmlType == AllUmlTypes.UmlAggregation.ToString() || targetUmlType == AllUmlTypes.UmlComposition.ToString())
 			{
 				sourceEndBuilder.AddOrUpdateProperty(
 					Constants.ToUmlConverter.PropertyAggregation,
 					Constants.ToUmlConverter.QualifiedPropertyValue,
-					AggregationKinds.Composite.ToInvariantString());
+					(targetUmlType == AllUmlTypes.UmlAggregation.ToString() ? AggregationKinds.Shared : AggregationKinds.Composite).ToInvariantString());
 			}
 
 			elements.Add(sourceEndBuilder.ToIntermediateObject());
@@ -353,7 +353,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.CodeBeamer
 				targetEndBuilder.AddOrUpdateProperty(
 					Constants.ToUmlConverter.PropertyAggregation,
 					Constants.ToUmlConverter.QualifiedPropertyValue,
-					AggregationKinds.Composite.ToInvariantString());
+					AggregationKinds.None.ToInvariantString());
 			}
 
 			// Only the target end is made navigable, which makes the association one-way from

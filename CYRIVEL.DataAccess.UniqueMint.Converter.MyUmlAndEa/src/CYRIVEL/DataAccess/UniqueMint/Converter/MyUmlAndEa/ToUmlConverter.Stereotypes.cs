@@ -474,18 +474,18 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 			if (!string.IsNullOrEmpty(tagValue))
 			{
 				var matches = virtualEndElementsRegex.Matches(tagValue).OfType<Match>();
-				var firstOrDefault = matches.FirstOrDefault(_ => _.Groups[2].Value == targetElementId.Id);
-				var value = firstOrDefault?.Groups[2].Value;
+				var firstOrDefault = matches.FirstOrDefault(_ => _.Groups["Guid"].Value == targetElementId.Id);
+				var value = firstOrDefault?.Groups["Virtuals"].Value;
 				if (!string.IsNullOrEmpty(value))
 				{
 					var matchCollection = virtualEndsRegex.Matches(value);
 					var source = matchCollection.OfType<Match>();
-					var match = source.FirstOrDefault(_ => _.Groups[2].Value == connectorId.Id);
-					var list = match?.Groups[2].Captures.OfType<Capture>().Select(_ => new
+					var match = source.FirstOrDefault(_ => _.Groups["Guid"].Value == connectorId.Id);
+					var list = match?.Groups["Coords"].Captures.OfType<Capture>().Zip(match.Groups["Typ"].Captures.OfType<Capture>(), (coord, typ) => new
 					{
-						a = Regex.Split(_.Value, ""),
-						_.Value
-					}).Select(_ => new KeyValuePair<char, string>(_.a[0][0], _.a[1])).ToList();
+						a = typ.Value,
+						coord.Value
+					}).Select(_ => new KeyValuePair<char, string>(System.Convert.ToChar(_.a), _.Value)).ToList();
 					if (list != null)
 					{
 						// A missing key yields a default pair with a null Value, so the empty tag

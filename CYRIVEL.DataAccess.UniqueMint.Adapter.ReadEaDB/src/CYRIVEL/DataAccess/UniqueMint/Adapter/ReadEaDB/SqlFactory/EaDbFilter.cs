@@ -30,8 +30,9 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
         /// </summary>
         readonly Dictionary<SqlStatements, string> _readAdapterFilters = new Dictionary<SqlStatements, string>();
   
-        // Placeholder argument must not contain parentheses.
-        readonly Regex _filterRegex = new Regex(@"\(([^()]*)\)");
+        // A placeholder is a parenthesised attribute name that does not follow a name, so value
+        // lists such as "IN ('a', 'b')" and function arguments such as "UPPER(x)" stay as written.
+        readonly Regex _filterRegex = new Regex(@"(?<!\w)\(([A-Za-z_]\w*)\)");
 
         /// <summary>
         /// Configuration is read here, so filters are fixed for this instance's lifetime. Mapped
@@ -119,9 +120,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.SqlFactory
             var filterMatch = _filterRegex.Match(filter);
             while (filterMatch.Success)
             {
-                // The regex matches only innermost groups without nested parentheses. Any such
-                // group, including an IN list, is looked up as an attribute. "()" is shorter than
-                // three characters and stays unchanged.
+                // The regex matches only placeholders, so each match is looked up as an attribute.
                 var found = filterMatch.Value;
                 // Takes the found match and trims parentheses
                 if (!filters.ContainsKey(found) && found.Length > 2)

@@ -489,6 +489,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Adapter.ReadEaDB.TableReader
 						if (oldPkgObj.MetaInfo.GetInfoTag("EaTable") != EaTable.t_package.ToString())
 						{ /* duplicate key already exists and is not of table t_package */
 							dbReader.AddError(builder.Identifier, new ErrorHandling.DuplicateGuidErrorInfo("t_object", ErrorCode.DuplicateGuid, Category.Error));
+							dbReader.TryAddToModelStore(oldPkgObj); /* put the earlier object back */
 							return;
 						}
 						/* merge property bag */
