@@ -481,11 +481,7 @@ namespace CYRIVEL.DataAccess.UniqueMint.Converter.MyUmlAndEa
 					var matchCollection = virtualEndsRegex.Matches(value);
 					var source = matchCollection.OfType<Match>();
 					var match = source.FirstOrDefault(_ => _.Groups["Guid"].Value == connectorId.Id);
-					var list = match?.Groups["Coords"].Captures.OfType<Capture>().Zip(match.Groups["Typ"].Captures.OfType<Capture>(), (coord, typ) => new
-					{
-						a = typ.Value,
-						coord.Value
-					}).Select(_ => new KeyValuePair<char, string>(System.Convert.ToChar(_.a), _.Value)).ToList();
+					var list = match?.Groups["Coords"].Captures.OfType<Capture>().Zip(match.Groups["Typ"].Captures.OfType<Capture>(), (coord, typ) => new KeyValuePair<char, string>(System.Convert.ToChar(typ.Value), coord.Value)).ToList();
 					if (list != null)
 					{
 						// A missing key yields a default pair with a null Value, so the empty tag
